@@ -1,0 +1,11 @@
+namespace ConvertImagesToVideo4dots
+{
+    public class SettingsHelper
+    {
+        public SettingsHelper()
+        {
+        }
+
+        public static bool RenMove = false;
+    }
+}

@@ -1,0 +1,423 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ConvertImagesToVideo4dots {
+  public partial class frmImage : CustomForm {
+    /// <summary>
+    /// Handles every effect menu item by matching the clicked item's Name, so renaming an item in
+    /// the designer makes it fall through with no effect. Direct filters run in the loop below;
+    /// dialog effects open their form and return early. There is no catch, so an exception from a
+    /// filter or dialog propagates, and the finally still resets the cursor.
+    /// </summary>
+    private void OnFilterMenuItemClick(object sender, EventArgs e) {
+      try {
+        this.Cursor = Cursors.WaitCursor;
+        ToolStripMenuItem tsMenuItem = (ToolStripMenuItem)sender;
+        string MenuName = tsMenuItem.Name;
+        // Working copy of the main image. The in-place filters alter the bitmap they get, so _Bmp
+        // stays unchanged until LoadNewImage at the end.
+        Bitmap img = (Bitmap)frmMain.Instance.MainImageArgs._Bmp.Clone();
+        // Holds the current iteration's filter result and is disposed at the top of the next
+        // iteration, so only one result is alive at a time.
+        Bitmap idRenamed = null;
+
+        // LastAppliedToAll records the mode of this click. This method only ever sets AppliedToAll
+        // to true and never clears it.
+        if (chkApplyAll.Checked == false) LastAppliedToAll = false; 
+        else {
+          LastAppliedToAll = true;
+          AppliedToAll = true;
+        }
+
+        // With apply-all off, the body runs once and breaks after the first pass. With no
+        // thumbnails at all, the body never runs and img stays the unfiltered copy. Example:
+        // apply-all on with 4 thumbnails, 3 of them not being edited, gives 3 new TempEditImage
+        // and undo pairs, and the edited one feeds img.
+        for (int i = 0; i < frmMain.Instance.fplVideoImages.Controls.Count; i++) {
+          ucVideoImage v = ((ucVideoImage)(frmMain.Instance.fplVideoImages.Controls[i]));
+
+          if (idRenamed != null) {
+            // The only result still alive here is the edited picture's, whose clone already went
+            // to img. The forced collection after Dispose is repeated after every large bitmap
+            // below.
+            idRenamed.Dispose(); idRenamed = null; GC.WaitForPendingFinalizers(); GC.Collect();
+          }
+
+          // Single mode filters a clone of the main image. Apply-all filters each thumbnail's own
+          // TempEditImage, so the effect stacks on that picture's earlier edits.
+          if (Instance.chkApplyAll.Checked == false) idRenamed = (Bitmap)img.Clone();
+          else idRenamed = (Bitmap)v.TempEditImage.Clone();
+
+          // BitmapFilter calls change idRenamed in place. The ExtBitmap and ColorSpace calls
+          // return a new bitmap that replaces the reference. A name matching no branch, including
+          // the dialog items handled after the loop, leaves the copy unchanged.
+          if (MenuName == (string)"smoothToolStripMenuItem") BitmapFilter.Smooth(idRenamed, 1);
+          else if (MenuName == (string)"meanRemovalToolStripMenuItem") BitmapFilter.MeanRemoval(idRenamed, 9);
+          else if (MenuName == (string)"quickEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectQuick(idRenamed);
+          else if (MenuName == (string)"horizontalEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectHorizontal(idRenamed);
+          else if (MenuName == (string)"verticalEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectVertical(idRenamed);
+          else if (MenuName == (string)"homogenityEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectHomogenity(idRenamed, 0);
+          //Group2
+          else if (MenuName == (string)"differenceEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectDifference(idRenamed, 0);
+          else if (MenuName == (string)"smoothEdgesToolStripMenuItem") BitmapFilter.EdgeEnhance(idRenamed, 0);
+          else if (MenuName == (string)"randomJitterToolStripMenuItem") BitmapFilter.RandomJitter(idRenamed, 5);
+          else if (MenuName == (string)"swirlAntiClockwiseToolStripMenuItem") BitmapFilter.Swirl(idRenamed, 0.04, false);
+          else if (MenuName == (string)"swirlClockwiseToolStripMenuItem") BitmapFilter.Swirl(idRenamed, 0.04, true);
+          else if (MenuName == (string)"sphereCounterClockwiseToolStripMenuItem") BitmapFilter.Sphere(idRenamed, false);
+          else if (MenuName == (string)"sphereClockwiseToolStripMenuItem") BitmapFilter.Sphere(idRenamed, true);
+          else if (MenuName == (string)"timeWarpLeftToolStripMenuItem") BitmapFilter.TimeWarp(idRenamed, 15, false);
+          else if (MenuName == (string)"timeWarpRightToolStripMenuItem") BitmapFilter.TimeWarp(idRenamed, 15, true);
+          else if (MenuName == (string)"moireToolStripMenuItem") { BitmapFilter.Moire(idRenamed, 3.0); }
+          else if (MenuName == (string)"clockwiseToolStripMenuItem") BitmapFilter.Water(idRenamed, 15, false);
+          else if (MenuName == (string)"counterClockwiseToolStripMenuItem") BitmapFilter.Water(idRenamed, 15, true);
+          else if (MenuName == (string)"xToolStripMenuItem11") BitmapFilter.Pixelate(idRenamed, 15, false);
+          else if (MenuName == (string)"yToolStripMenuItem") BitmapFilter.Pixelate(idRenamed, 15, true);
+          //Group3
+          else if (MenuName == (string)"averageToolStripMenuItem") {
+            // ConvolutionFilter returns a new bitmap, and every branch of this shape follows the
+            // same pattern with a different kernel type.
+            var filter = new Blur3x3Filter();
+            idRenamed = ExtBitmap5.ConvolutionFilter<Blur3x3Filter>(idRenamed, filter);
+          }
+          else if (MenuName == (string)"averageToolStripMenuItem1") {
+            var filter = new Blur5x5Filter();
+            idRenamed = ExtBitmap5.ConvolutionFilter<Blur5x5Filter>(idRenamed, filter);
+          }
+          else if (MenuName == (string)"gaussian13x3ToolStripMenuItem") {
+            var filter = new Gaussian3x3BlurFilter();
+            idRenamed = ExtBitmap5.ConvolutionFilter<Gaussian3x3BlurFilter>(idRenamed, filter);
+          }
+          else if (MenuName == (string)"gaussian5x5ToolStripMenuItem") {
+            var filter = new Gaussian5x5BlurFilter();
+            idRenamed = ExtBitmap5.ConvolutionFilter<Gaussian5x5BlurFilter>(idRenamed, filter);
+          }
+          else if (MenuName == (string)"softenToolStripMenuItem") {
+            var filter = new SoftenFilter();
+            idRenamed = ExtBitmap5.ConvolutionFilter<SoftenFilter>(idRenamed, filter);
+          }
+          else if (MenuName == (string)"motionBlurToolStripMenuItem") {
+            var filter = new MotionBlurFilter();
+            idRenamed = ExtBitmap5.ConvolutionFilter<MotionBlurFilter>(idRenamed, filter);
+          }
+          else if (MenuName == (string)"diagonalLeftToRightToolStripMenuItem") {
+            var filter = new MotionBlurLeftToRightFilter();
+            idRenamed = ExtBitmap5.ConvolutionFilter<MotionBlurLeftToRightFilter>(idRenamed, filter);
+          }
+          else if (MenuName == (string)"diagonalRightToLeftToolStripMenuItem") {
+            var filter = new MotionBlurRightToLeftFilter();
+            idRenamed = ExtBitmap5.ConvolutionFilter<MotionBlurRightToLeftFilter>(idRenamed, filter);
+          }
+          else if (MenuName == (string)"sharpenToolStripMenuItem") {
+            var filter = new SharpenFilter();
+            idRenamed = ExtBitmap5.ConvolutionFilter<SharpenFilter>(idRenamed, filter);
+          }
+          else if (MenuName == (string)"defaultToolStripMenuItem") {
+            var filter = new Sharpen3x3Filter();
+            idRenamed = ExtBitmap5.ConvolutionFilter<Sharpen3x3Filter>(idRenamed, filter);
+          }
+          else if (MenuName == (string)"factor3ToolStripMenuItem") {
+            var filter = new Sharpen3x3FactorFilter();
+            idRenamed = ExtBitmap5.ConvolutionFilter<Sharpen3x3FactorFilter>(idRenamed, filter);
+          }
+          else if (MenuName == (string)"sharpen5x5ToolStripMenuItem") {
+            var filter = new Sharpen5x5Filter();
+            idRenamed = ExtBitmap5.ConvolutionFilter<Sharpen5x5Filter>(idRenamed, filter);
+          }
+          else if (MenuName == (string)"intenseSharpenToolStripMenuItem") {
+            var filter = new IntenseSharpenFilter();
+            idRenamed = ExtBitmap5.ConvolutionFilter<IntenseSharpenFilter>(idRenamed, filter);
+          }
+          else if (MenuName == (string)"diagonalLeftToolStripMenuItem") {
+            var filter = new EmbossFilter();
+            idRenamed = ExtBitmap5.ConvolutionFilter<EmbossFilter>(idRenamed, filter);
+          }
+          else if (MenuName == (string)"default45ToolStripMenuItem") {
+            var filter = new Emboss45DegreeFilter();
+            idRenamed = ExtBitmap5.ConvolutionFilter<Emboss45DegreeFilter>(idRenamed, filter);
+          }
+          else if (MenuName == (string)"diagonalLeftToRight45ToolStripMenuItem") {
+            var filter = new EmbossTopLeftBottomRightFilter();
+            idRenamed = ExtBitmap5.ConvolutionFilter<EmbossTopLeftBottomRightFilter>(idRenamed, filter);
+          }
+          else if (MenuName == (string)"intenseToolStripMenuItem") {
+            var filter = new IntenseEmbossFilter();
+            idRenamed = ExtBitmap5.ConvolutionFilter<IntenseEmbossFilter>(idRenamed, filter);
+          }
+          //Group3=Noise Removal
+          else if (MenuName == (string)"mean115x5ToolStripMenuItem") idRenamed = ExtBitmap3.MedianFilter(idRenamed, 11);
+          else if (MenuName == (string)"mean135x5ToolStripMenuItem") idRenamed = ExtBitmap3.MedianFilter(idRenamed, 13);
+          else if (MenuName == (string)"median33ToolStripMenuItem") idRenamed = ExtBitmap3.MedianFilter(idRenamed, 3);
+          else if (MenuName == (string)"median55ToolStripMenuItem") idRenamed = ExtBitmap3.MedianFilter(idRenamed, 5);
+          else if (MenuName == (string)"median77ToolStripMenuItem") idRenamed = ExtBitmap3.MedianFilter(idRenamed, 7);
+          else if (MenuName == (string)"median99ToolStripMenuItem") idRenamed = ExtBitmap3.MedianFilter(idRenamed, 9);
+          else if (MenuName == (string)"motionBlur5x5ToolStripMenuItem") idRenamed = ExtBitmap17.ImageBlurFilter(idRenamed, ExtBitmap17.BlurType.MotionBlur5x5);
+          else if (MenuName == (string)"at135DegreesToolStripMenuItem") idRenamed = ExtBitmap17.ImageBlurFilter(idRenamed, ExtBitmap17.BlurType.MotionBlur5x5At135Degrees);
+          else if (MenuName == (string)"at45DegreesToolStripMenuItem") idRenamed = ExtBitmap17.ImageBlurFilter(idRenamed, ExtBitmap17.BlurType.MotionBlur5x5At45Degrees);
+          else if (MenuName == (string)"motionBlur7x7ToolStripMenuItem") idRenamed = ExtBitmap17.ImageBlurFilter(idRenamed, ExtBitmap17.BlurType.MotionBlur7x7);
+          else if (MenuName == (string)"at45DegreesToolStripMenuItem1") idRenamed = ExtBitmap17.ImageBlurFilter(idRenamed, ExtBitmap17.BlurType.MotionBlur7x7At45Degrees);
+          else if (MenuName == (string)"motionBlur9x9ToolStripMenuItem") idRenamed = ExtBitmap17.ImageBlurFilter(idRenamed, ExtBitmap17.BlurType.MotionBlur9x9);
+          else if (MenuName == (string)"at135DegreesToolStripMenuItem2") idRenamed = ExtBitmap17.ImageBlurFilter(idRenamed, ExtBitmap17.BlurType.MotionBlur9x9At135Degrees);
+          else if (MenuName == (string)"at45DegreesToolStripMenuItem2") idRenamed = ExtBitmap17.ImageBlurFilter(idRenamed, ExtBitmap17.BlurType.MotionBlur9x9At45Degrees);
+          else if (MenuName == (string)"mean3x3ToolStripMenuItem") idRenamed = ExtBitmap17.ImageBlurFilter(idRenamed, ExtBitmap17.BlurType.Mean3x3);
+          else if (MenuName == (string)"mean5x5ToolStripMenuItem") idRenamed = ExtBitmap17.ImageBlurFilter(idRenamed, ExtBitmap17.BlurType.Mean5x5);
+          else if (MenuName == (string)"mean7x7ToolStripMenuItem") idRenamed = ExtBitmap17.ImageBlurFilter(idRenamed, ExtBitmap17.BlurType.Mean7x7);
+          else if (MenuName == (string)"mean9x9ToolStripMenuItem") idRenamed = ExtBitmap17.ImageBlurFilter(idRenamed, ExtBitmap17.BlurType.Mean9x9);
+          else if (MenuName == (string)"laplacian3x3ToolStripMenuItem") idRenamed = ExtBitmap14.Laplacian3x3Filter(idRenamed, true);
+          else if (MenuName == (string)"laplacian3x3ofGaussian3x3FilteredImageToolStripMenuItem") idRenamed = ExtBitmap14.Laplacian3x3OfGaussian3x3Filter(idRenamed);
+          else if (MenuName == (string)"laplacian3x3ofGaussian5x5FilteredImageToolStripMenuItem") idRenamed = ExtBitmap14.Laplacian3x3OfGaussian5x5Filter1(idRenamed);
+          else if (MenuName == (string)"otherWayAroundToolStripMenuItem") idRenamed = ExtBitmap14.Laplacian3x3OfGaussian5x5Filter2(idRenamed);
+          else if (MenuName == (string)"laplacian3x3ToolStripMenuItem1") idRenamed = ExtBitmap14.Laplacian3x3Filter(idRenamed, false);
+          else if (MenuName == (string)"laplacian5x5ToolStripMenuItem") idRenamed = ExtBitmap14.Laplacian5x5Filter(idRenamed, true);
+          else if (MenuName == (string)"laplacian5x5OfGaussian3x3FilteredImageToolStripMenuItem") idRenamed = ExtBitmap14.Laplacian5x5OfGaussian3x3Filter(idRenamed);
+          else if (MenuName == (string)"laplacian5x5OfGaussian5x5FilteredImageToolStripMenuItem") idRenamed = ExtBitmap14.Laplacian5x5OfGaussian5x5Filter1(idRenamed);
+          else if (MenuName == (string)"otherWayAroundToolStripMenuItem1") idRenamed = ExtBitmap14.Laplacian5x5OfGaussian5x5Filter2(idRenamed);
+          else if (MenuName == (string)"laplacian5x5ToolStripMenuItem1") idRenamed = ExtBitmap14.Laplacian5x5Filter(idRenamed, false);
+          else if (MenuName == (string)"laplacianOfGaussianToolStripMenuItem") idRenamed = ExtBitmap14.LaplacianOfGaussianFilter(idRenamed);
+          else if (MenuName == (string)"omnidirectionToolStripMenuItem") idRenamed = ExtBitmap14.Sobel3x3Filter(idRenamed, true);
+          else if (MenuName == (string)"directTransversalToolStripMenuItem") idRenamed = ExtBitmap14.Sobel3x3Filter(idRenamed, false);
+          else if (MenuName == (string)"omnidirectionToolStripMenuItem1") idRenamed = ExtBitmap14.KirschFilter(idRenamed, true);
+          else if (MenuName == (string)"directTransversalToolStripMenuItem1") idRenamed = ExtBitmap14.KirschFilter(idRenamed, false);
+          else if (MenuName == (string)"omnidirectionToolStripMenuItem2") idRenamed = ExtBitmap14.PrewittFilter(idRenamed, true);
+          else if (MenuName == (string)"directTransversalToolStripMenuItem2") idRenamed = ExtBitmap14.PrewittFilter(idRenamed, false);
+          else if (MenuName == (string)"eDF145degreSymmetricalStandardDeviationSpatialFilterKernelToolStripMenuItem") {
+            var filter = new EdgeDetection45DegreeFilter();
+            idRenamed = ExtBitmap5.ConvolutionFilter<EdgeDetection45DegreeFilter>(idRenamed, filter);
+          }
+          else if (MenuName == (string)"eDFLeftToRightEmbossToolStripMenuItem") {
+            var filter = new EdgeDetectionTopLeftBottomRightFilter();
+            idRenamed = ExtBitmap5.ConvolutionFilter<EdgeDetectionTopLeftBottomRightFilter>(idRenamed, filter);
+          }
+          //Group4=Image Colour Filtering
+          else if (MenuName == (string)"sepiaToolStripMenuItem") idRenamed = ColorSpace.Sepia(idRenamed);
+          else if (MenuName == (string)"invertToolStripMenuItem") {
+            idRenamed = ColorSpace.Negative(idRenamed);
+          }
+          else if (MenuName == (string)"monochromeToolStripMenuItem") {
+            idRenamed = ColorSpace.Grayscale(idRenamed);
+          }
+          //Group5=8 Bit Mask Based Filtering
+          else if (MenuName == (string)"prewitt3x3x4ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Prewitt3x3x4);
+          else if (MenuName == (string)"prewitt3x3x8ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Prewitt3x3x8);
+          else if (MenuName == (string)"prewitt5x5x4ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Prewitt5x5x4);
+          else if (MenuName == (string)"sobel3x3x4ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Sobel3x3x4);
+          else if (MenuName == (string)"sobel3x3x8ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Sobel3x3x8);
+          else if (MenuName == (string)"sobel5x5x4ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Sobel5x5x4);
+          else if (MenuName == (string)"scharr3x3x4ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Scharr3x3x4);
+          else if (MenuName == (string)"scharr3x3x8ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Scharr3x3x8);
+          else if (MenuName == (string)"scharr5x5x4ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Scharr5x5x4);
+          else if (MenuName == (string)"kirsch3x3x4ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Kirsch3x3x4);
+          else if (MenuName == (string)"kirsch3x3x8ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Kirsch3x3x8);
+          else if (MenuName == (string)"isotropic3x3x4ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Isotropic3x3x4);
+          else if (MenuName == (string)"isotropic3x3x8ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Isotropic3x3x8);
+
+          // Single mode stops here. img takes a copy of the result, and idRenamed stays alive
+          // until it is disposed after the loop.
+          if (Instance.chkApplyAll.Checked == false) { img = (Bitmap)idRenamed.Clone(); break; }
+
+          // The picture open in the editor is not written back to its thumbnail here. Its result
+          // goes to img and is loaded into the main view after the loop.
+          if (v.ImageFilepath == ucVideoImage.EditingImageFilepath) img = (Bitmap)idRenamed.Clone();
+          else if (v.ImageFilepath != ucVideoImage.EditingImageFilepath) {
+            // The undo copy must be taken from TempEditImage before that image is disposed just
+            // below, otherwise undo would hold a disposed bitmap or the new result.
+            if (v.UndoTempEditImage != null) { v.UndoTempEditImage.Dispose(); v.UndoTempEditImage = null; GC.WaitForPendingFinalizers(); GC.Collect(); }
+            v.UndoTempEditImage = (Bitmap)v.TempEditImage.Clone();
+
+            //Set Temp Edit Image = New Edit Image
+            if (v.TempEditImage != null) { v.TempEditImage.Dispose(); v.TempEditImage = null; GC.WaitForPendingFinalizers(); GC.Collect(); }
+            // The thumbnail gets its own clone, because idRenamed is disposed on the next line.
+            v.TempEditImage = (Bitmap)idRenamed.Clone();
+
+            // Disposing here leaves idRenamed null, so the check at the top of the next iteration
+            // skips it.
+            idRenamed.Dispose(); idRenamed = null; GC.WaitForPendingFinalizers(); GC.Collect();
+          }
+        }
+
+        //INDIVIDUAL OPTIONS
+        if (MenuName == (string)"biTonalBitmapToolStripMenuItem")
+        {
+          // Dialog effects reach this point after the loop has passed each picture through
+          // unchanged. Each returns before the reload at the end, so this method does not load the
+          // dialog's result. Only the two branches that read a dialog's choices call LoadNewImage
+          // themselves.
+          frmBiTonalBitmap frm3 = new frmBiTonalBitmap();
+          if (frm3.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+          {
+          }
+          return;
+        }
+        else if (MenuName == (string)"booleanJITEdgeDetectionToolStripMenuItem")
+        {
+          frmBooleanEdgeDetection frm9 = new frmBooleanEdgeDetection();
+          frm9.ShowDialog();
+          return;
+        }
+        else if (MenuName == (string)"cartoonEffectToolStripMenuItem1")
+        {
+          frmImageCartoonEffect frm10 = new frmImageCartoonEffect();
+          frm10.ShowDialog();
+          return;
+        }
+        else if (MenuName == (string)"differenceOfGaussianToolStripMenuItem")
+        {
+          frmDifferenceOfGaussians frm11 = new frmDifferenceOfGaussians();
+
+          if (frm11.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+          {
+            // Restores the wait cursor for the filtering that runs after the dialog closes.
+            this.Cursor = Cursors.WaitCursor;
+            Bitmap renamePostNormalization = (Bitmap)frmMain.Instance.MainImageArgs.Bmp.Clone();
+            Bitmap renamePostNormalization1 = null;
+            // "Macro" passes the unfiltered clone through. Any text not listed here leaves the
+            // result null, and that null is what gets passed to LoadNewImage.
+            if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Macro") renamePostNormalization1 = renamePostNormalization;
+            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type1") renamePostNormalization1 = ExtBitmap21.DifferenceOfGaussians3x5Type1(renamePostNormalization, false, false,0);
+            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type2") renamePostNormalization1 = ExtBitmap21.DifferenceOfGaussians3x5Type2(renamePostNormalization, false, false, 0);
+            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type3") renamePostNormalization1 = ExtBitmap21.DifferenceOfGaussians3x5Type1(renamePostNormalization, true, true, 0);
+            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type4") renamePostNormalization1 = ExtBitmap21.DifferenceOfGaussians3x5Type2(renamePostNormalization, true, true, 0);
+            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type5") renamePostNormalization1 = ExtBitmap21.DifferenceOfGaussians3x5Type1(renamePostNormalization, true, false, 128);
+            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type6") renamePostNormalization1 = ExtBitmap21.DifferenceOfGaussians3x5Type2(renamePostNormalization, true, false, 96);
+
+            // Reset before loading. The finally resets it again after the return.
+            this.Cursor = null;
+            frmMain.Instance.LoadNewImage(renamePostNormalization1);
+          }
+          return;
+        }
+        else if (MenuName == (string)"gradientBasedEdgeDetectionToolStripMenuItem")
+        {
+          frmGradientBasedEdgeDetection frm13 = new frmGradientBasedEdgeDetection();
+          if (frm13.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+          {
+          }
+          return;
+        }
+        else if (MenuName == (string)"morphologicalEdgeDetectionToolStripMenuItem")
+        {
+          ConvertImagesToVideo4dots.pelrozo.com.frmMorphologicalEdgeDetection frm14 = new ConvertImagesToVideo4dots.pelrozo.com.frmMorphologicalEdgeDetection();
+          if (frm14.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+          {
+          }
+          return;
+        }
+        else if (MenuName == (string)"sharpenEdgeDetectionToolStripMenuItem")
+        {
+          ConvertImagesToVideo4dots.pelrozo.com.frmSharpenEdgeDetection frm15 = new ConvertImagesToVideo4dots.pelrozo.com.frmSharpenEdgeDetection();
+          if (frm15.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+          {
+          }
+          return;
+        }
+        else if (MenuName == (string)"oilPaintingCartoonFilterToolStripMenuItem")
+        {
+          frmOilPaintingCartoonFilter frm16 = new frmOilPaintingCartoonFilter();
+          if (frm16.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+          {
+          }
+          return;
+        }
+        else if (MenuName == (string)"weightedDifferenceOfGaussianEdgeDetectionToolStripMenuItem")
+        {
+          ConvertImagesToVideo4dots.pelrozo.com.frmWeightedDifferenceOfGaussians frm17 = new ConvertImagesToVideo4dots.pelrozo.com.frmWeightedDifferenceOfGaussians();
+          if (frm17.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+          {
+          }
+          return;
+        }
+        else if (MenuName == (string)"solariseToolStripMenuItem")
+        {
+          frmSolarize frm18 = new frmSolarize();
+          if (frm18.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+          {
+          }
+          return;
+        }
+        else if (MenuName == (string)"abstractColourFilterToolStripMenuItem")
+        {
+          frmImageAbstractColourFilter frm3 = new frmImageAbstractColourFilter();
+          if (frm3.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+          {
+          }
+          return;
+        }
+        else if (MenuName == (string)"averageColourFilterToolStripMenuItem")
+        {
+          frmImageColourAverage frm3 = new frmImageColourAverage();
+          if (frm3.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+          {
+          }
+          return;
+        }
+        else if (MenuName == (string)"aSCIIArtToolStripMenuItem")
+        {
+          frmImageASCIIArt frm3 = new frmImageASCIIArt();
+          frm3.ShowDialog();
+          return;
+        }
+        else if (MenuName == (string)"erorsionDilationMorphologyToolStripMenuItem")
+        {
+          frmImageErosionDilation frm3 = new frmImageErosionDilation();
+
+          if (frm3.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+          {
+            this.Cursor = Cursors.WaitCursor;
+            Bitmap renamePostNormalization = (Bitmap)frmMain.Instance.MainImageArgs.Bmp.Clone();
+            Bitmap renamePostNormalization1 = null;
+
+            // "Macro" again passes the clone through unchanged. Any other text must parse as an
+            // integer filter size.
+            if (frm3.cmbFilterSize.SelectedItem.ToString() == (string)"Macro") renamePostNormalization1 = renamePostNormalization;
+            else
+            {
+              int filterSize = 0;
+              // If parsing fails, or no radio button is checked, the result stays null and is
+              // still passed to LoadNewImage.
+              if (int.TryParse(frm3.cmbFilterSize.SelectedItem.ToString(), out filterSize))
+              {
+                // The channel flags go in blue, green, red order, matching the chkB, chkG, chkR
+                // arguments.
+                if (frm3.rdDilate.Checked == true) renamePostNormalization1 = ExtBitmap13.DilateAndErodeFilter(renamePostNormalization, filterSize, ExtBitmap13.MorphologyType.Dilation, frm3.chkB.Checked, frm3.chkG.Checked, frm3.chkR.Checked);
+                else if (frm3.rdErode.Checked == true) renamePostNormalization1 = ExtBitmap13.DilateAndErodeFilter(renamePostNormalization, filterSize, ExtBitmap13.MorphologyType.Erosion, frm3.chkB.Checked, frm3.chkG.Checked, frm3.chkR.Checked);
+                else if (frm3.rdOpen.Checked == true) renamePostNormalization1 = ExtBitmap13.OpenMorphologyFilter13(renamePostNormalization, filterSize, frm3.chkB.Checked, frm3.chkG.Checked, frm3.chkR.Checked);
+                else if (frm3.rdClosed.Checked == true) renamePostNormalization1 = ExtBitmap13.CloseMorphologyFilter13(renamePostNormalization, filterSize, frm3.chkB.Checked, frm3.chkG.Checked, frm3.chkR.Checked);
+              }
+            }
+            this.Cursor = null;
+            frmMain.Instance.LoadNewImage(renamePostNormalization1);
+          }
+          return;
+        }
+        else if (MenuName == (string)"stainedGlassToolStripMenuItem")
+        {
+          ConvertImagesToVideo4dots.pelrozo.com.frmStainedGlassImageFilter frm15 = new ConvertImagesToVideo4dots.pelrozo.com.frmStainedGlassImageFilter();
+          if (frm15.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+          {
+          }
+          return;
+        }
+
+        // In single mode this is the filtered result already copied into img. In apply-all mode it
+        // is the edited picture's result, if that picture came last; otherwise it is null.
+        if (idRenamed != null) { idRenamed.Dispose(); idRenamed = null; GC.WaitForPendingFinalizers(); GC.Collect(); }
+
+        // img is copied before it is disposed on the next line, so idRenamed becomes the only
+        // holder of the final picture.
+        idRenamed = (Bitmap)img.Clone();
+
+        img.Dispose(); img = null; GC.WaitForPendingFinalizers(); GC.Collect();
+
+        // The selection overlay is drawn from idRenamed, which is disposed right after, so only
+        // tempBmp is handed to LoadNewImage.
+        Bitmap tempBmp = frmMain.Instance.MainImageArgs.DrawSelectionOnImage(idRenamed);
+        idRenamed.Dispose(); idRenamed = null; GC.WaitForPendingFinalizers(); GC.Collect();
+
+        frmMain.Instance.LoadNewImage(tempBmp);
+        // Forces picMain to repaint with the newly loaded image.
+        Instance.picMain.Invalidate();
+      }
+      finally { this.Cursor = null; }
+    }
+  }
+}

@@ -1,0 +1,82 @@
+using System;
+
+namespace Licensing
+{
+    partial class Constants
+    {
+        /// <summary>
+        /// An empty string yields an empty result; any other text gets the same prefix, converted
+        /// to a fraction only when it carries the marker.
+        /// </summary>
+        private static String FormatPercentage(String text)
+        {
+            String result = "";
+            Decimal value, divisor, fraction;
+
+            if (text != String.Empty)
+                if (text.IndexOf(StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(15337)) > 0)
+                {
+                    text = text.Replace(StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(15337), "");
+
+                    // Parsing uses a fixed culture, so the result does not depend on the machine's
+                    // regional settings.
+                    value = Decimal.Parse(text.Replace(StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(48172), StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(54351)),
+                        new System.Globalization.CultureInfo(StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(46365)));
+
+                    divisor = new Decimal(100);
+                    // For example, 25 becomes 25 / 100 = 0.25.
+                    fraction = value / divisor;
+                    result += StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(56916)
+                        + fraction.ToString().Replace(StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(48172), StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(54351));
+                }
+                else
+                    result += StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(56916)
+                        + text;
+            return result;
+        }
+
+        public static String NormalizeEntities(String text)
+        {
+            // The replacements run in sequence, so each one sees the output of the ones before it;
+            // reordering them can change the result.
+            return text.Replace(StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(46196),
+                StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(77141))
+                .Replace(StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(54348),
+                StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(77150))
+                .Replace(StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(48169),
+                StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(77157))
+                .Replace(StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(69851),
+                StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(77166))
+                .Replace(StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(70760),
+                StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(77175));
+        }
+
+        public ConversionOptions GetSlideOverride(int slideNumber)
+        {
+            // Returns null when there are no slide exceptions.
+            for (int i = 0; i < ConvertImagesToVideo4dots.frmMain.Instance.SlideExceptions.Count; i++)
+            {
+                var options = new ConversionOptions();
+
+                for (int j = 0; j < ConvertImagesToVideo4dots.frmMain.Instance.SlideExceptions[i].ImageTransitionExceptions.Count; j++)
+                    if (ConvertImagesToVideo4dots.frmMain.Instance.SlideExceptions[i].ImageTransitionExceptions[j].SlideNumber == slideNumber)
+                    {
+                        // If several entries match the slide, the last one wins.
+                        options.IsEnabled = true;
+                        options.Index = ConvertImagesToVideo4dots.frmMain.Instance.SlideExceptions[i].ImageTransitionExceptions[j].ImageTransition;
+                    }
+                for (int j = 0; j < ConvertImagesToVideo4dots.frmMain.Instance.SlideExceptions[i].StayDurationExceptions.Count; j++)
+                    if (ConvertImagesToVideo4dots.frmMain.Instance.SlideExceptions[i].StayDurationExceptions[j].SlideNumber == slideNumber)
+                    {
+                        options.IsVerbose = true;
+                        options.Amount = ConvertImagesToVideo4dots.frmMain.Instance.SlideExceptions[i].StayDurationExceptions[j].StayDuration;
+                    }
+
+                return options;
+            }
+
+            return null;
+        }
+
+    }
+}
