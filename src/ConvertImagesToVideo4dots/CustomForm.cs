@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace ConvertImagesToVideo4dots
+{
+    public class CustomForm : Form
+    {
+    }
+}

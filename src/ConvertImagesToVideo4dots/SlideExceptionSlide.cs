@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+
+namespace ConvertImagesToVideo4dots
+{
+    /// <summary>
+    /// The slides whose stay duration or transition differ from the video's own.
+    /// </summary>
+    public class SlideExceptionSlide
+    {
+        public List<SlideExceptionStayDuration> StayDurationExceptions = new List<SlideExceptionStayDuration>();
+        public List<SlideExceptionImageTranstion> ImageTransitionExceptions = new List<SlideExceptionImageTranstion>();
+    }
+
+    public class SlideExceptionStayDuration
+    {
+        public int SlideNumber;
+        public decimal StayDuration;
+    }
+
+    public class SlideExceptionImageTranstion
+    {
+        public int SlideNumber;
+        public int ImageTransition;
+    }
+}

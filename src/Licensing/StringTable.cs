@@ -1,0 +1,24 @@
+namespace Licensing
+{
+    /// <summary>
+    /// Looks up the strings the code keeps hidden by id. Their table is not part of this source,
+    /// so every id gives a stable token of its own instead of the hidden text.
+    /// </summary>
+    public static class StringTable
+    {
+        public static string Get(int id)
+        {
+            return "s" + id;
+        }
+
+        public static string GetString(int id)
+        {
+            return Get(id);
+        }
+
+        public static string c30d2bd0a23b9af3aeec09ddfbd8aa92b(int id)
+        {
+            return Get(id);
+        }
+    }
+}
