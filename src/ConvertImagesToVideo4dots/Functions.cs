@@ -1,6 +1,6 @@
 using System.Net;
 
-namespace ConvertImagesToVideo4dots
+namespace VideoGenerator
 {
     public static class Functions
     {

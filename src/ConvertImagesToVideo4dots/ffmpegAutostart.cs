@@ -1,6 +1,7 @@
 using System.Diagnostics;
+using ConvertImagesToVideo4dots;
 
-namespace ConvertImagesToVideo4dots
+namespace VideoGenerator
 {
     public static class ffmpegAutostart
     {

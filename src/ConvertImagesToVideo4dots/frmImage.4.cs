@@ -150,9 +150,8 @@ namespace ConvertImagesToVideo4dots
             {
                 Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 ToolStripMenuItem item = (ToolStripMenuItem)sender;
-                // The menu item's Tag carries the operation parameter as text. A missing or
-                // non-numeric Tag throws here before anything is changed.
-                int colorToRemove = int.Parse(item.Tag.ToString());
+                // The menu item's Tag names the colour ("red", "blue", ...).
+                Color colorToRemove = Color.FromName(item.Tag.ToString());
                 // The operation works on a clone, so the main bitmap is not touched until
                 // LoadNewImage replaces it.
                 Bitmap bmp = (Bitmap)frmMain.Instance.MainImageArgs.Bmp.Clone();
@@ -215,8 +214,7 @@ namespace ConvertImagesToVideo4dots
             }
             finally
             {
-                // Runs in finally so the wait cursor is cleared even when parsing or an operation
-                // throws.
+                // Runs in finally so the wait cursor is cleared even when an operation throws.
                 Cursor = null;
             }
         }
@@ -227,10 +225,10 @@ namespace ConvertImagesToVideo4dots
             {
                 Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 ToolStripMenuItem item = (ToolStripMenuItem)sender;
-                // Tag carries the grayscale percentage as text.
-                int percentage = int.Parse(item.Tag.ToString());
+                // Tag names the colour that keeps its colour; the rest turns grey.
+                Color keepColor = Color.FromName(item.Tag.ToString());
                 Bitmap bmp = (Bitmap)frmMain.Instance.MainImageArgs.Bmp.Clone();
-                Bitmap nBmp = ColorManager.ColorGrayscale(bmp, percentage);
+                Bitmap nBmp = ColorManager.ColorGrayscale(bmp, keepColor);
                 frmMain.Instance.LoadNewImage(nBmp);
 
                 if (chkApplyAll.Checked == true)
@@ -256,7 +254,7 @@ namespace ConvertImagesToVideo4dots
                         }
                         ucv.UndoTempEditImage = (Bitmap)ucv.TempEditImage.Clone();
 
-                        Bitmap nBmp2 = ColorManager.ColorGrayscale((Bitmap)ucv.TempEditImage.Clone(), percentage);
+                        Bitmap nBmp2 = ColorManager.ColorGrayscale((Bitmap)ucv.TempEditImage.Clone(), keepColor);
 
                         if (ucv.TempEditImage != null)
                         {

@@ -258,15 +258,15 @@ namespace ConvertImagesToVideo4dots
 		
 		private void OnOkClick(object sender, EventArgs e)
         {
-            // Only slides whose path equals the path being edited are updated. Each one gets its
-            // own temp PNG and its path is replaced, so a second pass would no longer match it.
+            // Every other slide gets the edits applied to it (its TempEditImage) in its own temp
+            // PNG, and its path is replaced.
             if (AppliedToAll)
             {
 				foreach(Control c in frmMain.Instance.fplVideoImages.Controls)
 				{
 					// The cast throws if the panel holds any control other than a ucVideoImage.
 					ucVideoImage cl = (ucVideoImage)c;
-					if(cl.ImageFilepath == ucVideoImage.EditingImageFilepath)
+					if(cl.ImageFilepath != ucVideoImage.EditingImageFilepath)
 					{
 						// GetTempFileName creates an empty file under the returned name. The image
 						// is written to that name plus ".png", and only that path is recorded.
@@ -300,6 +300,7 @@ namespace ConvertImagesToVideo4dots
             string filepath = Path.GetTempFileName() + ".png";
             frmMain.Instance.MainImageArgs.Bmp.Save(filepath, System.Drawing.Imaging.ImageFormat.Png);
             ucVideoImage.EditingVideoImage.picSlide.Image = (Image)frmMain.Instance.MainImageArgs.Bmp.Clone();
+            ucVideoImage.EditingVideoImage.TempEditImage = (Bitmap)frmMain.Instance.MainImageArgs.Bmp.Clone();
             ucVideoImage.EditingVideoImage.ImageFilepath = filepath;
             AppState.FileGenerationHelperFiles.Add(filepath);
             // Setting DialogResult closes the dialog when it is shown modally.

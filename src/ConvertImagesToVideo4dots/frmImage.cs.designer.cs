@@ -21,7 +21,7 @@ namespace ConvertImagesToVideo4dots
                 else if (topEntries[topIndex].IndexOf("|") < 0)
                 {
                     int topTilde = topEntries[topIndex].IndexOf("~");
-                    topItem.Text = topEntries[topIndex].Substring(0, topTilde);
+                    topItem.Text = topTilde < 0 ? topEntries[topIndex] : topEntries[topIndex].Substring(0, topTilde);
                     topItem.Name = topEntries[topIndex].Substring(topTilde + 1);
                     this.fontMenu.DropDownItems.Add(topItem);
                 }
@@ -30,7 +30,7 @@ namespace ConvertImagesToVideo4dots
                     int topPipe = topEntries[topIndex].IndexOf("|");
                     string topHeader = topEntries[topIndex].Substring(0, topPipe);
                     int topTilde = topHeader.IndexOf("~");
-                    topItem.Text = topHeader.Substring(0, topTilde);
+                    topItem.Text = topTilde < 0 ? topHeader : topHeader.Substring(0, topTilde);
                     topItem.Name = topHeader.Substring(topTilde + 1);
                     this.fontMenu.DropDownItems.Add(topItem);
 
@@ -43,7 +43,7 @@ namespace ConvertImagesToVideo4dots
                         if (subEntries[subIndex].IndexOf("~") < 0)
                         {
                             int subTilde = subEntries[subIndex].IndexOf("~");
-                            subItem.Text = subEntries[subIndex].Substring(0, subTilde);
+                            subItem.Text = subTilde < 0 ? subEntries[subIndex] : subEntries[subIndex].Substring(0, subTilde);
                             subItem.Name = subEntries[subIndex].Substring(subTilde + 1);
                             topItem.DropDownItems.Add(subItem);
                         }
@@ -52,7 +52,7 @@ namespace ConvertImagesToVideo4dots
                             int subSeparator = subEntries[subIndex].IndexOf("~");
                             string subHeader = subEntries[subIndex].Substring(0, subSeparator);
                             int subTilde = subHeader.IndexOf("~");
-                            subItem.Text = subHeader.Substring(0, subTilde);
+                            subItem.Text = subTilde < 0 ? subHeader : subHeader.Substring(0, subTilde);
                             subItem.Name = subHeader.Substring(subTilde + 1);
                             topItem.DropDownItems.Add(subItem);
 
@@ -63,7 +63,7 @@ namespace ConvertImagesToVideo4dots
                             {
                                 ToolStripMenuItem leafItem = new ToolStripMenuItem();
                                 int leafTilde = leafEntries[leafIndex].IndexOf("~");
-                                leafItem.Text = leafEntries[leafIndex].Substring(0, leafTilde);
+                                leafItem.Text = leafTilde < 0 ? leafEntries[leafIndex] : leafEntries[leafIndex].Substring(0, leafTilde);
                                 leafItem.Name = leafEntries[leafIndex].Substring(leafTilde + 1);
                                 subItem.DropDownItems.Add(leafItem);
                             }

@@ -140,15 +140,14 @@ namespace ConvertImagesToVideo4dots
         {
             this.OperationStopped = false;
             this.OperationPaused = false;
+            // The worker reads Controls[0], so an empty list must stop here.
+            if (this.fplVideoImages.Controls.Count == 0)
+            {
+                AppState.ShowInfo("There is no file to join.");
+                return;
+            }
             try
             {
-                // The worker reads Controls[0], so an empty list must stop here.
-                if (this.fplVideoImages.Controls.Count == 0)
-                {
-                    AppState.ShowInfo("There is no file to join.");
-                    return;
-                }
-
                 // The output folder and overwrite choice are captured on the UI thread for the
                 // worker to use.
                 this.currentFilePath = this.cmbOutputDir.Text;
@@ -334,7 +333,7 @@ namespace ConvertImagesToVideo4dots
 
             outFile = Path.Combine(outputBaseFolder, outputFilename + ext);
             // When the Overwrite box was unchecked and the name is taken, a counter is tried from
-            // 1 upward until a free name is found. The counter is added after the time text, e.g.
+            // 1 upward until a free name is found. The counter is added at the end of the name, e.g.
             // "10.15.30 (2)".
             if (File.Exists(outFile) && !this.isStopping)
             {
@@ -344,7 +343,7 @@ namespace ConvertImagesToVideo4dots
                 {
                     outputBaseFolder = AppState.CurrentFolder;
                     outputFilename = outputBaseFolder + "\\" +
-                        Properties.Settings.Default.OutputFilename.Replace(StringTable.Get(50371), Path.GetFileNameWithoutExtension(firstFile)).Replace(StringTable.Get(50396), this.fplVideoImages.Controls.Count.ToString()).Replace(StringTable.Get(50411), "-" + DateTime.Now.Year + "." + DateTime.Now.Month.ToString("00") + "." + DateTime.Now.Day.ToString("00")).Replace(StringTable.Get(50443), DateTime.Now.Hour.ToString("00") + "." + DateTime.Now.Minute.ToString("00") + "." + DateTime.Now.Second.ToString("00") + " (" + k.ToString() + ")");
+                        Properties.Settings.Default.OutputFilename.Replace(StringTable.Get(50371), Path.GetFileNameWithoutExtension(firstFile)).Replace(StringTable.Get(50396), this.fplVideoImages.Controls.Count.ToString()).Replace(StringTable.Get(50411), "-" + DateTime.Now.Year + "." + DateTime.Now.Month.ToString("00") + "." + DateTime.Now.Day.ToString("00")).Replace(StringTable.Get(50443), DateTime.Now.Hour.ToString("00") + "." + DateTime.Now.Minute.ToString("00") + "." + DateTime.Now.Second.ToString("00")) + " (" + k.ToString() + ")";
 
                     outFile = Path.Combine(outputBaseFolder, outputFilename + ext);
                     if (!File.Exists(outFile))
@@ -355,6 +354,7 @@ namespace ConvertImagesToVideo4dots
                 }
             }
 
+            backgroundWorker.ReportProgress(-1, outFile);
             List<string> images = new List<string>();
 			string outputVideoSize = frmOutputFormat.GetVideoSize(Properties.Settings.Default.OFVideoSize);
             // The size text has the form "WIDTHxHEIGHT", e.g. "1280x720" gives 1280 and 720.
@@ -466,6 +466,7 @@ namespace ConvertImagesToVideo4dots
                 string outTempBitmap = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + StringTable.Get(19709));
                 target.Save(outTempBitmap, ImageFormat.Png);
                 images.Add(outTempBitmap);
+                c.Tags.Add(outTempBitmap);
             }
 
             List<string> args = c.BuildVideoCommands(firstFile, outFile, images, frmOutputFormat.GetExtension(), 

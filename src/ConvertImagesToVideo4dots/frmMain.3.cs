@@ -648,6 +648,7 @@ namespace ConvertImagesToVideo4dots
             // fplVideoImages
             // 
             this.fplVideoImages.AllowDrop = true;
+            this.fplVideoImages.ContextMenuStrip = this.contextMenu;
             resources.ApplyResources(this.fplVideoImages, "fplVideoImages");
             this.fplVideoImages.ForeColor = System.Drawing.Color.Black;
             this.fplVideoImages.Name = "fplVideoImages";

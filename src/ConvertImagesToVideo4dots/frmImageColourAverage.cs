@@ -1,0 +1,117 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ConvertImagesToVideo4dots
+{
+    public class frmImageColourAverage : IWorkForm
+    {
+        private Button btnOK;
+        private Button btnCancel;
+        private Label label1;
+        private ComboBox cmbFilterSize;
+        private CheckBox chkR;
+        private CheckBox chkG;
+        private CheckBox chkB;
+
+        public frmImageColourAverage()
+        {
+            InitializeComponent();
+        }
+
+        private void btnOK_Click(object sender, EventArgs e) { DialogResult = DialogResult.OK; }
+
+        private void btnCancel_Click(object sender, EventArgs e) { DialogResult = DialogResult.Cancel; }
+
+        private void frmImageColourAverage_Load(object sender, EventArgs e)
+        {
+            cmbFilterSize.SelectedIndex = 1;
+            InLoading = false;
+        }
+
+        protected override void GetChanges()
+        {
+        }
+
+        // Colour average: every ticked channel becomes the mean of that channel over the square
+        // neighbourhood (a box average done as a horizontal then a vertical pass); unticked
+        // channels stay as they are.
+        protected override Bitmap Apply(Bitmap bmp)
+        {
+            int radius = int.Parse(cmbFilterSize.SelectedItem.ToString()) / 2, w = bmp.Width, h = bmp.Height;
+            bool[] apply = { chkB.Checked, chkG.Checked, chkR.Checked };
+            byte[] p = ExtBitmap5.GetPixels(bmp), rows = (byte[])p.Clone(), result = (byte[])p.Clone();
+            for (int c = 0; c < 3; c++)
+            {
+                if (!apply[c]) continue;
+                for (int y = 0; y < h; y++)
+                    for (int x = 0; x < w; x++)
+                    {
+                        int sum = 0, n = 0;
+                        for (int u = Math.Max(0, x - radius); u <= Math.Min(w - 1, x + radius); u++, n++) sum += p[(y * w + u) * 4 + c];
+                        rows[(y * w + x) * 4 + c] = (byte)(sum / n);
+                    }
+                for (int y = 0; y < h; y++)
+                    for (int x = 0; x < w; x++)
+                    {
+                        int sum = 0, n = 0;
+                        for (int v = Math.Max(0, y - radius); v <= Math.Min(h - 1, y + radius); v++, n++) sum += rows[(v * w + x) * 4 + c];
+                        result[(y * w + x) * 4 + c] = (byte)(sum / n);
+                    }
+            }
+            Bitmap newBmp = ExtBitmap5.ToBitmap(result, w, h);
+            bmp.Dispose();
+            return newBmp;
+        }
+
+        private void InitializeComponent()
+        {
+            label1 = new Label();
+            cmbFilterSize = new ComboBox();
+            chkR = new CheckBox();
+            chkG = new CheckBox();
+            chkB = new CheckBox();
+            btnOK = new Button();
+            btnCancel = new Button();
+            SuspendLayout();
+            label1.AutoSize = true;
+            label1.Location = new Point(12, 18);
+            label1.Text = "Filter size";
+            cmbFilterSize.DropDownStyle = ComboBoxStyle.DropDownList;
+            cmbFilterSize.Items.AddRange(new object[] { "3", "5", "7", "9", "11" });
+            cmbFilterSize.Location = new Point(100, 15);
+            cmbFilterSize.Size = new Size(120, 24);
+            chkR.AutoSize = chkG.AutoSize = chkB.AutoSize = true;
+            chkR.Checked = chkG.Checked = chkB.Checked = true;
+            chkR.Location = new Point(240, 17);
+            chkR.Text = "R";
+            chkG.Location = new Point(290, 17);
+            chkG.Text = "G";
+            chkB.Location = new Point(340, 17);
+            chkB.Text = "B";
+            btnOK.Location = new Point(100, 60);
+            btnOK.Size = new Size(120, 29);
+            btnOK.Text = "OK";
+            btnOK.Click += new EventHandler(btnOK_Click);
+            btnCancel.Location = new Point(240, 60);
+            btnCancel.Size = new Size(120, 29);
+            btnCancel.Text = "Cancel";
+            btnCancel.Click += new EventHandler(btnCancel_Click);
+            ClientSize = new Size(420, 102);
+            Controls.Add(label1);
+            Controls.Add(cmbFilterSize);
+            Controls.Add(chkR);
+            Controls.Add(chkG);
+            Controls.Add(chkB);
+            Controls.Add(btnOK);
+            Controls.Add(btnCancel);
+            MaximizeBox = false;
+            MinimizeBox = false;
+            StartPosition = FormStartPosition.CenterParent;
+            Text = "Colour average";
+            Load += new EventHandler(frmImageColourAverage_Load);
+            ResumeLayout(false);
+            PerformLayout();
+        }
+    }
+}

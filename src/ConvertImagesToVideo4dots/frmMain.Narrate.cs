@@ -1,0 +1,16 @@
+using System;
+
+namespace ConvertImagesToVideo4dots
+{
+    public partial class frmMain
+    {
+        /// <summary>
+        /// The toolbar button and the menu item with the record icon open the narration recorder.
+        /// </summary>
+        private void tsbCheckForUpdates_Click(object sender, EventArgs e)
+        {
+            frmNarrate frm = new frmNarrate();
+            frm.ShowDialog(this);
+        }
+    }
+}
