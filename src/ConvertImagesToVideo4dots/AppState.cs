@@ -40,8 +40,16 @@ namespace ConvertImagesToVideo4dots
         /// </summary>
         public static List<string> FileGenerationHelperFiles = new List<string>();
 
+        /// <summary>
+        /// Shown on the main window's thread, also when the video worker calls it.
+        /// </summary>
         public static void ShowError(string message)
         {
+            if (frmMain.Instance != null && frmMain.Instance.InvokeRequired)
+            {
+                frmMain.Instance.Invoke(new MethodInvoker(delegate { ShowError(message); }));
+                return;
+            }
             MessageBox.Show(message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 

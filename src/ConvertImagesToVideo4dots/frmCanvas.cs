@@ -37,8 +37,8 @@ namespace ConvertImagesToVideo4dots
             pixelHeight = height;
             // The units are shown through the resolution of the picture being edited, as Canvas
             // uses it.
-            dpiX = frmMain.Instance.MainImageArgs.Bmp.HorizontalResolution;
-            dpiY = frmMain.Instance.MainImageArgs.Bmp.VerticalResolution;
+            dpiX = Licensing.Canvas.Dpi(frmMain.Instance.MainImageArgs.Bmp.HorizontalResolution);
+            dpiY = Licensing.Canvas.Dpi(frmMain.Instance.MainImageArgs.Bmp.VerticalResolution);
             InitializeComponent();
             this.width = width;
             this.height = height;

@@ -22,7 +22,7 @@ namespace ConvertImagesToVideo4dots
 
         private void frmImageAbstractColourFilter_Load(object sender, EventArgs e)
         {
-            cmbFilterSize.SelectedIndex = 1;
+            cmbFilterSize.SelectedIndex = 2;
             InLoading = false;
         }
 
@@ -30,28 +30,33 @@ namespace ConvertImagesToVideo4dots
         {
         }
 
-        // Abstract colours: each pixel takes the colour of the darkest or of the brightest pixel
-        // of its neighbourhood, whichever is nearer to its own brightness, so soft shading turns
-        // into flat patches with hard borders.
+        // Abstract colours: of the four overlapping squares that have the pixel as a corner (each
+        // half the filter size), the pixel takes the mean colour of the one whose brightness varies
+        // least, so areas flatten into patches of plain colour while the borders between them stay sharp.
         protected override Bitmap Apply(Bitmap bmp)
         {
             int radius = int.Parse(cmbFilterSize.SelectedItem.ToString()) / 2, w = bmp.Width, h = bmp.Height;
-            byte[] p = ExtBitmap5.GetPixels(bmp), result = new byte[p.Length];
-            int[] gray = new int[w * h];
-            for (int i = 0; i < gray.Length; i++) gray[i] = p[i * 4] + p[i * 4 + 1] + p[i * 4 + 2];
+            byte[] p = ExtBitmap5.GetPixels(bmp), result = (byte[])p.Clone();
             for (int y = 0; y < h; y++)
                 for (int x = 0; x < w; x++)
                 {
-                    int dark = y * w + x, bright = dark;
-                    for (int v = Math.Max(0, y - radius); v <= Math.Min(h - 1, y + radius); v++)
-                        for (int u = Math.Max(0, x - radius); u <= Math.Min(w - 1, x + radius); u++)
-                        {
-                            if (gray[v * w + u] < gray[dark]) dark = v * w + u;
-                            if (gray[v * w + u] > gray[bright]) bright = v * w + u;
-                        }
-                    int own = gray[y * w + x], from = own - gray[dark] <= gray[bright] - own ? dark : bright;
-                    Array.Copy(p, from * 4, result, (y * w + x) * 4, 3);
-                    result[(y * w + x) * 4 + 3] = p[(y * w + x) * 4 + 3];
+                    double least = double.MaxValue;
+                    for (int q = 0; q < 4; q++)
+                    {
+                        int left = q % 2 == 0 ? x - radius : x, top = q < 2 ? y - radius : y;
+                        long n = 0, b = 0, g = 0, r = 0, sum = 0, squares = 0;
+                        for (int v = Math.Max(0, top); v <= Math.Min(h - 1, top + radius); v++)
+                            for (int u = Math.Max(0, left); u <= Math.Min(w - 1, left + radius); u++, n++)
+                            {
+                                int i = (v * w + u) * 4, l = p[i] + p[i + 1] + p[i + 2];
+                                b += p[i]; g += p[i + 1]; r += p[i + 2]; sum += l; squares += l * l;
+                            }
+                        double variance = (double)squares / n - (double)sum * sum / n / n;
+                        if (variance >= least) continue;
+                        least = variance;
+                        int o = (y * w + x) * 4;
+                        result[o] = (byte)(b / n); result[o + 1] = (byte)(g / n); result[o + 2] = (byte)(r / n);
+                    }
                 }
             Bitmap newBmp = ExtBitmap5.ToBitmap(result, w, h);
             bmp.Dispose();

@@ -9,8 +9,11 @@ namespace ConvertImagesToVideo4dots
         /// </summary>
         private void tsbCheckForUpdates_Click(object sender, EventArgs e)
         {
-            frmNarrate frm = new frmNarrate();
-            frm.ShowDialog(this);
+            // Disposed here: under Mono an owned dialog left to the finalizer fails at exit.
+            using (frmNarrate frm = new frmNarrate())
+            {
+                frm.ShowDialog(this);
+            }
         }
     }
 }

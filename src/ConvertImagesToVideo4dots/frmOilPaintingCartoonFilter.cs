@@ -115,11 +115,11 @@ namespace ConvertImagesToVideo4dots
             trcThreshold.Location = new Point(100, 100);
             trcThreshold.Size = new Size(260, 45);
             trcThreshold.Maximum = 255;
-            trcThreshold.Value = 120;
+            trcThreshold.Value = 200;
             trcThreshold.TickStyle = TickStyle.None;
             lblThreshold.AutoSize = true;
             lblThreshold.Location = new Point(370, 106);
-            lblThreshold.Text = "120";
+            lblThreshold.Text = "200";
             btnOK.Location = new Point(100, 154);
             btnOK.Size = new Size(120, 29);
             btnOK.Text = "OK";

@@ -16,19 +16,29 @@ namespace Licensing
             bool pixels, bool percentage, bool inches, bool cm, bool points)
         {
             // Inches, cm and points go through the picture's own resolution, percentages through its size.
-            int w = ToPixels(width, bmp.Width, bmp.HorizontalResolution, pixels, percentage, inches, cm, points);
+            float dpiX = Dpi(bmp.HorizontalResolution), dpiY = Dpi(bmp.VerticalResolution);
+            int w = ToPixels(width, bmp.Width, dpiX, pixels, percentage, inches, cm, points);
             int h = keepRatio
                 ? (int)Math.Round((double)w * bmp.Height / bmp.Width)
-                : ToPixels(height, bmp.Height, bmp.VerticalResolution, pixels, percentage, inches, cm, points);
+                : ToPixels(height, bmp.Height, dpiY, pixels, percentage, inches, cm, points);
 
             Bitmap result = new Bitmap(Math.Max(1, w), Math.Max(1, h));
-            result.SetResolution(bmp.HorizontalResolution, bmp.VerticalResolution);
+            result.SetResolution(dpiX, dpiY);
             using (Graphics g = Graphics.FromImage(result))
             {
                 g.Clear(backgroundColor);
                 g.DrawImage(bmp, new Rectangle((result.Width - bmp.Width) / 2, (result.Height - bmp.Height) / 2, bmp.Width, bmp.Height));
             }
             return result;
+        }
+
+        /// <summary>
+        /// A picture's resolution; one that has none (Mono gives 0 for new bitmaps and for files
+        /// without it) counts as the usual 96 dpi.
+        /// </summary>
+        internal static float Dpi(float resolution)
+        {
+            return resolution > 0 ? resolution : 96;
         }
 
         private static int ToPixels(decimal value, int size, float dpi, bool pixels, bool percentage, bool inches, bool cm, bool points)

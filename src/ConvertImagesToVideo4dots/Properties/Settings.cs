@@ -10,6 +10,14 @@ namespace ConvertImagesToVideo4dots.Properties {
             }
         }
 
+        // Mono saves a colour that still holds its default value as an empty one; a colour set
+        // anew is saved by its name.
+        protected override void OnSettingsSaving(object sender, global::System.ComponentModel.CancelEventArgs e) {
+            this.BackgroundColor = this.BackgroundColor;
+            this.TextFontColor = this.TextFontColor;
+            base.OnSettingsSaving(sender, e);
+        }
+
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("")]
         public string AddFilesRecent {
