@@ -17,36 +17,17 @@ namespace ConvertImagesToVideo4dots
         public frmBrightnessContrast()
         {
             InitializeComponent();
-            Load += delegate { InLoading = false; };
         }
 
         private void InitializeComponent()
         {
-            Text = "Brightness / Contrast";
-            FormBorderStyle = FormBorderStyle.FixedToolWindow;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(420, 200);
-            trcBrightness = AddSlider("Brightness", 15, -255, 255, 0, out lblBrightness);
-            trcContrast = AddSlider("Contrast", 60, -255, 255, 0, out lblContrast);
+            SetUpToolWindow("Brightness / Contrast", new Size(420, 200));
+            trcBrightness = AddTrackBarRow("Brightness", new Point(15, 20), new Point(90, 15), 260, 360, -255, 255, 0, out lblBrightness);
+            trcContrast = AddTrackBarRow("Contrast", new Point(15, 65), new Point(90, 60), 260, 360, -255, 255, 0, out lblContrast);
             // Gamma in hundredths: 100 is 1.0, no change.
-            trcGamma = AddSlider("Gamma", 105, 10, 500, 100, out lblGamma);
-            btnOK = new Button { Text = "OK", Location = new Point(180, 158), Size = new Size(110, 29) };
-            btnOK.Click += delegate { DialogResult = DialogResult.OK; Close(); };
-            btnCancel = new Button { Text = "Cancel", Location = new Point(298, 158), Size = new Size(110, 29) };
-            btnCancel.Click += delegate { DialogResult = DialogResult.Cancel; Close(); };
-            Controls.Add(btnOK);
-            Controls.Add(btnCancel);
+            trcGamma = AddTrackBarRow("Gamma", new Point(15, 110), new Point(90, 105), 260, 360, 10, 500, 100, out lblGamma);
+            AddOkCancel(new Rectangle(180, 158, 110, 29), 298, out btnOK, out btnCancel);
             GetChanges();
-        }
-
-        private TrackBar AddSlider(string text, int y, int min, int max, int start, out Label value)
-        {
-            Controls.Add(new Label { Text = text, Location = new Point(15, y + 5), AutoSize = true });
-            TrackBar trc = new TrackBar { Location = new Point(90, y), Width = 260, Minimum = min, Maximum = max, Value = start, TickStyle = TickStyle.None };
-            value = new Label { Location = new Point(360, y + 5), AutoSize = true };
-            Controls.Add(trc);
-            Controls.Add(value);
-            return trc;
         }
 
         protected override void GetChanges()

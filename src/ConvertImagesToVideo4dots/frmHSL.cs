@@ -18,34 +18,15 @@ namespace ConvertImagesToVideo4dots
         public frmHSL()
         {
             InitializeComponent();
-            Load += delegate { InLoading = false; };
         }
 
         private void InitializeComponent()
         {
-            Text = "Hue / Saturation / Lightness";
-            FormBorderStyle = FormBorderStyle.FixedToolWindow;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(420, 200);
-            trcHue = AddSlider("Hue", 15, 360, out lblHue);
-            trcSaturation = AddSlider("Saturation", 60, 100, out lblSaturation);
-            trcValue = AddSlider("Lightness", 105, 100, out lblValue);
-            btnOK = new Button { Text = "OK", Location = new Point(180, 158), Size = new Size(110, 29) };
-            btnOK.Click += delegate { DialogResult = DialogResult.OK; Close(); };
-            btnCancel = new Button { Text = "Cancel", Location = new Point(298, 158), Size = new Size(110, 29) };
-            btnCancel.Click += delegate { DialogResult = DialogResult.Cancel; Close(); };
-            Controls.Add(btnOK);
-            Controls.Add(btnCancel);
-        }
-
-        private TrackBar AddSlider(string text, int y, int max, out Label value)
-        {
-            Controls.Add(new Label { Text = text, Location = new Point(15, y + 5), AutoSize = true });
-            TrackBar trc = new TrackBar { Location = new Point(90, y), Width = 260, Minimum = 0, Maximum = max, TickStyle = TickStyle.None };
-            value = new Label { Text = "0", Location = new Point(360, y + 5), AutoSize = true };
-            Controls.Add(trc);
-            Controls.Add(value);
-            return trc;
+            SetUpToolWindow("Hue / Saturation / Lightness", new Size(420, 200));
+            trcHue = AddTrackBarRow("Hue", new Point(15, 20), new Point(90, 15), 260, 360, 0, 360, 0, out lblHue);
+            trcSaturation = AddTrackBarRow("Saturation", new Point(15, 65), new Point(90, 60), 260, 360, 0, 100, 0, out lblSaturation);
+            trcValue = AddTrackBarRow("Lightness", new Point(15, 110), new Point(90, 105), 260, 360, 0, 100, 0, out lblValue);
+            AddOkCancel(new Rectangle(180, 158, 110, 29), 298, out btnOK, out btnCancel);
         }
 
         protected override void GetChanges()

@@ -8,7 +8,6 @@ namespace ConvertImagesToVideo4dots
     {
         private Button btnOK;
         private Button btnCancel;
-        private Label label1;
         private TrackBar trcCharSize;
         private Label lblCharSize;
 
@@ -16,12 +15,6 @@ namespace ConvertImagesToVideo4dots
         {
             InitializeComponent();
         }
-
-        private void btnOK_Click(object sender, EventArgs e) { DialogResult = DialogResult.OK; }
-
-        private void btnCancel_Click(object sender, EventArgs e) { DialogResult = DialogResult.Cancel; }
-
-        private void frmImageASCIIArt_Load(object sender, EventArgs e) { InLoading = false; }
 
         protected override void GetChanges()
         {
@@ -56,47 +49,9 @@ namespace ConvertImagesToVideo4dots
 
         private void InitializeComponent()
         {
-            label1 = new Label();
-            trcCharSize = new TrackBar();
-            lblCharSize = new Label();
-            btnOK = new Button();
-            btnCancel = new Button();
-            ((System.ComponentModel.ISupportInitialize)(trcCharSize)).BeginInit();
-            SuspendLayout();
-            label1.AutoSize = true;
-            label1.Location = new Point(12, 18);
-            label1.Text = "Character size";
-            trcCharSize.Location = new Point(100, 12);
-            trcCharSize.Size = new Size(260, 45);
-            trcCharSize.Minimum = 4;
-            trcCharSize.Maximum = 32;
-            trcCharSize.Value = 8;
-            trcCharSize.TickStyle = TickStyle.None;
-            lblCharSize.AutoSize = true;
-            lblCharSize.Location = new Point(370, 18);
-            lblCharSize.Text = "8";
-            btnOK.Location = new Point(100, 70);
-            btnOK.Size = new Size(120, 29);
-            btnOK.Text = "OK";
-            btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Location = new Point(240, 70);
-            btnCancel.Size = new Size(120, 29);
-            btnCancel.Text = "Cancel";
-            btnCancel.Click += new EventHandler(btnCancel_Click);
-            ClientSize = new Size(420, 112);
-            Controls.Add(label1);
-            Controls.Add(trcCharSize);
-            Controls.Add(lblCharSize);
-            Controls.Add(btnOK);
-            Controls.Add(btnCancel);
-            MaximizeBox = false;
-            MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Text = "ASCII art";
-            Load += new EventHandler(frmImageASCIIArt_Load);
-            ((System.ComponentModel.ISupportInitialize)(trcCharSize)).EndInit();
-            ResumeLayout(false);
-            PerformLayout();
+            trcCharSize = AddTrackBarRow("Character size", 12, 4, 32, 8, out lblCharSize);
+            AddOkCancel(70, out btnOK, out btnCancel);
+            SetUpDialog("ASCII art", 112);
         }
     }
 }

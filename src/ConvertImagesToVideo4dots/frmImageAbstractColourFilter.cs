@@ -8,22 +8,11 @@ namespace ConvertImagesToVideo4dots
     {
         private Button btnOK;
         private Button btnCancel;
-        private Label label1;
         private ComboBox cmbFilterSize;
 
         public frmImageAbstractColourFilter()
         {
             InitializeComponent();
-        }
-
-        private void btnOK_Click(object sender, EventArgs e) { DialogResult = DialogResult.OK; }
-
-        private void btnCancel_Click(object sender, EventArgs e) { DialogResult = DialogResult.Cancel; }
-
-        private void frmImageAbstractColourFilter_Load(object sender, EventArgs e)
-        {
-            cmbFilterSize.SelectedIndex = 2;
-            InLoading = false;
         }
 
         protected override void GetChanges()
@@ -65,38 +54,9 @@ namespace ConvertImagesToVideo4dots
 
         private void InitializeComponent()
         {
-            label1 = new Label();
-            cmbFilterSize = new ComboBox();
-            btnOK = new Button();
-            btnCancel = new Button();
-            SuspendLayout();
-            label1.AutoSize = true;
-            label1.Location = new Point(12, 18);
-            label1.Text = "Filter size";
-            cmbFilterSize.DropDownStyle = ComboBoxStyle.DropDownList;
-            cmbFilterSize.Items.AddRange(new object[] { "3", "5", "7", "9", "11" });
-            cmbFilterSize.Location = new Point(100, 15);
-            cmbFilterSize.Size = new Size(120, 24);
-            btnOK.Location = new Point(100, 60);
-            btnOK.Size = new Size(120, 29);
-            btnOK.Text = "OK";
-            btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Location = new Point(240, 60);
-            btnCancel.Size = new Size(120, 29);
-            btnCancel.Text = "Cancel";
-            btnCancel.Click += new EventHandler(btnCancel_Click);
-            ClientSize = new Size(420, 102);
-            Controls.Add(label1);
-            Controls.Add(cmbFilterSize);
-            Controls.Add(btnOK);
-            Controls.Add(btnCancel);
-            MaximizeBox = false;
-            MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Text = "Abstract colour filter";
-            Load += new EventHandler(frmImageAbstractColourFilter_Load);
-            ResumeLayout(false);
-            PerformLayout();
+            cmbFilterSize = AddComboBoxRow("Filter size", 2, "3", "5", "7", "9", "11");
+            AddOkCancel(60, out btnOK, out btnCancel);
+            SetUpDialog("Abstract colour filter", 102);
         }
     }
 }

@@ -8,25 +8,13 @@ namespace ConvertImagesToVideo4dots
     {
         private Button btnOK;
         private Button btnCancel;
-        private Label label1;
         private ComboBox cmbFilterSize;
-        private Label label2;
         private TrackBar trcThreshold;
         private Label lblThreshold;
 
         public frmImageCartoonEffect()
         {
             InitializeComponent();
-        }
-
-        private void btnOK_Click(object sender, EventArgs e) { DialogResult = DialogResult.OK; }
-
-        private void btnCancel_Click(object sender, EventArgs e) { DialogResult = DialogResult.Cancel; }
-
-        private void frmImageCartoonEffect_Load(object sender, EventArgs e)
-        {
-            cmbFilterSize.SelectedIndex = 1;
-            InLoading = false;
         }
 
         protected override void GetChanges()
@@ -55,57 +43,10 @@ namespace ConvertImagesToVideo4dots
 
         private void InitializeComponent()
         {
-            label1 = new Label();
-            cmbFilterSize = new ComboBox();
-            label2 = new Label();
-            trcThreshold = new TrackBar();
-            lblThreshold = new Label();
-            btnOK = new Button();
-            btnCancel = new Button();
-            ((System.ComponentModel.ISupportInitialize)(trcThreshold)).BeginInit();
-            SuspendLayout();
-            label1.AutoSize = true;
-            label1.Location = new Point(12, 18);
-            label1.Text = "Smoothing";
-            cmbFilterSize.DropDownStyle = ComboBoxStyle.DropDownList;
-            cmbFilterSize.Items.AddRange(new object[] { "3", "5", "7", "9" });
-            cmbFilterSize.Location = new Point(100, 15);
-            cmbFilterSize.Size = new Size(120, 24);
-            label2.AutoSize = true;
-            label2.Location = new Point(12, 62);
-            label2.Text = "Outline";
-            trcThreshold.Location = new Point(100, 56);
-            trcThreshold.Size = new Size(260, 45);
-            trcThreshold.Maximum = 255;
-            trcThreshold.Value = 80;
-            trcThreshold.TickStyle = TickStyle.None;
-            lblThreshold.AutoSize = true;
-            lblThreshold.Location = new Point(370, 62);
-            lblThreshold.Text = "80";
-            btnOK.Location = new Point(100, 110);
-            btnOK.Size = new Size(120, 29);
-            btnOK.Text = "OK";
-            btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Location = new Point(240, 110);
-            btnCancel.Size = new Size(120, 29);
-            btnCancel.Text = "Cancel";
-            btnCancel.Click += new EventHandler(btnCancel_Click);
-            ClientSize = new Size(420, 152);
-            Controls.Add(label1);
-            Controls.Add(cmbFilterSize);
-            Controls.Add(label2);
-            Controls.Add(trcThreshold);
-            Controls.Add(lblThreshold);
-            Controls.Add(btnOK);
-            Controls.Add(btnCancel);
-            MaximizeBox = false;
-            MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Text = "Cartoon effect";
-            Load += new EventHandler(frmImageCartoonEffect_Load);
-            ((System.ComponentModel.ISupportInitialize)(trcThreshold)).EndInit();
-            ResumeLayout(false);
-            PerformLayout();
+            cmbFilterSize = AddComboBoxRow("Smoothing", 1, "3", "5", "7", "9");
+            trcThreshold = AddTrackBarRow("Outline", 56, 0, 255, 80, out lblThreshold);
+            AddOkCancel(110, out btnOK, out btnCancel);
+            SetUpDialog("Cartoon effect", 152);
         }
     }
 }

@@ -8,7 +8,6 @@ namespace ConvertImagesToVideo4dots
     {
         private Button btnOK;
         private Button btnCancel;
-        private Label label1;
         private ComboBox cmbFilterSize;
         private CheckBox chkR;
         private CheckBox chkG;
@@ -17,16 +16,6 @@ namespace ConvertImagesToVideo4dots
         public frmImageColourAverage()
         {
             InitializeComponent();
-        }
-
-        private void btnOK_Click(object sender, EventArgs e) { DialogResult = DialogResult.OK; }
-
-        private void btnCancel_Click(object sender, EventArgs e) { DialogResult = DialogResult.Cancel; }
-
-        private void frmImageColourAverage_Load(object sender, EventArgs e)
-        {
-            cmbFilterSize.SelectedIndex = 1;
-            InLoading = false;
         }
 
         protected override void GetChanges()
@@ -66,21 +55,10 @@ namespace ConvertImagesToVideo4dots
 
         private void InitializeComponent()
         {
-            label1 = new Label();
-            cmbFilterSize = new ComboBox();
+            cmbFilterSize = AddComboBoxRow("Filter size", 1, "3", "5", "7", "9", "11");
             chkR = new CheckBox();
             chkG = new CheckBox();
             chkB = new CheckBox();
-            btnOK = new Button();
-            btnCancel = new Button();
-            SuspendLayout();
-            label1.AutoSize = true;
-            label1.Location = new Point(12, 18);
-            label1.Text = "Filter size";
-            cmbFilterSize.DropDownStyle = ComboBoxStyle.DropDownList;
-            cmbFilterSize.Items.AddRange(new object[] { "3", "5", "7", "9", "11" });
-            cmbFilterSize.Location = new Point(100, 15);
-            cmbFilterSize.Size = new Size(120, 24);
             chkR.AutoSize = chkG.AutoSize = chkB.AutoSize = true;
             chkR.Checked = chkG.Checked = chkB.Checked = true;
             chkR.Location = new Point(240, 17);
@@ -89,29 +67,11 @@ namespace ConvertImagesToVideo4dots
             chkG.Text = "G";
             chkB.Location = new Point(340, 17);
             chkB.Text = "B";
-            btnOK.Location = new Point(100, 60);
-            btnOK.Size = new Size(120, 29);
-            btnOK.Text = "OK";
-            btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Location = new Point(240, 60);
-            btnCancel.Size = new Size(120, 29);
-            btnCancel.Text = "Cancel";
-            btnCancel.Click += new EventHandler(btnCancel_Click);
-            ClientSize = new Size(420, 102);
-            Controls.Add(label1);
-            Controls.Add(cmbFilterSize);
             Controls.Add(chkR);
             Controls.Add(chkG);
             Controls.Add(chkB);
-            Controls.Add(btnOK);
-            Controls.Add(btnCancel);
-            MaximizeBox = false;
-            MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Text = "Colour average";
-            Load += new EventHandler(frmImageColourAverage_Load);
-            ResumeLayout(false);
-            PerformLayout();
+            AddOkCancel(60, out btnOK, out btnCancel);
+            SetUpDialog("Colour average", 102);
         }
     }
 }

@@ -25,8 +25,10 @@ namespace ConvertImagesToVideo4dots
         /// </summary>
         private void OnPreferencesClick(object sender, EventArgs e)
         {
-            frmOutputFormat frm = new frmOutputFormat();
-            frm.ShowDialog(this);
+            using (frmOutputFormat frm = new frmOutputFormat())
+            {
+                frm.ShowDialog(this);
+            }
         }
     }
 }

@@ -8,28 +8,15 @@ namespace ConvertImagesToVideo4dots
     {
         private Button btnOK;
         private Button btnCancel;
-        private Label label1;
         private ComboBox cmbFilterSize;
-        private Label label3;
         private TrackBar trcLevels;
         private Label lblLevels;
-        private Label label2;
         private TrackBar trcThreshold;
         private Label lblThreshold;
 
         public frmOilPaintingCartoonFilter()
         {
             InitializeComponent();
-        }
-
-        private void btnOK_Click(object sender, EventArgs e) { DialogResult = DialogResult.OK; }
-
-        private void btnCancel_Click(object sender, EventArgs e) { DialogResult = DialogResult.Cancel; }
-
-        private void frmOilPaintingCartoonFilter_Load(object sender, EventArgs e)
-        {
-            cmbFilterSize.SelectedIndex = 1;
-            InLoading = false;
         }
 
         protected override void GetChanges()
@@ -77,77 +64,11 @@ namespace ConvertImagesToVideo4dots
 
         private void InitializeComponent()
         {
-            label1 = new Label();
-            cmbFilterSize = new ComboBox();
-            label3 = new Label();
-            trcLevels = new TrackBar();
-            lblLevels = new Label();
-            label2 = new Label();
-            trcThreshold = new TrackBar();
-            lblThreshold = new Label();
-            btnOK = new Button();
-            btnCancel = new Button();
-            ((System.ComponentModel.ISupportInitialize)(trcLevels)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(trcThreshold)).BeginInit();
-            SuspendLayout();
-            label1.AutoSize = true;
-            label1.Location = new Point(12, 18);
-            label1.Text = "Brush size";
-            cmbFilterSize.DropDownStyle = ComboBoxStyle.DropDownList;
-            cmbFilterSize.Items.AddRange(new object[] { "3", "5", "7", "9" });
-            cmbFilterSize.Location = new Point(100, 15);
-            cmbFilterSize.Size = new Size(120, 24);
-            label3.AutoSize = true;
-            label3.Location = new Point(12, 62);
-            label3.Text = "Levels";
-            trcLevels.Location = new Point(100, 56);
-            trcLevels.Size = new Size(260, 45);
-            trcLevels.Minimum = 2;
-            trcLevels.Maximum = 40;
-            trcLevels.Value = 20;
-            trcLevels.TickStyle = TickStyle.None;
-            lblLevels.AutoSize = true;
-            lblLevels.Location = new Point(370, 62);
-            lblLevels.Text = "20";
-            label2.AutoSize = true;
-            label2.Location = new Point(12, 106);
-            label2.Text = "Outline";
-            trcThreshold.Location = new Point(100, 100);
-            trcThreshold.Size = new Size(260, 45);
-            trcThreshold.Maximum = 255;
-            trcThreshold.Value = 200;
-            trcThreshold.TickStyle = TickStyle.None;
-            lblThreshold.AutoSize = true;
-            lblThreshold.Location = new Point(370, 106);
-            lblThreshold.Text = "200";
-            btnOK.Location = new Point(100, 154);
-            btnOK.Size = new Size(120, 29);
-            btnOK.Text = "OK";
-            btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Location = new Point(240, 154);
-            btnCancel.Size = new Size(120, 29);
-            btnCancel.Text = "Cancel";
-            btnCancel.Click += new EventHandler(btnCancel_Click);
-            ClientSize = new Size(420, 196);
-            Controls.Add(label1);
-            Controls.Add(cmbFilterSize);
-            Controls.Add(label3);
-            Controls.Add(trcLevels);
-            Controls.Add(lblLevels);
-            Controls.Add(label2);
-            Controls.Add(trcThreshold);
-            Controls.Add(lblThreshold);
-            Controls.Add(btnOK);
-            Controls.Add(btnCancel);
-            MaximizeBox = false;
-            MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Text = "Oil painting cartoon filter";
-            Load += new EventHandler(frmOilPaintingCartoonFilter_Load);
-            ((System.ComponentModel.ISupportInitialize)(trcLevels)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(trcThreshold)).EndInit();
-            ResumeLayout(false);
-            PerformLayout();
+            cmbFilterSize = AddComboBoxRow("Brush size", 1, "3", "5", "7", "9");
+            trcLevels = AddTrackBarRow("Levels", 56, 2, 40, 20, out lblLevels);
+            trcThreshold = AddTrackBarRow("Outline", 100, 0, 255, 200, out lblThreshold);
+            AddOkCancel(154, out btnOK, out btnCancel);
+            SetUpDialog("Oil painting cartoon filter", 196);
         }
     }
 }

@@ -17,34 +17,15 @@ namespace ConvertImagesToVideo4dots
         public frmRedGreenBlue()
         {
             InitializeComponent();
-            Load += delegate { InLoading = false; };
         }
 
         private void InitializeComponent()
         {
-            Text = "Red / Green / Blue";
-            FormBorderStyle = FormBorderStyle.FixedToolWindow;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(420, 200);
-            trcRed = AddSlider("Red", 15, out lblRed);
-            trcGreen = AddSlider("Green", 60, out lblGreen);
-            trcBlue = AddSlider("Blue", 105, out lblBlue);
-            btnOK = new Button { Text = "OK", Location = new Point(180, 158), Size = new Size(110, 29) };
-            btnOK.Click += delegate { DialogResult = DialogResult.OK; Close(); };
-            btnCancel = new Button { Text = "Cancel", Location = new Point(298, 158), Size = new Size(110, 29) };
-            btnCancel.Click += delegate { DialogResult = DialogResult.Cancel; Close(); };
-            Controls.Add(btnOK);
-            Controls.Add(btnCancel);
-        }
-
-        private TrackBar AddSlider(string text, int y, out Label value)
-        {
-            Controls.Add(new Label { Text = text, Location = new Point(15, y + 5), AutoSize = true });
-            TrackBar trc = new TrackBar { Location = new Point(80, y), Width = 270, Minimum = -255, Maximum = 255, TickStyle = TickStyle.None };
-            value = new Label { Text = "0", Location = new Point(360, y + 5), AutoSize = true };
-            Controls.Add(trc);
-            Controls.Add(value);
-            return trc;
+            SetUpToolWindow("Red / Green / Blue", new Size(420, 200));
+            trcRed = AddTrackBarRow("Red", new Point(15, 20), new Point(80, 15), 270, 360, -255, 255, 0, out lblRed);
+            trcGreen = AddTrackBarRow("Green", new Point(15, 65), new Point(80, 60), 270, 360, -255, 255, 0, out lblGreen);
+            trcBlue = AddTrackBarRow("Blue", new Point(15, 110), new Point(80, 105), 270, 360, -255, 255, 0, out lblBlue);
+            AddOkCancel(new Rectangle(180, 158, 110, 29), 298, out btnOK, out btnCancel);
         }
 
         protected override void GetChanges()

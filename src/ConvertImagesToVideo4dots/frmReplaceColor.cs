@@ -28,7 +28,6 @@ namespace ConvertImagesToVideo4dots
             Load += delegate
             {
                 frmImage.Instance.picMain.MouseUp += OnPickEnded;
-                InLoading = false;
             };
             FormClosed += delegate
             {
@@ -40,10 +39,7 @@ namespace ConvertImagesToVideo4dots
 
         private void InitializeComponent()
         {
-            Text = "Replace colour";
-            FormBorderStyle = FormBorderStyle.FixedToolWindow;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(430, 215);
+            SetUpToolWindow("Replace colour", new Size(430, 215));
 
             Controls.Add(new Label { Text = "From", Location = new Point(15, 20), AutoSize = true });
             lblFromColor = new Label { Location = new Point(70, 15), Size = new Size(50, 26), BorderStyle = BorderStyle.FixedSingle, BackColor = Color.White };
@@ -70,12 +66,7 @@ namespace ConvertImagesToVideo4dots
             picPickColor = new PictureBox { Location = new Point(290, 14), Size = new Size(120, 120), BorderStyle = BorderStyle.FixedSingle };
             Controls.Add(picPickColor);
 
-            btnOK = new Button { Text = "OK", Location = new Point(190, 175), Size = new Size(110, 29) };
-            btnOK.Click += delegate { DialogResult = DialogResult.OK; Close(); };
-            btnCancel = new Button { Text = "Cancel", Location = new Point(308, 175), Size = new Size(110, 29) };
-            btnCancel.Click += delegate { DialogResult = DialogResult.Cancel; Close(); };
-            Controls.Add(btnOK);
-            Controls.Add(btnCancel);
+            AddOkCancel(new Rectangle(190, 175, 110, 29), 308, out btnOK, out btnCancel);
         }
 
         private void OnChooseToClick(object sender, EventArgs e)

@@ -8,10 +8,8 @@ namespace ConvertImagesToVideo4dots.pelrozo.com
     {
         private Button btnOK;
         private Button btnCancel;
-        private Label label1;
         private TrackBar trcThreshold;
         private Label lblThreshold;
-        private Label label2;
         private TrackBar trcFactor;
         private Label lblFactor;
 
@@ -19,12 +17,6 @@ namespace ConvertImagesToVideo4dots.pelrozo.com
         {
             InitializeComponent();
         }
-
-        private void btnOK_Click(object sender, EventArgs e) { DialogResult = DialogResult.OK; }
-
-        private void btnCancel_Click(object sender, EventArgs e) { DialogResult = DialogResult.Cancel; }
-
-        private void frmSharpenEdgeDetection_Load(object sender, EventArgs e) { InLoading = false; }
 
         protected override void GetChanges()
         {
@@ -52,65 +44,12 @@ namespace ConvertImagesToVideo4dots.pelrozo.com
 
         private void InitializeComponent()
         {
-            label1 = new Label();
-            trcThreshold = new TrackBar();
-            lblThreshold = new Label();
-            label2 = new Label();
-            trcFactor = new TrackBar();
-            lblFactor = new Label();
-            btnOK = new Button();
-            btnCancel = new Button();
-            ((System.ComponentModel.ISupportInitialize)(trcThreshold)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(trcFactor)).BeginInit();
-            SuspendLayout();
-            label1.AutoSize = true;
-            label1.Location = new Point(12, 18);
-            label1.Text = "Threshold";
-            trcThreshold.Location = new Point(100, 12);
-            trcThreshold.Size = new Size(260, 45);
-            trcThreshold.Maximum = 255;
-            trcThreshold.Value = 20;
-            trcThreshold.TickStyle = TickStyle.None;
-            lblThreshold.AutoSize = true;
-            lblThreshold.Location = new Point(370, 18);
-            lblThreshold.Text = "20";
-            label2.AutoSize = true;
-            label2.Location = new Point(12, 62);
-            label2.Text = "Factor";
-            trcFactor.Location = new Point(100, 56);
-            trcFactor.Size = new Size(260, 45);
-            trcFactor.Maximum = 300;
-            trcFactor.Value = 100;
-            trcFactor.TickStyle = TickStyle.None;
-            lblFactor.AutoSize = true;
-            lblFactor.Location = new Point(370, 62);
-            lblFactor.Text = "100 %";
-            btnOK.Location = new Point(100, 114);
-            btnOK.Size = new Size(120, 29);
-            btnOK.Text = "OK";
-            btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Location = new Point(240, 114);
-            btnCancel.Size = new Size(120, 29);
-            btnCancel.Text = "Cancel";
-            btnCancel.Click += new EventHandler(btnCancel_Click);
-            ClientSize = new Size(420, 156);
-            Controls.Add(label1);
-            Controls.Add(trcThreshold);
-            Controls.Add(lblThreshold);
-            Controls.Add(label2);
-            Controls.Add(trcFactor);
-            Controls.Add(lblFactor);
-            Controls.Add(btnOK);
-            Controls.Add(btnCancel);
-            MaximizeBox = false;
-            MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Text = "Sharpen edge detection";
-            Load += new EventHandler(frmSharpenEdgeDetection_Load);
-            ((System.ComponentModel.ISupportInitialize)(trcThreshold)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(trcFactor)).EndInit();
-            ResumeLayout(false);
-            PerformLayout();
+            trcThreshold = AddTrackBarRow("Threshold", 12, 0, 255, 20, out lblThreshold);
+            trcFactor = AddTrackBarRow("Factor", 56, 0, 300, 100, out lblFactor);
+            AddOkCancel(114, out btnOK, out btnCancel);
+            SetUpDialog("Sharpen edge detection", 156);
+            // The value labels show the unit GetChanges adds.
+            GetChanges();
         }
     }
 }

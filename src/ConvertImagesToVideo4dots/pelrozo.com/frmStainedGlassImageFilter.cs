@@ -8,10 +8,8 @@ namespace ConvertImagesToVideo4dots.pelrozo.com
     {
         private Button btnOK;
         private Button btnCancel;
-        private Label label1;
         private TrackBar trcBlockSize;
         private Label lblBlockSize;
-        private Label label2;
         private TrackBar trcEdgeWidth;
         private Label lblEdgeWidth;
 
@@ -19,12 +17,6 @@ namespace ConvertImagesToVideo4dots.pelrozo.com
         {
             InitializeComponent();
         }
-
-        private void btnOK_Click(object sender, EventArgs e) { DialogResult = DialogResult.OK; }
-
-        private void btnCancel_Click(object sender, EventArgs e) { DialogResult = DialogResult.Cancel; }
-
-        private void frmStainedGlassImageFilter_Load(object sender, EventArgs e) { InLoading = false; }
 
         protected override void GetChanges()
         {
@@ -74,66 +66,10 @@ namespace ConvertImagesToVideo4dots.pelrozo.com
 
         private void InitializeComponent()
         {
-            label1 = new Label();
-            trcBlockSize = new TrackBar();
-            lblBlockSize = new Label();
-            label2 = new Label();
-            trcEdgeWidth = new TrackBar();
-            lblEdgeWidth = new Label();
-            btnOK = new Button();
-            btnCancel = new Button();
-            ((System.ComponentModel.ISupportInitialize)(trcBlockSize)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(trcEdgeWidth)).BeginInit();
-            SuspendLayout();
-            label1.AutoSize = true;
-            label1.Location = new Point(12, 18);
-            label1.Text = "Cell size";
-            trcBlockSize.Location = new Point(100, 12);
-            trcBlockSize.Size = new Size(260, 45);
-            trcBlockSize.Minimum = 8;
-            trcBlockSize.Maximum = 100;
-            trcBlockSize.Value = 30;
-            trcBlockSize.TickStyle = TickStyle.None;
-            lblBlockSize.AutoSize = true;
-            lblBlockSize.Location = new Point(370, 18);
-            lblBlockSize.Text = "30";
-            label2.AutoSize = true;
-            label2.Location = new Point(12, 62);
-            label2.Text = "Edge width";
-            trcEdgeWidth.Location = new Point(100, 56);
-            trcEdgeWidth.Size = new Size(260, 45);
-            trcEdgeWidth.Maximum = 8;
-            trcEdgeWidth.Value = 2;
-            trcEdgeWidth.TickStyle = TickStyle.None;
-            lblEdgeWidth.AutoSize = true;
-            lblEdgeWidth.Location = new Point(370, 62);
-            lblEdgeWidth.Text = "2";
-            btnOK.Location = new Point(100, 114);
-            btnOK.Size = new Size(120, 29);
-            btnOK.Text = "OK";
-            btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Location = new Point(240, 114);
-            btnCancel.Size = new Size(120, 29);
-            btnCancel.Text = "Cancel";
-            btnCancel.Click += new EventHandler(btnCancel_Click);
-            ClientSize = new Size(420, 156);
-            Controls.Add(label1);
-            Controls.Add(trcBlockSize);
-            Controls.Add(lblBlockSize);
-            Controls.Add(label2);
-            Controls.Add(trcEdgeWidth);
-            Controls.Add(lblEdgeWidth);
-            Controls.Add(btnOK);
-            Controls.Add(btnCancel);
-            MaximizeBox = false;
-            MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Text = "Stained glass";
-            Load += new EventHandler(frmStainedGlassImageFilter_Load);
-            ((System.ComponentModel.ISupportInitialize)(trcBlockSize)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(trcEdgeWidth)).EndInit();
-            ResumeLayout(false);
-            PerformLayout();
+            trcBlockSize = AddTrackBarRow("Cell size", 12, 8, 100, 30, out lblBlockSize);
+            trcEdgeWidth = AddTrackBarRow("Edge width", 56, 0, 8, 2, out lblEdgeWidth);
+            AddOkCancel(114, out btnOK, out btnCancel);
+            SetUpDialog("Stained glass", 156);
         }
     }
 }

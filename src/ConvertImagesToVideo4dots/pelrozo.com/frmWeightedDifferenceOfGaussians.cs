@@ -8,7 +8,6 @@ namespace ConvertImagesToVideo4dots.pelrozo.com
     {
         private Button btnOK;
         private Button btnCancel;
-        private Label label1;
         private TrackBar trcWeight;
         private Label lblWeight;
 
@@ -16,12 +15,6 @@ namespace ConvertImagesToVideo4dots.pelrozo.com
         {
             InitializeComponent();
         }
-
-        private void btnOK_Click(object sender, EventArgs e) { DialogResult = DialogResult.OK; }
-
-        private void btnCancel_Click(object sender, EventArgs e) { DialogResult = DialogResult.Cancel; }
-
-        private void frmWeightedDifferenceOfGaussians_Load(object sender, EventArgs e) { InLoading = false; }
 
         protected override void GetChanges()
         {
@@ -51,46 +44,11 @@ namespace ConvertImagesToVideo4dots.pelrozo.com
 
         private void InitializeComponent()
         {
-            label1 = new Label();
-            trcWeight = new TrackBar();
-            lblWeight = new Label();
-            btnOK = new Button();
-            btnCancel = new Button();
-            ((System.ComponentModel.ISupportInitialize)(trcWeight)).BeginInit();
-            SuspendLayout();
-            label1.AutoSize = true;
-            label1.Location = new Point(12, 18);
-            label1.Text = "Weight";
-            trcWeight.Location = new Point(100, 12);
-            trcWeight.Size = new Size(260, 45);
-            trcWeight.Maximum = 200;
-            trcWeight.Value = 100;
-            trcWeight.TickStyle = TickStyle.None;
-            lblWeight.AutoSize = true;
-            lblWeight.Location = new Point(370, 18);
-            lblWeight.Text = "100 %";
-            btnOK.Location = new Point(100, 70);
-            btnOK.Size = new Size(120, 29);
-            btnOK.Text = "OK";
-            btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Location = new Point(240, 70);
-            btnCancel.Size = new Size(120, 29);
-            btnCancel.Text = "Cancel";
-            btnCancel.Click += new EventHandler(btnCancel_Click);
-            ClientSize = new Size(420, 112);
-            Controls.Add(label1);
-            Controls.Add(trcWeight);
-            Controls.Add(lblWeight);
-            Controls.Add(btnOK);
-            Controls.Add(btnCancel);
-            MaximizeBox = false;
-            MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Text = "Weighted difference of Gaussians";
-            Load += new EventHandler(frmWeightedDifferenceOfGaussians_Load);
-            ((System.ComponentModel.ISupportInitialize)(trcWeight)).EndInit();
-            ResumeLayout(false);
-            PerformLayout();
+            trcWeight = AddTrackBarRow("Weight", 12, 0, 200, 100, out lblWeight);
+            AddOkCancel(70, out btnOK, out btnCancel);
+            SetUpDialog("Weighted difference of Gaussians", 112);
+            // The value labels show the unit GetChanges adds.
+            GetChanges();
         }
     }
 }
