@@ -31,13 +31,14 @@ namespace ConvertImagesToVideo4dots
         {
             Instance = this;
             InitializeComponent();
-            thumbScale = Math.Min(1f, 320f / Math.Max(bmp.Width, bmp.Height));
-            thumb = new Bitmap(bmp, Math.Max(1, (int)(bmp.Width * thumbScale)), Math.Max(1, (int)(bmp.Height * thumbScale)));
-            bmp.Dispose();
+            // Set while there is no thumb yet, so OnChanged does not read the half-set controls back.
             cmbPosition.SelectedIndex = Position;
             trcOpacity.Value = opacity;
             nudX.Value = X;
             nudY.Value = Y;
+            thumbScale = Math.Min(1f, 320f / Math.Max(bmp.Width, bmp.Height));
+            thumb = new Bitmap(bmp, Math.Max(1, (int)(bmp.Width * thumbScale)), Math.Max(1, (int)(bmp.Height * thumbScale)));
+            bmp.Dispose();
             OnChanged(null, null);
         }
 

@@ -30,6 +30,7 @@ namespace ConvertImagesToVideo4dots.Tests
         public void Dispose()
         {
             f.Dispose();
+            f.timer3.Dispose();   // frmMain never disposes its timers: stop the closed window's 30 s licence check.
             Settings.Default.Reset();
             Directory.Delete(dir, true);
         }
@@ -87,6 +88,45 @@ namespace ConvertImagesToVideo4dots.Tests
             Assert.EndsWith(".png", Tile(0).ImageFilepath);
             Assert.Equal(new Size(30, 40), SizeOf(Tile(0).ImageFilepath));
             Assert.Equal(new Size(30, 40), Tile(0).picSlide.Image.Size);
+        }
+
+        [Fact]
+        public void EffectsAreClickedInTheGeneratedMenuAndTheWatermarkDialogDrawsOnItsDefaults()
+        {
+            Bitmap halves = Picture(40, 30, Color.White);
+            using (Graphics g = Graphics.FromImage(halves)) g.FillRectangle(Brushes.Red, 0, 0, 20, 30);
+            halves.Save(P("a.png"), ImageFormat.Png);
+            frmImage ed = Edit(0);
+            ed.Show();
+            ToolStripMenuItem[] items = ((ToolStripMenuItem)Field(ed, "fontMenu")).DropDownItems.OfType<ToolStripMenuItem>()
+                .SelectMany(group => group.DropDownItems.OfType<ToolStripMenuItem>()).ToArray();
+
+            items.Single(i => i.Name == "monochromeToolStripMenuItem").PerformClick();
+            Color red = f.MainImageArgs.Bmp.GetPixel(5, 5);
+            Assert.True(red.R == red.G && red.G == red.B && red.R > 0 && red.R < 255);
+            Assert.Equal(Color.White.ToArgb(), f.MainImageArgs.Bmp.GetPixel(30, 5).ToArgb());
+
+            // The edge filter leaves flat areas black and lights the brighter side of the edge.
+            items.Single(i => i.Name == "laplacian3x3ToolStripMenuItem").PerformClick();
+            Assert.Equal(Color.Black.ToArgb(), f.MainImageArgs.Bmp.GetPixel(5, 5).ToArgb());
+            Assert.Equal(Color.Black.ToArgb(), f.MainImageArgs.Bmp.GetPixel(30, 5).ToArgb());
+            Assert.True(f.MainImageArgs.Bmp.GetPixel(20, 5).R > 100);
+
+            // Bottom right, 25 % of the width (10x5), 10 px from the edges, half opaque.
+            Timer t = new Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                if (frmWatermark.Instance == null || !frmWatermark.Instance.Visible) return;
+                t.Stop();
+                frmWatermark.Instance.WaterMarkImage = Picture(20, 10, Color.Blue);
+                ((Button)Field(frmWatermark.Instance, "btnOK")).PerformClick();
+            };
+            frmWatermark.Instance = null;
+            t.Start();
+            Invoke(ed, "OnWatermarkClick", null, EventArgs.Empty);
+            Assert.InRange(f.MainImageArgs.Bmp.GetPixel(25, 17).B, 120, 135);
+            Assert.Equal(Color.Black.ToArgb(), f.MainImageArgs.Bmp.GetPixel(25, 13).ToArgb());
+            ed.Dispose();
         }
 
         [Fact]

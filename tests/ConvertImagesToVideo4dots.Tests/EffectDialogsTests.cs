@@ -43,6 +43,7 @@ namespace ConvertImagesToVideo4dots.Tests
             Assert.Equal(Color.FromArgb(200, 140, 50), main.MainImageArgs.UndoBmp.GetPixel(20, 15));
             editor.Dispose();
             main.Dispose();
+            main.timer3.Dispose();   // frmMain never disposes its timers: stop the closed window's 30 s licence check.
         }
     }
 }

@@ -36,6 +36,7 @@ namespace ConvertImagesToVideo4dots.Tests
                 using (frmMain main = new frmMain())
                 {
                     Invoke(main, "ShareByEmailClicked");
+                    main.timer3.Dispose();   // frmMain never disposes its timers: stop the closed window's 30 s licence check.
                 }
                 for (int i = 0; i < 50 && !File.Exists(marker); i++) Thread.Sleep(100);
                 Assert.True(File.Exists(marker));

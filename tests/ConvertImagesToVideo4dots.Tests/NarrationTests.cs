@@ -42,6 +42,7 @@ namespace ConvertImagesToVideo4dots.Tests
             closer.Stop();
             if (n != null) n.Dispose();
             f.Dispose();
+            f.timer3.Dispose();   // frmMain never disposes its timers: stop the closed window's 30 s licence check.
             Settings.Default.Reset();
             Directory.Delete(dir, true);
         }

@@ -30,6 +30,7 @@ namespace ConvertImagesToVideo4dots.Tests
         public void Dispose()
         {
             f.Dispose();
+            f.timer3.Dispose();   // frmMain never disposes its timers: stop the closed window's 30 s licence check.
             Settings.Default.Reset();
             Directory.Delete(dir, true);
         }
