@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using ConvertImagesToVideo4dots.Properties;
@@ -34,8 +33,9 @@ namespace ConvertImagesToVideo4dots
                 return false;
             }
 
+            // A new tile numbers itself after the ones before it.
             fplVideoImages.Controls.Add(vi);
-            DoOnItemAddOrRemove();
+            AutoRefreshStatus = true;
             return true;
         }
 
@@ -63,18 +63,17 @@ namespace ConvertImagesToVideo4dots
         }
 
         /// <summary>
-        /// Numbers the tiles in their order and refreshes the status line with the count. The Shift
-        /// selection anchor is a tile position, so it starts anew once positions change.
+        /// Numbers the tiles in their order once they were moved or removed. The Shift selection
+        /// anchor is a tile position, so the next Shift click takes it anew.
         /// </summary>
         public void DoOnItemAddOrRemove()
         {
-            ucVideoImage.FirstShiftControlIndex = -1;
+            ucVideoImage.SelectingShiftImages = false;
             for (int i = 0; i < fplVideoImages.Controls.Count; i++)
             {
                 ucVideoImage vi = fplVideoImages.Controls[i] as ucVideoImage;
                 vi.lblNumber.Text = Resources.PHOTO + (i + 1).ToString();
             }
-            AutoRefreshStatus = true;
         }
 
         private void frmMain_DragEnter(object sender, DragEventArgs e)
@@ -222,29 +221,17 @@ namespace ConvertImagesToVideo4dots
         // manager, copy its path.
         private void tsmiOpen_Click(object sender, EventArgs e)
         {
-            ucVideoImage vi = FirstSelectedImage();
-            if (vi == null) return;
-            Process.Start(vi.ImageFilepath);
+            FirstSelectedImage()?.mnViewPhoto_Click(sender, e);
         }
 
         private void tsmiOpenFolder_Click(object sender, EventArgs e)
         {
-            ucVideoImage vi = FirstSelectedImage();
-            if (vi == null) return;
-
-            ProcessStartInfo info = new ProcessStartInfo();
-            info.FileName = "explorer";
-            info.UseShellExecute = true;
-            info.Arguments = string.Format(@"/e, /select, ""{0}""", vi.ImageFilepath);
-            Process.Start(info);
+            FirstSelectedImage()?.mnShowInWindowsExplorer_Click(sender, e);
         }
 
         private void tsmiOpenInX4DNC_Click(object sender, EventArgs e)
         {
-            ucVideoImage vi = FirstSelectedImage();
-            if (vi == null) return;
-            Clipboard.Clear();
-            Clipboard.SetText(vi.ImageFilepath);
+            FirstSelectedImage()?.mnCopyPhotoPath_Click(sender, e);
         }
         #endregion arrange images
 

@@ -222,12 +222,12 @@ namespace ConvertImagesToVideo4dots
             }
         }
 
-        void mnViewPhoto_Click(object sender, EventArgs e)
+        internal void mnViewPhoto_Click(object sender, EventArgs e)
         {
             Process.Start(this.ImageFilepath);
         }      
 
-        void mnShowInWindowsExplorer_Click(object sender, EventArgs e)
+        internal void mnShowInWindowsExplorer_Click(object sender, EventArgs e)
         {
             string file = this.ImageFilepath;
 
@@ -240,7 +240,7 @@ namespace ConvertImagesToVideo4dots
             Process.Start(info);
         }
 
-        void mnCopyPhotoPath_Click(object sender, EventArgs e)
+        internal void mnCopyPhotoPath_Click(object sender, EventArgs e)
         {
             string file = this.ImageFilepath;
             Clipboard.Clear();
