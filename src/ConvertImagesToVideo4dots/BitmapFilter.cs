@@ -97,11 +97,11 @@ namespace ConvertImagesToVideo4dots
             return Polar(b, bSmoothing, (r, a, radius) => new double[] { factor * Math.Sqrt(r), a });
         }
 
-        // A turn of fDegree radians per pixel of distance, far beyond what the pixel grid can show,
-        // so nearest-pixel sampling leaves moire rings.
+        // The anticlockwise swirl with a turn of fDegree radians per pixel of distance, far beyond
+        // what the pixel grid can show, so nearest-pixel sampling leaves moire rings.
         public static bool Moire(Bitmap b, double fDegree)
         {
-            return Polar(b, false, (r, a, radius) => new double[] { r, a + fDegree * r });
+            return Swirl(b, fDegree, false);
         }
 
         // Ripples: pixels shift up to nWave pixels along sine waves 128 pixels long.

@@ -1,7 +1,5 @@
 using System;
 using System.Drawing;
-using System.Drawing.Imaging;
-using System.Runtime.InteropServices;
 
 namespace ConvertImagesToVideo4dots
 {
@@ -17,15 +15,13 @@ namespace ConvertImagesToVideo4dots
         /// </summary>
         public static Bitmap SwapColors(Bitmap bmp, Color colorToRemove)
         {
-            Bitmap result = new Bitmap(bmp);
-            int[] px = ReadPixels(result);
+            int[] px = ReadPixels(bmp);
             for (int i = 0; i < px.Length; i++)
             {
                 Color c = Color.FromArgb(px[i]);
                 px[i] = Color.FromArgb(c.A, c.R * (255 - colorToRemove.R) / 255, c.G * (255 - colorToRemove.G) / 255, c.B * (255 - colorToRemove.B) / 255).ToArgb();
             }
-            WritePixels(result, px);
-            return result;
+            return ToBitmap(px, bmp.Width, bmp.Height);
         }
 
         /// <summary>
@@ -34,8 +30,7 @@ namespace ConvertImagesToVideo4dots
         /// </summary>
         public static Bitmap ColorGrayscale(Bitmap bmp, Color keepColor)
         {
-            Bitmap result = new Bitmap(bmp);
-            int[] px = ReadPixels(result);
+            int[] px = ReadPixels(bmp);
             float keepHue = keepColor.GetHue();
             for (int i = 0; i < px.Length; i++)
             {
@@ -45,8 +40,7 @@ namespace ConvertImagesToVideo4dots
                 int grey = (int)(c.R * 0.299 + c.G * 0.587 + c.B * 0.114);
                 px[i] = Color.FromArgb(c.A, grey, grey, grey).ToArgb();
             }
-            WritePixels(result, px);
-            return result;
+            return ToBitmap(px, bmp.Width, bmp.Height);
         }
 
         /// <summary>
@@ -65,23 +59,21 @@ namespace ConvertImagesToVideo4dots
             float y2 = (Math.Max(start.Y, end.Y) - args.PaintedTop) * scaleY;
             float cx = (x1 + x2) / 2, cy = (y1 + y2) / 2, rx = (x2 - x1) / 2, ry = (y2 - y1) / 2;
 
-            Bitmap result = new Bitmap(bmp);
-            int[] px = ReadPixels(result);
-            for (int y = Math.Max(0, (int)y1); y < Math.Min(result.Height, (int)Math.Ceiling(y2)); y++)
+            int[] px = ReadPixels(bmp);
+            for (int y = Math.Max(0, (int)y1); y < Math.Min(bmp.Height, (int)Math.Ceiling(y2)); y++)
             {
-                for (int x = Math.Max(0, (int)x1); x < Math.Min(result.Width, (int)Math.Ceiling(x2)); x++)
+                for (int x = Math.Max(0, (int)x1); x < Math.Min(bmp.Width, (int)Math.Ceiling(x2)); x++)
                 {
                     float dx = (x + 0.5f - cx) / rx, dy = (y + 0.5f - cy) / ry;
                     if (dx * dx + dy * dy > 1) continue;
-                    Color c = Color.FromArgb(px[y * result.Width + x]);
+                    Color c = Color.FromArgb(px[y * bmp.Width + x]);
                     int greenBlue = (c.G + c.B) / 2;
                     // A pixel counts as red eye when its red is well above the other two.
                     if (c.R > greenBlue * 1.5f && c.R > 50)
-                        px[y * result.Width + x] = Color.FromArgb(c.A, greenBlue, c.G, c.B).ToArgb();
+                        px[y * bmp.Width + x] = Color.FromArgb(c.A, greenBlue, c.G, c.B).ToArgb();
                 }
             }
-            WritePixels(result, px);
-            return result;
+            return ToBitmap(px, bmp.Width, bmp.Height);
         }
 
         /// <summary>
@@ -90,34 +82,30 @@ namespace ConvertImagesToVideo4dots
         /// </summary>
         internal static Bitmap ReplaceColor(Bitmap bmp, Color from, Color to, int tolerance)
         {
-            Bitmap result = new Bitmap(bmp);
-            int[] px = ReadPixels(result);
+            int[] px = ReadPixels(bmp);
             for (int i = 0; i < px.Length; i++)
             {
                 Color c = Color.FromArgb(px[i]);
                 if (Math.Abs(c.R - from.R) <= tolerance && Math.Abs(c.G - from.G) <= tolerance && Math.Abs(c.B - from.B) <= tolerance)
                     px[i] = Color.FromArgb(c.A, to.R, to.G, to.B).ToArgb();
             }
-            WritePixels(result, px);
-            return result;
+            return ToBitmap(px, bmp.Width, bmp.Height);
         }
 
+        // The pixels as ARGB values: ExtBitmap5's bytes (blue, green, red, alpha) read as ints.
         private static int[] ReadPixels(Bitmap bmp)
         {
-            BitmapData data = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
-            int[] px = new int[bmp.Width * bmp.Height];
-            for (int y = 0; y < bmp.Height; y++)
-                Marshal.Copy(new IntPtr(data.Scan0.ToInt64() + (long)y * data.Stride), px, y * bmp.Width, bmp.Width);
-            bmp.UnlockBits(data);
+            byte[] bytes = ExtBitmap5.GetPixels(bmp);
+            int[] px = new int[bytes.Length / 4];
+            Buffer.BlockCopy(bytes, 0, px, 0, bytes.Length);
             return px;
         }
 
-        private static void WritePixels(Bitmap bmp, int[] px)
+        private static Bitmap ToBitmap(int[] px, int w, int h)
         {
-            BitmapData data = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
-            for (int y = 0; y < bmp.Height; y++)
-                Marshal.Copy(px, y * bmp.Width, new IntPtr(data.Scan0.ToInt64() + (long)y * data.Stride), bmp.Width);
-            bmp.UnlockBits(data);
+            byte[] bytes = new byte[px.Length * 4];
+            Buffer.BlockCopy(px, 0, bytes, 0, bytes.Length);
+            return ExtBitmap5.ToBitmap(bytes, w, h);
         }
     }
 }

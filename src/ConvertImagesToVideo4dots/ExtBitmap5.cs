@@ -25,11 +25,16 @@ namespace ConvertImagesToVideo4dots
         internal static double[] Convolve(byte[] px, int w, int h, double[,] m, double factor, double bias)
         {
             int rows = m.GetLength(0), cols = m.GetLength(1), pw = w + cols - 1;
-            // The picture with its edge pixels repeated around it, so the sums need no bounds.
+            // The picture with its edge pixels repeated around it, so the sums need no bounds: each
+            // row is copied whole, then its first and last pixels fill the sides.
             byte[] pad = new byte[pw * (h + rows - 1) * 4];
             for (int y = 0; y < h + rows - 1; y++)
-                for (int x = 0; x < pw; x++)
-                    Buffer.BlockCopy(px, (Math.Min(Math.Max(y - rows / 2, 0), h - 1) * w + Math.Min(Math.Max(x - cols / 2, 0), w - 1)) * 4, pad, (y * pw + x) * 4, 4);
+            {
+                int src = Math.Min(Math.Max(y - rows / 2, 0), h - 1) * w * 4, row = y * pw * 4;
+                Buffer.BlockCopy(px, src, pad, row + cols / 2 * 4, w * 4);
+                for (int x = 0; x < cols / 2; x++) Buffer.BlockCopy(px, src, pad, row + x * 4, 4);
+                for (int x = cols / 2 + w; x < pw; x++) Buffer.BlockCopy(px, src + (w - 1) * 4, pad, row + x * 4, 4);
+            }
             // The kernel's non-zero weights and where their pixels lie from the window's corner.
             double[] weights = new double[m.Length];
             int[] offsets = new int[m.Length];
