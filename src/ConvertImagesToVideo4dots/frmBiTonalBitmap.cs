@@ -20,9 +20,7 @@ namespace ConvertImagesToVideo4dots
                 byte tone = (byte)((p[i] * 114 + p[i + 1] * 587 + p[i + 2] * 299) / 1000 > threshold ? 255 : 0);
                 p[i] = p[i + 1] = p[i + 2] = tone;
             }
-            Bitmap result = ExtBitmap5.ToBitmap(p, bmp.Width, bmp.Height);
-            bmp.Dispose();
-            return result;
+            return ExtBitmap5.ToBitmap(p, bmp.Width, bmp.Height);
         }
     }
 }

@@ -42,9 +42,7 @@ namespace ConvertImagesToVideo4dots
                         edges[(y * w + x) * 4] = edges[(y * w + x) * 4 + 1] = edges[(y * w + x) * 4 + 2] = 255;
                 }
             for (int i = 3; i < p.Length; i += 4) edges[i] = p[i];
-            Bitmap result = ExtBitmap5.ToBitmap(edges, w, h);
-            bmp.Dispose();
-            return result;
+            return ExtBitmap5.ToBitmap(edges, w, h);
         }
     }
 }

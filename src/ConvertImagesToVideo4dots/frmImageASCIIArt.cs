@@ -43,7 +43,6 @@ namespace ConvertImagesToVideo4dots
                         g.DrawString(ramp[sum / n * (ramp.Length - 1) / 255].ToString(), font, Brushes.Black, x, y, StringFormat.GenericTypographic);
                     }
             }
-            bmp.Dispose();
             return result;
         }
 

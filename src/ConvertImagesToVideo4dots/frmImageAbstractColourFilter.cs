@@ -47,9 +47,7 @@ namespace ConvertImagesToVideo4dots
                         result[o] = (byte)(b / n); result[o + 1] = (byte)(g / n); result[o + 2] = (byte)(r / n);
                     }
                 }
-            Bitmap newBmp = ExtBitmap5.ToBitmap(result, w, h);
-            bmp.Dispose();
-            return newBmp;
+            return ExtBitmap5.ToBitmap(result, w, h);
         }
 
         private void InitializeComponent()

@@ -37,7 +37,6 @@ namespace ConvertImagesToVideo4dots
             Bitmap result = ExtBitmap5.ToBitmap(p, bmp.Width, bmp.Height);
             smooth.Dispose();
             edges.Dispose();
-            bmp.Dispose();
             return result;
         }
 

@@ -48,9 +48,7 @@ namespace ConvertImagesToVideo4dots
                         result[(y * w + x) * 4 + c] = (byte)(sum / n);
                     }
             }
-            Bitmap newBmp = ExtBitmap5.ToBitmap(result, w, h);
-            bmp.Dispose();
-            return newBmp;
+            return ExtBitmap5.ToBitmap(result, w, h);
         }
 
         private void InitializeComponent()

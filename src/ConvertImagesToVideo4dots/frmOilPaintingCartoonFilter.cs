@@ -58,7 +58,6 @@ namespace ConvertImagesToVideo4dots
                 if (Math.Max(e[i], Math.Max(e[i + 1], e[i + 2])) > threshold) oil[i] = oil[i + 1] = oil[i + 2] = 0;
             ExtBitmap5.SetPixels(painted, oil);
             edges.Dispose();
-            bmp.Dispose();
             return painted;
         }
 

@@ -17,9 +17,7 @@ namespace ConvertImagesToVideo4dots
             byte[] p = ExtBitmap5.GetPixels(bmp);
             for (int i = 0; i < p.Length; i++)
                 if (i % 4 != 3 && p[i] > threshold) p[i] = (byte)(255 - p[i]);
-            Bitmap result = ExtBitmap5.ToBitmap(p, bmp.Width, bmp.Height);
-            bmp.Dispose();
-            return result;
+            return ExtBitmap5.ToBitmap(p, bmp.Width, bmp.Height);
         }
     }
 }

@@ -32,7 +32,6 @@ namespace ConvertImagesToVideo4dots.pelrozo.com
             Bitmap result = ExtBitmap5.ToBitmap(p, bmp.Width, bmp.Height);
             dilated.Dispose();
             eroded.Dispose();
-            bmp.Dispose();
             return result;
         }
 

@@ -37,9 +37,7 @@ namespace ConvertImagesToVideo4dots.pelrozo.com
             for (int i = 0; i < p.Length; i += 4)
                 if (Math.Sqrt(gx[i] * gx[i] + gy[i] * gy[i]) >= threshold)
                     for (int c = 0; c < 3; c++) p[i + c] = ExtBitmap5.ToByte(p[i + c] + lap[i + c]);
-            Bitmap result = ExtBitmap5.ToBitmap(p, w, h);
-            bmp.Dispose();
-            return result;
+            return ExtBitmap5.ToBitmap(p, w, h);
         }
 
         private void InitializeComponent()

@@ -59,9 +59,7 @@ namespace ConvertImagesToVideo4dots.pelrozo.com
             for (int i = 0; i < pane.Length; i++)
                 for (int c = 0; c < 3; c++)
                     p[i * 4 + c] = gap[i] < edge ? (byte)0 : (byte)(sum[pane[i] * 4 + c] / sum[pane[i] * 4 + 3]);
-            Bitmap result = ExtBitmap5.ToBitmap(p, w, h);
-            bmp.Dispose();
-            return result;
+            return ExtBitmap5.ToBitmap(p, w, h);
         }
 
         private void InitializeComponent()

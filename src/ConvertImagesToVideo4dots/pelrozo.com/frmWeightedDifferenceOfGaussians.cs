@@ -37,9 +37,7 @@ namespace ConvertImagesToVideo4dots.pelrozo.com
             for (int i = 0; i < d.Length; i++)
                 if (i % 4 != 3) { d[i] -= wide[i]; min = Math.Min(min, d[i]); max = Math.Max(max, d[i]); }
             for (int i = 0; i < d.Length; i++) d[i] = max > min ? (d[i] - min) * 255 / (max - min) : 0;
-            Bitmap result = ExtBitmap5.ToBitmap(ExtBitmap5.ToBytes(d, p), w, h);
-            bmp.Dispose();
-            return result;
+            return ExtBitmap5.ToBitmap(ExtBitmap5.ToBytes(d, p), w, h);
         }
 
         private void InitializeComponent()
