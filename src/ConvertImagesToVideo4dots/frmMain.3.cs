@@ -8,6 +8,18 @@ namespace ConvertImagesToVideo4dots
     public partial class frmMain : CustomForm
     {
         /// <summary>
+        /// Disposes the window's components, the timers among them, with the window.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
         /// Resource keys match each control's Name string, not its field name.
         /// </summary>
         private void InitializeComponent()

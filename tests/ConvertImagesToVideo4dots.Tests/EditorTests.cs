@@ -9,6 +9,7 @@ using ConvertImagesToVideo4dots;
 using ConvertImagesToVideo4dots.Properties;
 using Licensing;
 using Xunit;
+using static ConvertImagesToVideo4dots.Tests.TestSupport;
 
 namespace ConvertImagesToVideo4dots.Tests
 {
@@ -30,7 +31,6 @@ namespace ConvertImagesToVideo4dots.Tests
         public void Dispose()
         {
             f.Dispose();
-            f.timer3.Dispose();   // frmMain never disposes its timers: stop the closed window's 30 s licence check.
             Settings.Default.Reset();
             Directory.Delete(dir, true);
         }
@@ -46,22 +46,19 @@ namespace ConvertImagesToVideo4dots.Tests
             return b;
         }
 
-        private static object Invoke(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
-        }
-
-        private static object Field(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-        }
-
         // The editor as the tile's Edit button sets it up, without its modal loop.
         private frmImage Edit(int tile)
         {
             ucVideoImage.EditingImageFilepath = Tile(tile).ImageFilepath;
             ucVideoImage.EditingVideoImage = Tile(tile);
             return new frmImage(Tile(tile).ImageFilepath);
+        }
+
+        // An item of the effects menu the editor builds when it loads.
+        private static ToolStripMenuItem EffectItem(frmImage ed, string name)
+        {
+            return Field<ToolStripMenuItem>(ed, "fontMenu").DropDownItems.OfType<ToolStripMenuItem>()
+                .SelectMany(group => group.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Name == name);
         }
 
         private static Size SizeOf(string file)
@@ -72,16 +69,11 @@ namespace ConvertImagesToVideo4dots.Tests
         [Fact]
         public void EditButtonOpensTheEditorAndOkWritesTheRotatedPictureToTheTile()
         {
-            Timer t = new Timer { Interval = 100 };
-            t.Tick += (s, e) =>
+            OnDialog(d =>
             {
-                if (frmImage.Instance == null || !frmImage.Instance.Visible) return;
-                t.Stop();
-                Invoke(frmImage.Instance, "Rotate90Clockwise", null, EventArgs.Empty);
-                Invoke(frmImage.Instance, "OnOkClick", null, EventArgs.Empty);
-            };
-            frmImage.Instance = null;
-            t.Start();
+                Invoke(d, "Rotate90Clockwise", null, EventArgs.Empty);
+                Invoke(d, "OnOkClick", null, EventArgs.Empty);
+            });
             Invoke(Tile(0), "btnEdit_Click", Tile(0), EventArgs.Empty);
 
             Assert.NotEqual(P("a.png"), Tile(0).ImageFilepath);
@@ -98,34 +90,45 @@ namespace ConvertImagesToVideo4dots.Tests
             halves.Save(P("a.png"), ImageFormat.Png);
             frmImage ed = Edit(0);
             ed.Show();
-            ToolStripMenuItem[] items = ((ToolStripMenuItem)Field(ed, "fontMenu")).DropDownItems.OfType<ToolStripMenuItem>()
-                .SelectMany(group => group.DropDownItems.OfType<ToolStripMenuItem>()).ToArray();
-
-            items.Single(i => i.Name == "monochromeToolStripMenuItem").PerformClick();
+            EffectItem(ed, "monochromeToolStripMenuItem").PerformClick();
             Color red = f.MainImageArgs.Bmp.GetPixel(5, 5);
             Assert.True(red.R == red.G && red.G == red.B && red.R > 0 && red.R < 255);
             Assert.Equal(Color.White.ToArgb(), f.MainImageArgs.Bmp.GetPixel(30, 5).ToArgb());
 
             // The edge filter leaves flat areas black and lights the brighter side of the edge.
-            items.Single(i => i.Name == "laplacian3x3ToolStripMenuItem").PerformClick();
+            EffectItem(ed, "laplacian3x3ToolStripMenuItem").PerformClick();
             Assert.Equal(Color.Black.ToArgb(), f.MainImageArgs.Bmp.GetPixel(5, 5).ToArgb());
             Assert.Equal(Color.Black.ToArgb(), f.MainImageArgs.Bmp.GetPixel(30, 5).ToArgb());
             Assert.True(f.MainImageArgs.Bmp.GetPixel(20, 5).R > 100);
 
             // Bottom right, 25 % of the width (10x5), 10 px from the edges, half opaque.
-            Timer t = new Timer { Interval = 100 };
-            t.Tick += (s, e) =>
+            OnDialog(d =>
             {
-                if (frmWatermark.Instance == null || !frmWatermark.Instance.Visible) return;
-                t.Stop();
-                frmWatermark.Instance.WaterMarkImage = Picture(20, 10, Color.Blue);
-                ((Button)Field(frmWatermark.Instance, "btnOK")).PerformClick();
-            };
-            frmWatermark.Instance = null;
-            t.Start();
+                ((frmWatermark)d).WaterMarkImage = Picture(20, 10, Color.Blue);
+                Field<Button>(d, "btnOK").PerformClick();
+            });
             Invoke(ed, "OnWatermarkClick", null, EventArgs.Empty);
             Assert.InRange(f.MainImageArgs.Bmp.GetPixel(25, 17).B, 120, 135);
             Assert.Equal(Color.Black.ToArgb(), f.MainImageArgs.Bmp.GetPixel(25, 13).ToArgb());
+            ed.Dispose();
+        }
+
+        [Fact]
+        public void SolariseDialogInvertsTheChannelsAboveItsThresholdOnOK()
+        {
+            Picture(40, 30, Color.FromArgb(200, 140, 50)).Save(P("a.png"), ImageFormat.Png);
+            frmImage ed = Edit(0);
+            ed.Show();
+            OnDialog(d =>
+            {
+                d.Controls.OfType<TrackBar>().Single().Value = 150;
+                d.Controls.OfType<Button>().Single(btn => btn.Text == "OK").PerformClick();
+            });
+            EffectItem(ed, "solariseToolStripMenuItem").PerformClick();
+
+            // Red 200 is above 150 and is inverted; green 140 (above the default 128) and blue 50 stay.
+            Assert.Equal(Color.FromArgb(55, 140, 50), f.MainImageArgs.Bmp.GetPixel(20, 15));
+            Assert.Equal(Color.FromArgb(200, 140, 50), f.MainImageArgs.UndoBmp.GetPixel(20, 15));
             ed.Dispose();
         }
 
@@ -243,14 +246,14 @@ namespace ConvertImagesToVideo4dots.Tests
             bmp.Save(P("a.png"), ImageFormat.Png);
             frmImage ed = Edit(0);
 
-            Invoke(ed, "OnSwapColorsClick", Field(ed, "zoomInMenuItem"), EventArgs.Empty);   // Tag "red"
+            Invoke(ed, "OnSwapColorsClick", Field<ToolStripMenuItem>(ed, "zoomInMenuItem"), EventArgs.Empty);   // Tag "red"
             Assert.Equal(Color.FromArgb(0, 100, 50).ToArgb(), f.MainImageArgs.Bmp.GetPixel(5, 5).ToArgb());
             Invoke(ed, "UndoAllImages", null, EventArgs.Empty);
-            Invoke(ed, "OnSwapColorsClick", Field(ed, "fitMenuItem"), EventArgs.Empty);      // "purple" 128,0,128
+            Invoke(ed, "OnSwapColorsClick", Field<ToolStripMenuItem>(ed, "fitMenuItem"), EventArgs.Empty);      // "purple" 128,0,128
             Assert.Equal(Color.FromArgb(99, 100, 24).ToArgb(), f.MainImageArgs.Bmp.GetPixel(5, 5).ToArgb());
             Invoke(ed, "UndoAllImages", null, EventArgs.Empty);
 
-            Invoke(ed, "OnGrayscaleClick", Field(ed, "optionsMenuItem"), EventArgs.Empty);   // keeps "red"
+            Invoke(ed, "OnGrayscaleClick", Field<ToolStripMenuItem>(ed, "optionsMenuItem"), EventArgs.Empty);   // keeps "red"
             Assert.Equal(Color.FromArgb(200, 100, 50).ToArgb(), f.MainImageArgs.Bmp.GetPixel(5, 5).ToArgb());
             Assert.Equal(Color.FromArgb(29, 29, 29).ToArgb(), f.MainImageArgs.Bmp.GetPixel(0, 0).ToArgb());
 
@@ -276,19 +279,19 @@ namespace ConvertImagesToVideo4dots.Tests
             ed.Show();
             Invoke(ed, "OnRedGreenBlueClick", null, EventArgs.Empty);
             Form rgb = ed.OwnedForms.Single();
-            ((TrackBar)Field(rgb, "trcRed")).Value = 51;
+            Field<TrackBar>(rgb, "trcRed").Value = 51;
 
             Assert.Equal(Color.FromArgb(151, 100, 100).ToArgb(), f.MainImageArgs.WorkBmp.GetPixel(1, 1).ToArgb());
             Assert.Equal(Color.FromArgb(100, 100, 100).ToArgb(), f.MainImageArgs.Bmp.GetPixel(1, 1).ToArgb());
 
-            ((Button)Field(rgb, "btnOK")).PerformClick();
+            Field<Button>(rgb, "btnOK").PerformClick();
             Assert.Null(f.MainImageArgs.WorkBmp);
             Assert.Equal(Color.FromArgb(151, 100, 100).ToArgb(), f.MainImageArgs.Bmp.GetPixel(1, 1).ToArgb());
 
             Invoke(ed, "OnBrightnessContrastClick", null, EventArgs.Empty);
             Form bc = ed.OwnedForms.Single(o => o is frmBrightnessContrast);
-            ((TrackBar)Field(bc, "trcBrightness")).Value = 100;
-            ((Button)Field(bc, "btnCancel")).PerformClick();
+            Field<TrackBar>(bc, "trcBrightness").Value = 100;
+            Field<Button>(bc, "btnCancel").PerformClick();
             Assert.Null(f.MainImageArgs.WorkBmp);
             Assert.Equal(Color.FromArgb(151, 100, 100).ToArgb(), f.MainImageArgs.Bmp.GetPixel(1, 1).ToArgb());
             ed.Dispose();

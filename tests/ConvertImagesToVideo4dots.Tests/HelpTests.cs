@@ -8,17 +8,12 @@ using System.Windows.Forms;
 using ConvertImagesToVideo4dots;
 using Licensing;
 using Xunit;
+using static ConvertImagesToVideo4dots.Tests.TestSupport;
 
 namespace ConvertImagesToVideo4dots.Tests
 {
     public class HelpTests
     {
-        private static void Invoke(object target, string handler)
-        {
-            target.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(target, new object[] { target, EventArgs.Empty });
-        }
-
         [Fact]
         public void ShareByEmailOpensTheMailMessageOfTheStart()
         {
@@ -35,8 +30,7 @@ namespace ConvertImagesToVideo4dots.Tests
             {
                 using (frmMain main = new frmMain())
                 {
-                    Invoke(main, "ShareByEmailClicked");
-                    main.timer3.Dispose();   // frmMain never disposes its timers: stop the closed window's 30 s licence check.
+                    Invoke(main, "ShareByEmailClicked", main, EventArgs.Empty);
                 }
                 for (int i = 0; i < 50 && !File.Exists(marker); i++) Thread.Sleep(100);
                 Assert.True(File.Exists(marker));
@@ -84,7 +78,7 @@ namespace ConvertImagesToVideo4dots.Tests
             try
             {
                 main.timer1.Enabled = true;
-                Invoke(main, "timer1_Tick");
+                Invoke(main, "timer1_Tick", main, EventArgs.Empty);
             }
             finally
             {

@@ -10,12 +10,12 @@ using System.Windows.Forms;
 using ConvertImagesToVideo4dots;
 using ConvertImagesToVideo4dots.Properties;
 using Xunit;
+using static ConvertImagesToVideo4dots.Tests.TestSupport;
 
 namespace ConvertImagesToVideo4dots.Tests
 {
     public class NarrationTests : IDisposable
     {
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private readonly string dir = Path.Combine(Path.GetTempPath(), "narration-" + Guid.NewGuid().ToString("N"));
         private readonly frmMain f;
         private readonly System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 };
@@ -42,19 +42,11 @@ namespace ConvertImagesToVideo4dots.Tests
             closer.Stop();
             if (n != null) n.Dispose();
             f.Dispose();
-            f.timer3.Dispose();   // frmMain never disposes its timers: stop the closed window's 30 s licence check.
             Settings.Default.Reset();
             Directory.Delete(dir, true);
         }
 
         private string P(string name) { return Path.Combine(dir, name); }
-
-        private static T Field<T>(object o, string name) { return (T)o.GetType().GetField(name, Any).GetValue(o); }
-
-        private static void Invoke(object o, string handler, params object[] args)
-        {
-            o.GetType().GetMethod(handler, Any).Invoke(o, args);
-        }
 
         private ucVideoImage Tile(int i) { return (ucVideoImage)f.fplVideoImages.Controls[i]; }
 

@@ -9,6 +9,7 @@ using ConvertImagesToVideo4dots;
 using ConvertImagesToVideo4dots.Properties;
 using Licensing;
 using Xunit;
+using static ConvertImagesToVideo4dots.Tests.TestSupport;
 
 namespace ConvertImagesToVideo4dots.Tests
 {
@@ -30,7 +31,6 @@ namespace ConvertImagesToVideo4dots.Tests
         public void Dispose()
         {
             f.Dispose();
-            f.timer3.Dispose();   // frmMain never disposes its timers: stop the closed window's 30 s licence check.
             Settings.Default.Reset();
             Directory.Delete(dir, true);
         }
@@ -41,25 +41,6 @@ namespace ConvertImagesToVideo4dots.Tests
         {
             return string.Join(",", f.fplVideoImages.Controls.Cast<ucVideoImage>()
                 .Select(v => v.lblNumber.Text.Replace(Resources.PHOTO, "") + Path.GetFileName(v.ImageFilepath)));
-        }
-
-        private static void Invoke(object o, string handler, params object[] args)
-        {
-            o.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
-        }
-
-        // Acts on the next modal dialog once it is open (ShowDialog blocks the test otherwise).
-        private static void OnDialog(Action<Form> act)
-        {
-            Timer t = new Timer { Interval = 100 };
-            t.Tick += (s, e) =>
-            {
-                Form d = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal && x.Visible);
-                if (d == null) return;
-                t.Stop();
-                act(d);
-            };
-            t.Start();
         }
 
         [Fact]

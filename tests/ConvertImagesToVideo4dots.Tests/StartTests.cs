@@ -35,7 +35,6 @@ namespace ConvertImagesToVideo4dots.Tests
                 first.cmbImageAlign.SelectedIndex = 8;
                 first.chkOverwrite.Checked = true;
                 first.Close();
-                first.timer3.Dispose();   // frmMain never disposes its timers: stop the closed window's 30 s licence check.
 
                 Settings.Default.Reload();
                 frmMain second = new frmMain();
@@ -44,7 +43,6 @@ namespace ConvertImagesToVideo4dots.Tests
                 Assert.Equal(8, second.cmbImageAlign.SelectedIndex);
                 Assert.True(second.chkOverwrite.Checked);
                 second.Close();
-                second.timer3.Dispose();
             }
             finally
             {
