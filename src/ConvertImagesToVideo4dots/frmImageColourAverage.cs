@@ -54,20 +54,7 @@ namespace ConvertImagesToVideo4dots
         private void InitializeComponent()
         {
             cmbFilterSize = AddComboBoxRow("Filter size", 1, "3", "5", "7", "9", "11");
-            chkR = new CheckBox();
-            chkG = new CheckBox();
-            chkB = new CheckBox();
-            chkR.AutoSize = chkG.AutoSize = chkB.AutoSize = true;
-            chkR.Checked = chkG.Checked = chkB.Checked = true;
-            chkR.Location = new Point(240, 17);
-            chkR.Text = "R";
-            chkG.Location = new Point(290, 17);
-            chkG.Text = "G";
-            chkB.Location = new Point(340, 17);
-            chkB.Text = "B";
-            Controls.Add(chkR);
-            Controls.Add(chkG);
-            Controls.Add(chkB);
+            AddChannelCheckBoxes(out chkR, out chkG, out chkB);
             AddOkCancel(60, out btnOK, out btnCancel);
             SetUpDialog("Colour average", 102);
         }

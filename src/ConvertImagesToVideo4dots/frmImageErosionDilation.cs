@@ -1,4 +1,3 @@
-using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -8,11 +7,10 @@ namespace ConvertImagesToVideo4dots
     /// Offers the morphology choices; the editor reads the filter size, the operation and the
     /// channels after OK and filters and loads the picture itself, so this dialog only asks.
     /// </summary>
-    public class frmImageErosionDilation : Form
+    public class frmImageErosionDilation : EffectDialog
     {
         private Button btnOK;
         private Button btnCancel;
-        private Label label1;
         public ComboBox cmbFilterSize;
         public RadioButton rdDilate;
         public RadioButton rdErode;
@@ -27,78 +25,24 @@ namespace ConvertImagesToVideo4dots
             InitializeComponent();
         }
 
-        private void btnOK_Click(object sender, EventArgs e) { DialogResult = DialogResult.OK; }
-
-        private void btnCancel_Click(object sender, EventArgs e) { DialogResult = DialogResult.Cancel; }
-
-        private void frmImageErosionDilation_Load(object sender, EventArgs e) { cmbFilterSize.SelectedIndex = 1; }
-
         private void InitializeComponent()
         {
-            label1 = new Label();
-            cmbFilterSize = new ComboBox();
-            rdDilate = new RadioButton();
-            rdErode = new RadioButton();
-            rdOpen = new RadioButton();
-            rdClosed = new RadioButton();
-            chkR = new CheckBox();
-            chkG = new CheckBox();
-            chkB = new CheckBox();
-            btnOK = new Button();
-            btnCancel = new Button();
-            SuspendLayout();
-            label1.AutoSize = true;
-            label1.Location = new Point(12, 18);
-            label1.Text = "Filter size";
-            cmbFilterSize.DropDownStyle = ComboBoxStyle.DropDownList;
-            cmbFilterSize.Items.AddRange(new object[] { "Macro", "3", "5", "7", "9", "11" });
-            cmbFilterSize.Location = new Point(100, 15);
-            cmbFilterSize.Size = new Size(120, 24);
-            rdDilate.AutoSize = rdErode.AutoSize = rdOpen.AutoSize = rdClosed.AutoSize = true;
+            cmbFilterSize = AddComboBoxRow("Filter size", 1, "Macro", "3", "5", "7", "9", "11");
+            rdDilate = AddOperation("Dilate", 12);
+            rdErode = AddOperation("Erode", 110);
+            rdOpen = AddOperation("Open", 210);
+            rdClosed = AddOperation("Close", 310);
             rdDilate.Checked = true;
-            rdDilate.Location = new Point(12, 55);
-            rdDilate.Text = "Dilate";
-            rdErode.Location = new Point(110, 55);
-            rdErode.Text = "Erode";
-            rdOpen.Location = new Point(210, 55);
-            rdOpen.Text = "Open";
-            rdClosed.Location = new Point(310, 55);
-            rdClosed.Text = "Close";
-            chkR.AutoSize = chkG.AutoSize = chkB.AutoSize = true;
-            chkR.Checked = chkG.Checked = chkB.Checked = true;
-            chkR.Location = new Point(240, 17);
-            chkR.Text = "R";
-            chkG.Location = new Point(290, 17);
-            chkG.Text = "G";
-            chkB.Location = new Point(340, 17);
-            chkB.Text = "B";
-            btnOK.Location = new Point(100, 95);
-            btnOK.Size = new Size(120, 29);
-            btnOK.Text = "OK";
-            btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Location = new Point(240, 95);
-            btnCancel.Size = new Size(120, 29);
-            btnCancel.Text = "Cancel";
-            btnCancel.Click += new EventHandler(btnCancel_Click);
-            ClientSize = new Size(420, 137);
-            Controls.Add(label1);
-            Controls.Add(cmbFilterSize);
-            Controls.Add(rdDilate);
-            Controls.Add(rdErode);
-            Controls.Add(rdOpen);
-            Controls.Add(rdClosed);
-            Controls.Add(chkR);
-            Controls.Add(chkG);
-            Controls.Add(chkB);
-            Controls.Add(btnOK);
-            Controls.Add(btnCancel);
-            MaximizeBox = false;
-            MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Text = "Erosion and dilation";
-            Load += new EventHandler(frmImageErosionDilation_Load);
-            ResumeLayout(false);
-            PerformLayout();
+            AddChannelCheckBoxes(out chkR, out chkG, out chkB);
+            AddOkCancel(95, out btnOK, out btnCancel);
+            SetUpDialog("Erosion and dilation", 137);
+        }
+
+        private RadioButton AddOperation(string text, int x)
+        {
+            RadioButton rd = new RadioButton { Text = text, Location = new Point(x, 55), AutoSize = true };
+            Controls.Add(rd);
+            return rd;
         }
     }
 }
