@@ -8,7 +8,7 @@ namespace ConvertImagesToVideo4dots
     /// Border settings. The editor reads them back from Instance after OK and renders the border
     /// with BitmapBorderRenderer.
     /// </summary>
-    public class frmBorder : Form
+    public class frmBorder : PreviewDialog
     {
         public static frmBorder Instance;
 
@@ -26,31 +26,22 @@ namespace ConvertImagesToVideo4dots
         public Color ColorGrB = Color.White;
         public bool Ellipse = false;
 
-        private Bitmap thumb;
-        private float thumbScale;
         private CheckBox chkStyle1, chkStyle2, chkStyle3, chkGradient, chkEllipse;
         private Button btnColorA, btnColorB, btnColorC, btnColorGrA, btnColorGrB, btnOK, btnCancel;
         private NumericUpDown nudWidthA, nudWidthB, nudWidthC;
-        private PictureBox picPreview;
 
         public frmBorder(Bitmap bmp)
         {
             Instance = this;
             InitializeComponent();
-            // The preview works on a small copy; the widths are scaled with it.
-            thumbScale = Math.Min(1f, 300f / Math.Max(bmp.Width, bmp.Height));
-            thumb = new Bitmap(bmp, Math.Max(1, (int)(bmp.Width * thumbScale)), Math.Max(1, (int)(bmp.Height * thumbScale)));
-            bmp.Dispose();
             ShowValues();
+            // The preview works on a small copy; the widths are scaled with it.
+            SetPicture(bmp, 300f);
         }
 
         private void InitializeComponent()
         {
-            Text = "Border";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(640, 330);
+            SetUpDialog("Border", new Size(640, 330));
 
             int y = 15;
             AddBorderRow("Border 1 (outer)", ref chkStyle1, ref btnColorA, ref nudWidthA, y);
@@ -67,17 +58,8 @@ namespace ConvertImagesToVideo4dots
             chkEllipse.CheckedChanged += OnChanged;
             Controls.Add(chkEllipse);
 
-            picPreview = new PictureBox { Location = new Point(310, 15), Size = new Size(310, 250), SizeMode = PictureBoxSizeMode.Zoom, BorderStyle = BorderStyle.FixedSingle };
-            Controls.Add(picPreview);
-
-            btnOK = new Button { Text = "OK", Location = new Point(390, 285), Size = new Size(110, 29) };
-            btnOK.Click += OnOkClick;
-            btnCancel = new Button { Text = "Cancel", Location = new Point(510, 285), Size = new Size(110, 29) };
-            btnCancel.Click += delegate { DialogResult = DialogResult.Cancel; };
-            Controls.Add(btnOK);
-            Controls.Add(btnCancel);
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            AddPreview(310, 310);
+            AddOkCancel(390, out btnOK, out btnCancel);
         }
 
         private void AddBorderRow(string text, ref CheckBox chk, ref Button color, ref NumericUpDown width, int y)
@@ -99,22 +81,20 @@ namespace ConvertImagesToVideo4dots
             return b;
         }
 
-        private bool showing;
-
+        /// <summary>
+        /// Sets the controls to the settings; called before the thumb exists, so it starts no preview.
+        /// </summary>
         private void ShowValues()
         {
-            showing = true;
             chkStyle1.Checked = Style1; chkStyle2.Checked = Style2; chkStyle3.Checked = Style3;
             btnColorA.BackColor = ColorA; btnColorB.BackColor = ColorB; btnColorC.BackColor = ColorC;
             nudWidthA.Value = widthA; nudWidthB.Value = widthB; nudWidthC.Value = widthC;
             chkGradient.Checked = Gradient;
             btnColorGrA.BackColor = ColorGrA; btnColorGrB.BackColor = ColorGrB;
             chkEllipse.Checked = Ellipse;
-            showing = false;
-            OnChanged(null, null);
         }
 
-        private void GetValues()
+        protected override void GetValues()
         {
             Style1 = chkStyle1.Checked; Style2 = chkStyle2.Checked; Style3 = chkStyle3.Checked;
             ColorA = btnColorA.BackColor; ColorB = btnColorB.BackColor; ColorC = btnColorC.BackColor;
@@ -137,35 +117,15 @@ namespace ConvertImagesToVideo4dots
             }
         }
 
-        private void OnChanged(object sender, EventArgs e)
+        protected override Image RenderPreview()
         {
-            if (showing) return;
-            GetValues();
-            Image old = picPreview.Image;
-            picPreview.Image = BitmapBorderRenderer.RenderBorder(thumb, Style1, Style2, Style3, ColorA, ColorB, ColorC,
+            return BitmapBorderRenderer.RenderBorder(thumb, Style1, Style2, Style3, ColorA, ColorB, ColorC,
                 Style1 ? Scaled(widthA) : 0, Style2 ? Scaled(widthB) : 0, Style3 ? Scaled(widthC) : 0, Gradient, ColorGrA, ColorGrB, Ellipse);
-            if (old != null) old.Dispose();
         }
 
         private int Scaled(int width)
         {
             return width == 0 ? 0 : Math.Max(1, (int)(width * thumbScale));
-        }
-
-        private void OnOkClick(object sender, EventArgs e)
-        {
-            GetValues();
-            DialogResult = DialogResult.OK;
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-            {
-                if (thumb != null) thumb.Dispose();
-                if (picPreview != null && picPreview.Image != null) picPreview.Image.Dispose();
-            }
-            base.Dispose(disposing);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace ConvertImagesToVideo4dots
     /// Watermark settings with a preview. The editor reads them back from Instance after OK and
     /// draws the watermark with Licensing.Watermark.
     /// </summary>
-    public class frmWatermark : Form
+    public class frmWatermark : PreviewDialog
     {
         public static frmWatermark Instance;
 
@@ -19,13 +19,10 @@ namespace ConvertImagesToVideo4dots
         public int Y = 10;
         public Image WaterMarkImage;
 
-        private Bitmap thumb;
-        private float thumbScale;
         private Button btnBrowse, btnOK, btnCancel;
         private ComboBox cmbPosition;
         private TrackBar trcOpacity;
         private NumericUpDown nudX, nudY;
-        private PictureBox picPreview;
 
         public frmWatermark(Bitmap bmp)
         {
@@ -36,19 +33,12 @@ namespace ConvertImagesToVideo4dots
             trcOpacity.Value = opacity;
             nudX.Value = X;
             nudY.Value = Y;
-            thumbScale = Math.Min(1f, 320f / Math.Max(bmp.Width, bmp.Height));
-            thumb = new Bitmap(bmp, Math.Max(1, (int)(bmp.Width * thumbScale)), Math.Max(1, (int)(bmp.Height * thumbScale)));
-            bmp.Dispose();
-            OnChanged(null, null);
+            SetPicture(bmp, 320f);
         }
 
         private void InitializeComponent()
         {
-            Text = "Watermark";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(680, 330);
+            SetUpDialog("Watermark", new Size(680, 330));
 
             btnBrowse = new Button { Text = "Watermark picture...", Location = new Point(15, 15), Size = new Size(290, 29) };
             btnBrowse.Click += OnBrowseClick;
@@ -78,17 +68,8 @@ namespace ConvertImagesToVideo4dots
             Controls.Add(nudX);
             Controls.Add(nudY);
 
-            picPreview = new PictureBox { Location = new Point(325, 15), Size = new Size(340, 250), SizeMode = PictureBoxSizeMode.Zoom, BorderStyle = BorderStyle.FixedSingle };
-            Controls.Add(picPreview);
-
-            btnOK = new Button { Text = "OK", Location = new Point(435, 285), Size = new Size(110, 29) };
-            btnOK.Click += OnOkClick;
-            btnCancel = new Button { Text = "Cancel", Location = new Point(555, 285), Size = new Size(110, 29) };
-            btnCancel.Click += delegate { DialogResult = DialogResult.Cancel; };
-            Controls.Add(btnOK);
-            Controls.Add(btnCancel);
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            AddPreview(325, 340);
+            AddOkCancel(435, out btnOK, out btnCancel);
         }
 
         private void OnBrowseClick(object sender, EventArgs e)
@@ -105,7 +86,7 @@ namespace ConvertImagesToVideo4dots
             }
         }
 
-        private void GetValues()
+        protected override void GetValues()
         {
             Position = cmbPosition.SelectedIndex;
             opacity = trcOpacity.Value;
@@ -113,30 +94,10 @@ namespace ConvertImagesToVideo4dots
             Y = (int)nudY.Value;
         }
 
-        private void OnChanged(object sender, EventArgs e)
+        protected override Image RenderPreview()
         {
-            if (thumb == null) return;
-            GetValues();
-            Image old = picPreview.Image;
-            picPreview.Image = WaterMarkImage == null ? new Bitmap(thumb)
+            return WaterMarkImage == null ? new Bitmap(thumb)
                 : Licensing.Watermark.CreateWatermark(thumb, Position, (int)nudSize.Value, opacity, (int)(X * thumbScale), (int)(Y * thumbScale), WaterMarkImage);
-            if (old != null) old.Dispose();
-        }
-
-        private void OnOkClick(object sender, EventArgs e)
-        {
-            GetValues();
-            DialogResult = DialogResult.OK;
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-            {
-                if (thumb != null) thumb.Dispose();
-                if (picPreview != null && picPreview.Image != null) picPreview.Image.Dispose();
-            }
-            base.Dispose(disposing);
         }
     }
 }
