@@ -6,7 +6,7 @@
  *   - waveInGetNumDevs / waveInGetDevCaps: one input device;
  *   - mciSendString: "open new type waveaudio alias A" + record / pause / resume / stop / save "file" /
  *     close: recording writes silence (a PCM .wav, 11025 Hz, 8 bit, mono) of the recorded length;
- *     "open "file" [type T] alias A" + play [repeat] / pause / resume / stop / close, "status A mode|length|position":
+ *     "open "file" [type T] alias A" + play [repeat] / pause / resume / stop / close, "status A mode":
  *     playback makes no sound, it only keeps time (a .wav ends after its length; other files and
  *     "repeat" play until stopped). No MM_MCINOTIFY is posted: the program asks "status A mode".
  */
@@ -163,7 +163,7 @@ static void answer(char *ret, unsigned int len, const char *text)
 
 int mciSendString(const char *command, char *ret, unsigned int retlen, void *hwnd)
 {
-    char w[16][1024], buf[64];
+    char w[16][1024];
     int n = words(command ? command : "", w, 16);
     answer(ret, retlen, "");
     if (n < 2) return MCIERR_UNRECOGNIZED_COMMAND;
@@ -191,7 +191,7 @@ int mciSendString(const char *command, char *ret, unsigned int retlen, void *hwn
 
     if (strcasecmp(verb, "close") == 0) {
         for (Device **p = &devices; *p;) {
-            if (strcasecmp(w[1], "all") == 0 || strcasecmp((*p)->alias, w[1]) == 0) {
+            if (strcasecmp((*p)->alias, w[1]) == 0) {
                 Device *d = *p; *p = d->next; free(d);
             } else p = &(*p)->next;
         }
@@ -206,10 +206,8 @@ int mciSendString(const char *command, char *ret, unsigned int retlen, void *hwn
     } else if (strcasecmp(verb, "play") == 0 && !d->recorder) {
         d->repeat = 0;
         d->done = 0;
-        for (int i = 2; i < n; i++) {
+        for (int i = 2; i < n; i++)
             if (strcasecmp(w[i], "repeat") == 0) d->repeat = 1;
-            if (strcasecmp(w[i], "from") == 0 && i + 1 < n) d->done = atof(w[i + 1]);
-        }
         run(d, PLAYING);
     } else if (strcasecmp(verb, "pause") == 0) {
         if (d->mode == PLAYING || d->mode == RECORDING) halt(d, PAUSED);
@@ -219,15 +217,9 @@ int mciSendString(const char *command, char *ret, unsigned int retlen, void *hwn
         halt(d, STOPPED);
     } else if (strcasecmp(verb, "save") == 0 && d->recorder && n > 2) {
         return save(d, w[2]);
-    } else if (strcasecmp(verb, "status") == 0 && n > 2) {
-        double p = position(d);
-        if (strcasecmp(w[2], "mode") == 0)
-            answer(ret, retlen, d->mode == PLAYING ? "playing" : d->mode == PAUSED ? "paused" :
-                                d->mode == RECORDING ? "recording" : "stopped");
-        else {
-            snprintf(buf, sizeof buf, "%.0f", strcasecmp(w[2], "length") == 0 ? (d->recorder ? p : d->length) : p);
-            answer(ret, retlen, buf);
-        }
+    } else if (strcasecmp(verb, "status") == 0 && n > 2 && strcasecmp(w[2], "mode") == 0) {
+        answer(ret, retlen, d->mode == PLAYING ? "playing" : d->mode == PAUSED ? "paused" :
+                            d->mode == RECORDING ? "recording" : "stopped");
     } else if (strcasecmp(verb, "set") != 0) {
         return MCIERR_UNRECOGNIZED_COMMAND;
     }

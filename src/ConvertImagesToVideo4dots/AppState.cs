@@ -36,6 +36,11 @@ namespace ConvertImagesToVideo4dots
         public static string OpenImagesFilter = "Images (*.jpg;*.jpeg;*.png;*.bmp;*.gif;*.tif;*.tiff)|*.jpg;*.jpeg;*.png;*.bmp;*.gif;*.tif;*.tiff|All files (*.*)|*.*";
 
         /// <summary>
+        /// The music and slide audio files the file dialogs offer.
+        /// </summary>
+        public static string OpenAudioFilter = "Audio files (*.mp3;*.wav;*.wma;*.ogg;*.m4a;*.aac;*.flac)|*.mp3;*.wav;*.wma;*.ogg;*.m4a;*.aac;*.flac|All files (*.*)|*.*";
+
+        /// <summary>
         /// The pictures the image editor wrote.
         /// </summary>
         public static List<string> FileGenerationHelperFiles = new List<string>();

@@ -12,7 +12,7 @@ namespace ConvertImagesToVideo4dots
         {
             if (!silent)
             {
-                Process.Start("http://www.media-shop.example/photo-slideshow-maker");
+                Process.Start(frmMain.ShareUrl);
             }
         }
     }

@@ -31,7 +31,7 @@ namespace ConvertImagesToVideo4dots
         private void btnBrowse_Click(object sender, EventArgs e)
         {
             OpenFileDialog ofd = new OpenFileDialog();
-            ofd.Filter = "Audio files (*.mp3;*.wav;*.wma;*.ogg;*.m4a;*.aac;*.flac)|*.mp3;*.wav;*.wma;*.ogg;*.m4a;*.aac;*.flac|All files (*.*)|*.*";
+            ofd.Filter = AppState.OpenAudioFilter;
             ofd.FileName = txtAudioFilepath.Text;
             if (ofd.ShowDialog() == DialogResult.OK)
             {

@@ -11,7 +11,7 @@ namespace ConvertImagesToVideo4dots
         /// <summary>
         /// The page the share links pass on: the program's web site (OpenWebsiteClicked).
         /// </summary>
-        private const string ShareUrl = "http://www.media-shop.example/photo-slideshow-maker";
+        internal const string ShareUrl = "http://www.media-shop.example/photo-slideshow-maker";
 
         /// <summary>
         /// The purchase page the code names (the message of backgroundWorker1_RunWorkerCompleted).

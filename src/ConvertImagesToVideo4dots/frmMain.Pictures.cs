@@ -247,7 +247,7 @@ namespace ConvertImagesToVideo4dots
 
         private void btnSelectMusic_Click(object sender, EventArgs e)
         {
-            openFileDialog.Filter = "Audio files (*.mp3;*.wav;*.wma;*.ogg;*.m4a;*.aac;*.flac)|*.mp3;*.wav;*.wma;*.ogg;*.m4a;*.aac;*.flac|All files (*.*)|*.*";
+            openFileDialog.Filter = AppState.OpenAudioFilter;
             openFileDialog.FilterIndex = 0;
             openFileDialog.Multiselect = false;
             openFileDialog.FileName = "";
