@@ -79,7 +79,8 @@ namespace ConvertImagesToVideo4dots.Tests
             driver.Tick += (s, e) =>
             {
                 frmNarrate d = frmNarrate.Instance;
-                if (d == null || !d.Visible || Application.OpenForms.Cast<Form>().Any(x => x.GetType().Name.Contains("MessageBox")))
+                // Load is done once it set the slide times: between its message boxes none is open.
+                if (d == null || !d.Visible || d.slideTimes.Count == 0 || Application.OpenForms.Cast<Form>().Any(x => x.GetType().Name.Contains("MessageBox")))
                     return;
                 driver.Stop();
                 try
