@@ -218,6 +218,7 @@ int mciSendString(const char *command, char *ret, unsigned int retlen, void *hwn
     } else if (strcasecmp(verb, "save") == 0 && d->recorder && n > 2) {
         return save(d, w[2]);
     } else if (strcasecmp(verb, "status") == 0 && n > 2 && strcasecmp(w[2], "mode") == 0) {
+        position(d);
         answer(ret, retlen, d->mode == PLAYING ? "playing" : d->mode == PAUSED ? "paused" :
                             d->mode == RECORDING ? "recording" : "stopped");
     } else if (strcasecmp(verb, "set") != 0) {

@@ -75,6 +75,9 @@ namespace ConvertImagesToVideo4dots.Tests
             string total = null, device = null;
             List<decimal> times = null;
             Exception error = null;
+            DateTime played = DateTime.MinValue;
+            double playedFor = 0;
+            bool playEnded = false;
             System.Windows.Forms.Timer driver = new System.Windows.Forms.Timer { Interval = 100 };
             driver.Tick += (s, e) =>
             {
@@ -82,20 +85,33 @@ namespace ConvertImagesToVideo4dots.Tests
                 // Load is done once it set the slide times: between its message boxes none is open.
                 if (d == null || !d.Visible || d.slideTimes.Count == 0 || Application.OpenForms.Cast<Form>().Any(x => x.GetType().Name.Contains("MessageBox")))
                     return;
-                driver.Stop();
                 try
                 {
-                    total = Field<Label>(d, "lblSumSeconds").Text;
-                    device = Field<ComboBox>(d, "cmbMicrophone").Text;
-                    times = d.slideTimes;
-                    d.txtAudioFilepath.Text = rec;
-                    Invoke(d, "tsbRecord_Click", null, EventArgs.Empty);
-                    Thread.Sleep(1000);
-                    Invoke(d, "tsbStop_Click", null, EventArgs.Empty);
+                    if (played == DateTime.MinValue)
+                    {
+                        total = Field<Label>(d, "lblSumSeconds").Text;
+                        device = Field<ComboBox>(d, "cmbMicrophone").Text;
+                        times = d.slideTimes;
+                        d.txtAudioFilepath.Text = rec;
+                        Invoke(d, "tsbRecord_Click", null, EventArgs.Empty);
+                        Thread.Sleep(1000);
+                        Invoke(d, "tsbStop_Click", null, EventArgs.Empty);
+                        Invoke(d, "tsbPlay_Click", null, EventArgs.Empty);     // Play: hear the recording back
+                        played = DateTime.Now;
+                        return;
+                    }
+                    // The preview ends by itself (timer1_Tick) once the recording has played.
+                    playedFor = (DateTime.Now - played).TotalSeconds;
+                    if (Field<ToolStripButton>(d, "tsbPause").Enabled && playedFor < 5)
+                        return;
+                    driver.Stop();
+                    playEnded = !Field<ToolStripButton>(d, "tsbPause").Enabled && Field<ToolStripButton>(d, "tsbRecord").Enabled
+                        && Field<ToolStripButton>(d, "tsbPreview").Enabled;
                     Invoke(d, "btnOk_Click", null, EventArgs.Empty);
                 }
                 catch (Exception ex)
                 {
+                    driver.Stop();
                     error = ex;
                     d.Close();
                 }
@@ -109,6 +125,8 @@ namespace ConvertImagesToVideo4dots.Tests
             Assert.Equal(new decimal[] { 0, 2, 7, 10 }, times);
             Assert.False(string.IsNullOrEmpty(device));
             Assert.True(File.Exists(rec));
+            Assert.True(playEnded, "the preview still ran after " + playedFor + " s");
+            Assert.InRange(playedFor, 0.9, 3);
             Assert.Equal(rec, Tile(0).AudioFilepath);
             Assert.Equal(Color.Yellow, Tile(0).btnAudio.BackColor);
             Assert.Equal("", Tile(1).AudioFilepath);
