@@ -146,13 +146,12 @@ namespace ConvertImagesToVideo4dots
             if ((ModifierKeys & Keys.Shift) == Keys.Shift)
             {
                 // On the first Shift click, the first selected tile in panel order becomes the
-                // anchor, and then everything is cleared. This tile is selected before the scan,
-                // so the anchor is at least this tile and never stays -1.
+                // anchor, and then everything is cleared. With no tile selected before, this tile
+                // is the anchor, so it never stays -1.
                 if (!SelectingShiftImages)
                 {
                     SelectingShiftImages = true;
                     FirstShiftControlIndex = -1;
-                    Selected = true;
 
                     for (int n = 0; n < frmMain.Instance.fplVideoImages.Controls.Count; n++)
                     {
@@ -161,8 +160,9 @@ namespace ConvertImagesToVideo4dots
                             if (FirstShiftControlIndex == -1) FirstShiftControlIndex = n;
                         control.Selected = false;
                     }
+                    if (FirstShiftControlIndex == -1) FirstShiftControlIndex = this.Parent.Controls.IndexOf(this);
 
-                    // The scan above cleared this tile too, so it is selected again.
+                    // The scan above cleared every tile, so this one is selected again.
                     Selected = true;
                 }
                 else

@@ -109,6 +109,27 @@ namespace ConvertImagesToVideo4dots.Tests
             Assert.Equal(0, f.fplVideoImages.Controls.Count);
         }
 
+        // Holds or lets go of Shift in the keyboard state that Control.ModifierKeys reads under Mono (X11).
+        private static void Shift(bool down)
+        {
+            Type x11 = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+            object keyboard = x11.GetField("Keyboard", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            Field<byte[]>(keyboard, "key_state_table")[(int)Keys.ShiftKey] = (byte)(down ? 0x80 : 0);
+        }
+
+        [Fact]
+        public void AFirstShiftClickSelectsTheRangeFromTheTileClickedBefore()
+        {
+            for (int i = 0; i < 4; i++) f.AddFile(P("a.png"));
+            ucVideoImage[] t = f.fplVideoImages.Controls.Cast<ucVideoImage>().ToArray();
+            ucVideoImage.SelectingShiftImages = false;   // the session's first Shift click follows
+            Invoke(t[2], "ucVideoImage_MouseDown", t[2], new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+            Shift(true);
+            try { Invoke(t[0], "ucVideoImage_MouseDown", t[0], new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)); }
+            finally { Shift(false); }
+            Assert.Equal(new[] { true, true, true, false }, t.Select(v => v.Selected));
+        }
+
         [Fact]
         public void TheListMenuIsOnThePanelAndOpensOnlyWithASelectedPicture()
         {
