@@ -198,7 +198,9 @@ namespace ConvertImagesToVideo4dots
 
 
 			//select first node
-			if ((lvCategories.Items.Count > 0) && (category == String.Empty))
+			// Nothing is selected when the category is empty, is the fixed first item or is no
+			// longer in the file.
+			if ((lvCategories.Items.Count > 0) && (lvCategories.SelectedIndices.Count == 0))
 			{
 				// Selecting this item raises SelectedIndexChanged, which fills the profiles with
 				// no profile chosen.
@@ -266,8 +268,9 @@ namespace ConvertImagesToVideo4dots
 				for (int i = 0; i < nameNodes.Count; i++)
 				{
 					// Each entry name is looked up as a profile by building the XPath from prefix,
-					// name and suffix.
+					// name and suffix. A deleted profile stays in the list and is not shown.
 					XmlNode profileNode = doc.SelectSingleNode(StringTable.Get(56252) + nameNodes[i].InnerText + StringTable.Get(56287));
+					if (profileNode == null) continue;
 					string label = profileNode.SelectSingleNode(StringTable.Get(56175)).InnerText;
 					SelectedCategoryProfile selCatPr = new SelectedCategoryProfile();
 					selCatPr.Name = nameNodes[i].InnerText;
@@ -438,6 +441,12 @@ namespace ConvertImagesToVideo4dots
 				return "";
 			}
 			XmlNode profileNode = doc.SelectSingleNode(StringTable.Get(56252) + Properties.Settings.Default.SelectedProfile + StringTable.Get(56287));
+			// The saved profile may have been deleted since it was chosen.
+			if (profileNode == null)
+			{
+				AppState.ShowError(StringTable.Get(56360));
+				return "";
+			}
 			string extension = profileNode.SelectSingleNode(StringTable.Get(56423)).InnerText;
 			if (!extension.StartsWith(StringTable.Get(54351)))
 			{
@@ -459,6 +468,11 @@ namespace ConvertImagesToVideo4dots
 				return "";
 			}
 			XmlNode profileNode = doc.SelectSingleNode(StringTable.Get(56252) + Properties.Settings.Default.SelectedProfile + StringTable.Get(56287));
+			if (profileNode == null)
+			{
+				AppState.ShowError(StringTable.Get(56360));
+				return "";
+			}
 			string encoderParameters = profileNode.SelectSingleNode(StringTable.Get(56430)).InnerText;
 			return encoderParameters;
 		}
@@ -769,6 +783,7 @@ namespace ConvertImagesToVideo4dots
 					filter_args += StringTable.Get(56916) + Properties.Settings.Default.OFVolume;
 				}
 			}
+			ret.MainArgs = args;
 			ret.FilterArgs = filter_args;
 
 			return ret;
