@@ -465,6 +465,8 @@ namespace ConvertImagesToVideo4dots
                 // Each frame gets a unique temp PNG name, and the list keeps the panel order.
                 string outTempBitmap = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + StringTable.Get(19709));
                 target.Save(outTempBitmap, ImageFormat.Png);
+                target.Dispose();
+                b.Dispose();
                 images.Add(outTempBitmap);
                 c.Tags.Add(outTempBitmap);
             }

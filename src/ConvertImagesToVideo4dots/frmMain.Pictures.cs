@@ -122,6 +122,7 @@ namespace ConvertImagesToVideo4dots
                 {
                     frmError fe = new frmError(StringDecoder.Translate("Adding Images to video"), SilentAddErr);
                     fe.ShowDialog(this);
+                    fe.Dispose();
                 }
             }
         }
@@ -136,6 +137,7 @@ namespace ConvertImagesToVideo4dots
                 frmMessage fm = new frmMessage();
                 fm.txtMsg.Text = SilentAddErr;
                 fm.ShowDialog();
+                fm.Dispose();
             }
         }
         #endregion add images

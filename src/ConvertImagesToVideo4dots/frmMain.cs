@@ -265,6 +265,7 @@ namespace ConvertImagesToVideo4dots
                     {
                     	frmError fe=new frmError(StringDecoder.Translate("Adding Images to video"),SilentAddErr);
                         fe.ShowDialog(this);
+                        fe.Dispose();
                     }                     
                 }
             }            
@@ -287,6 +288,7 @@ namespace ConvertImagesToVideo4dots
                 {
                 	frmError fe=new frmError(StringDecoder.Translate("Adding Images to video"),SilentAddErr);
                     fe.ShowDialog(this);
+                    fe.Dispose();
                 }                     	            
 	        }
         }
@@ -333,6 +335,7 @@ namespace ConvertImagesToVideo4dots
                 {
                     frmError fe = new frmError(StringDecoder.Translate("Adding Images to video"), SilentAddErr);
                     fe.ShowDialog(this);
+                    fe.Dispose();
                 }                
             }
         }
@@ -347,6 +350,7 @@ namespace ConvertImagesToVideo4dots
             {
                 frmError fe = new frmError(StringDecoder.Translate("Adding Images to video"), SilentAddErr);
                 fe.ShowDialog(this);
+                fe.Dispose();
             }          
         }
 
@@ -396,10 +400,10 @@ namespace ConvertImagesToVideo4dots
                                     sFile = strInput.Substring(1, iq - 1);
                                 }
                             }
-                            // The first ";" on the line splits path from text. "C:\a
+                            // The first ";" after the path splits path from text. "C:\a
                             // b\x.jpg";"Hello" gives the path C:\a b\x.jpg and the text Hello, and
                             // pics\x.jpg;Caption gives pics\x.jpg and Caption.
-                            int j = strInput.IndexOf(";");
+                            int j = strInput.IndexOf(";", sFile == strInput ? 0 : sFile.Length + 2);
                             if (j > 0)
                             {
                                 PNGText = strInput.Substring(j + 1);
@@ -473,6 +477,7 @@ namespace ConvertImagesToVideo4dots
                     frmMessage fm = new frmMessage();
                     fm.txtMsg.Text=SilentAddErr; 
                     fm.ShowDialog();
+                    fm.Dispose();
                 }
                         
             }            
