@@ -129,6 +129,11 @@ namespace ConvertImagesToVideo4dots
             }
             #endregion
 
+            // Read before an empty list returns below, so that OK saves them back unchanged.
+            chkRecordintAddAsFirstItem.Checked = Settings.Default.RecordingAddToFirst;
+            chkAddAudioToAllSelectedItems.Checked = Settings.Default.RecordingAddToSelected;
+            chkStopRecordingWhenTimeLimit.Checked = Settings.Default.StopRecordingWhenTime;
+
             #region fill slideTimes and Images with time(secs) and images for recording a narration
             if (frmMain.Instance.fplVideoImages.Controls.Count == 0) return;
             #region
@@ -148,7 +153,8 @@ namespace ConvertImagesToVideo4dots
                 if (uc.chkImageTransition.Checked)
                 {
                     SlideExceptionImageTranstion sesImageTransfer = new SlideExceptionImageTranstion();
-                    sesImageTransfer.SlideNumber = n - 1;
+                    // The transition from this slide, numbered as StartConversionClicked numbers it.
+                    sesImageTransfer.SlideNumber = n;
                     sesImageTransfer.ImageTransition = uc.cmbImageTransition.SelectedIndex;
                     sesTop.ImageTransitionExceptions.Add(sesImageTransfer);
                 }
@@ -192,10 +198,6 @@ namespace ConvertImagesToVideo4dots
             text += t.Seconds.ToString("00") + ".";
             text += (t.Milliseconds / 100).ToString().Substring(0, 1);
             lblSumSeconds.Text = text;
-
-            chkRecordintAddAsFirstItem.Checked = Settings.Default.RecordingAddToFirst;
-            chkAddAudioToAllSelectedItems.Checked = Settings.Default.RecordingAddToSelected;
-            chkStopRecordingWhenTimeLimit.Checked = Settings.Default.StopRecordingWhenTime;
             #endregion
         }
 
@@ -384,7 +386,7 @@ namespace ConvertImagesToVideo4dots
                         }
                         else
                         {
-                            new_h2 = h2;
+                            new_h2 = fixHeight;
                             new_w2 = w2;
                         }
                         canvas.DrawImage(bmp, new Rectangle(i * sect, 0, (int)new_w2, (int)new_h2),

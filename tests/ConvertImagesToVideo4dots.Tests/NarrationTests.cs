@@ -163,6 +163,18 @@ namespace ConvertImagesToVideo4dots.Tests
         }
 
         [Fact]
+        public void TheLastSlidesOwnTransitionLeavesTheTimesOfTheVideo()
+        {
+            AddTiles(3);
+            Settings.Default.StayDuration = 2;
+            Settings.Default.EffectDuration = 1;
+            Tile(2).chkImageTransition.Checked = true;   // the transition from the last slide: none follows
+            Tile(2).cmbImageTransition.SelectedIndex = 1;
+            Open();
+            Assert.Equal(new decimal[] { 0, 2, 5, 8 }, n.slideTimes);
+        }
+
+        [Fact]
         public void OkAttachesTheRecordingToTheFirstSelectedTileWhenThatChoiceIsTicked()
         {
             AddTiles(3);
