@@ -58,6 +58,8 @@ namespace ConvertImagesToVideo4dots
             if (DialogResult == DialogResult.OK)
             {
                 GetChanges();
+                // An edit of the editor's picture alone, so an undo leaves the other thumbnails.
+                frmImage.Instance.LastAppliedToAll = false;
                 frmMain.Instance.LoadNewImage(ApplyToCopy());
             }
             frmImage.Instance.picMain.Invalidate();
@@ -66,7 +68,7 @@ namespace ConvertImagesToVideo4dots
 
         private Bitmap ApplyToCopy()
         {
-            // Apply gets a copy, since some dialogs dispose the bitmap they are given.
+            // Apply gets a copy, so the picture stays as it is whatever Apply does with its bitmap.
             Bitmap copy = (Bitmap)frmMain.Instance.MainImageArgs.Bmp.Clone();
             Bitmap result = Apply(copy);
             if (result != copy) copy.Dispose();

@@ -66,15 +66,15 @@ namespace ConvertImagesToVideo4dots
             // Strength sliders run 0 to 300 and become factors 0 to 3.0, so 150 gives 1.5.
             // Threshold tops out at 200, so the byte cast keeps it whole.
             if (edgeFilterType == ExtBitmap19.EdgeFilterType.None)
-                newBitmap = bmp; 
+                newBitmap = (Bitmap)bmp.Clone();
             else
                 newBitmap = ExtBitmap19.GradientBasedEdgeDetectionFilter
                     (bmp, edgeFilterType, derivativeLevel, trcRedValue.Value / 100f, 
                     trcGreenValue.Value / 100f, trcBlueValue.Value / 100f,
                     (byte)trcThreshold.Value);
     
-            // With None, newBitmap is bmp itself, so the next line disposes the caller's bitmap.
-            // Only the clone survives.
+            // With None, newBitmap is a copy of bmp, so the Dispose below never reaches the
+            // caller's bitmap. Only the clone survives.
             Bitmap Clone = (Bitmap)newBitmap.Clone();
             newBitmap.Dispose();
 

@@ -15,26 +15,30 @@ namespace ConvertImagesToVideo4dots {
         this.Cursor = Cursors.WaitCursor;
         ToolStripMenuItem tsMenuItem = (ToolStripMenuItem)sender;
         string MenuName = tsMenuItem.Name;
+        // The effects with a dialog (the Individual Options, handled after the loop) change the
+        // edited picture alone once their dialog is confirmed, so they leave the thumbnails as
+        // they are.
+        bool dialogEffect = tsMenuItem.OwnerItem.Text == "Individual Options";
         // Working copy of the main image. The in-place filters alter the bitmap they get, so _Bmp
         // stays unchanged until LoadNewImage at the end.
-        Bitmap img = (Bitmap)frmMain.Instance.MainImageArgs._Bmp.Clone();
+        Bitmap img = dialogEffect ? null : (Bitmap)frmMain.Instance.MainImageArgs._Bmp.Clone();
         // Holds the current iteration's filter result and is disposed at the top of the next
         // iteration, so only one result is alive at a time.
         Bitmap idRenamed = null;
 
-        // LastAppliedToAll records the mode of this click. This method only ever sets AppliedToAll
-        // to true and never clears it.
-        if (chkApplyAll.Checked == false) LastAppliedToAll = false; 
-        else {
+        // LastAppliedToAll records the mode of this click; a dialog effect sets it once its dialog
+        // is confirmed. This method only ever sets AppliedToAll to true and never clears it.
+        if (!dialogEffect && chkApplyAll.Checked == false) LastAppliedToAll = false; 
+        else if (!dialogEffect) {
           LastAppliedToAll = true;
           AppliedToAll = true;
         }
 
         // With apply-all off, the body runs once and breaks after the first pass. With no
-        // thumbnails at all, the body never runs and img stays the unfiltered copy. Example:
-        // apply-all on with 4 thumbnails, 3 of them not being edited, gives 3 new TempEditImage
-        // and undo pairs, and the edited one feeds img.
-        for (int i = 0; i < frmMain.Instance.fplVideoImages.Controls.Count; i++) {
+        // thumbnails at all, the body never runs and img stays the unfiltered copy; for a dialog
+        // effect it never runs either. Example: apply-all on with 4 thumbnails, 3 of them not
+        // being edited, gives 3 new TempEditImage and undo pairs, and the edited one feeds img.
+        for (int i = 0; !dialogEffect && i < frmMain.Instance.fplVideoImages.Controls.Count; i++) {
           ucVideoImage v = ((ucVideoImage)(frmMain.Instance.fplVideoImages.Controls[i]));
 
           if (idRenamed != null) {
@@ -44,9 +48,10 @@ namespace ConvertImagesToVideo4dots {
             idRenamed.Dispose(); idRenamed = null; GC.WaitForPendingFinalizers(); GC.Collect();
           }
 
-          // Single mode filters a clone of the main image. Apply-all filters each thumbnail's own
-          // TempEditImage, so the effect stacks on that picture's earlier edits.
-          if (Instance.chkApplyAll.Checked == false) idRenamed = (Bitmap)img.Clone();
+          // Single mode filters a clone of the main image, and so does apply-all for the edited
+          // picture. Apply-all filters each other thumbnail's own TempEditImage, so the effect
+          // stacks on that picture's earlier edits.
+          if (Instance.chkApplyAll.Checked == false || v == ucVideoImage.EditingVideoImage) idRenamed = (Bitmap)img.Clone();
           else idRenamed = (Bitmap)v.TempEditImage.Clone();
 
           // BitmapFilter calls change idRenamed in place. The ExtBitmap and ColorSpace calls
@@ -238,10 +243,9 @@ namespace ConvertImagesToVideo4dots {
         //INDIVIDUAL OPTIONS
         if (MenuName == (string)"biTonalBitmapToolStripMenuItem")
         {
-          // Dialog effects reach this point after the loop has passed each picture through
-          // unchanged. Each returns before the reload at the end, so this method does not load the
-          // dialog's result. Only the two branches that read a dialog's choices call LoadNewImage
-          // themselves.
+          // Dialog effects reach this point without the loop. Each returns before the reload at
+          // the end, so this method does not load the dialog's result (IWorkForm does on OK). Only
+          // the two branches that read a dialog's choices call LoadNewImage themselves.
           frmBiTonalBitmap frm3 = new frmBiTonalBitmap();
           if (frm3.ShowDialog() == System.Windows.Forms.DialogResult.OK)
           {
@@ -282,6 +286,7 @@ namespace ConvertImagesToVideo4dots {
 
             // Reset before loading. The finally resets it again after the return.
             this.Cursor = null;
+            LastAppliedToAll = false;
             frmMain.Instance.LoadNewImage(renamePostNormalization1);
           }
           return;
@@ -385,6 +390,7 @@ namespace ConvertImagesToVideo4dots {
               }
             }
             this.Cursor = null;
+            LastAppliedToAll = false;
             frmMain.Instance.LoadNewImage(renamePostNormalization1);
           }
           return;

@@ -642,9 +642,14 @@ namespace ConvertImagesToVideo4dots
                 isEllipseMode = false;
 
                 // The red-eye correction runs on a clone, and the selection points are passed as
-                // they were stored, in control coordinates.
-                Bitmap corrected = ColorManager.RedEyeRemoval((Bitmap)frmMain.Instance.MainImageArgs.Bmp.Clone(), selectionStart, selectionEnd);
-                frmMain.Instance.LoadNewImage(corrected);
+                // they were stored, in control coordinates. A click without a drag selects nothing.
+                // It is an edit of this picture alone, so a following undo leaves the thumbnails.
+                if (selectionEnd != Point.Empty)
+                {
+                    Bitmap corrected = ColorManager.RedEyeRemoval((Bitmap)frmMain.Instance.MainImageArgs.Bmp.Clone(), selectionStart, selectionEnd);
+                    LastAppliedToAll = false;
+                    frmMain.Instance.LoadNewImage(corrected);
+                }
                 isEllipseMode = false;
                 selectionStart = Point.Empty;
                 selectionEnd = Point.Empty;
@@ -692,8 +697,13 @@ namespace ConvertImagesToVideo4dots
                 }
 
                 // A press and release without movement, or a drag shorter than one bitmap pixel,
-                // gives a width or height of 0. The Bitmap constructor throws ArgumentException
-                // for that size.
+                // crops nothing.
+                if (selectionEnd == Point.Empty || oX2 == oX || oY2 == oY)
+                {
+                    selectionStart = selectionEnd = PointF.Empty;
+                    Properties.Settings.Default.PickColorMode = 0;
+                    return;
+                }
                 Bitmap tmpXX = new Bitmap(oX2 - oX, oY2 - oY);
 
                 Graphics G = Graphics.FromImage(tmpXX);
@@ -708,6 +718,8 @@ namespace ConvertImagesToVideo4dots
                     if (G != null) ((IDisposable)G).Dispose();
                 }
 
+                // An edit of this picture alone, as with red eye.
+                LastAppliedToAll = false;
                 frmMain.Instance.LoadNewImage(tmpXX);
                 selectionStart = Point.Empty;
                 selectionEnd = Point.Empty;

@@ -549,7 +549,9 @@ namespace ConvertImagesToVideo4dots
                 // isRefreshingImage stays true while the new image loads and is cleared in finally
                 // even if loading throws.
                 isRefreshingImage = true;
-                // The clone is handed over before FinishTextEdit disposes _WorkBmp.
+                // The clone is handed over before FinishTextEdit disposes _WorkBmp. The text is an
+                // edit of this picture alone, so a following undo leaves the thumbnails.
+                LastAppliedToAll = false;
                 frmMain.Instance.LoadNewImage((Bitmap)frmMain.Instance.MainImageArgs.WorkBmp.Clone());
                 FinishTextEdit(null, null);
             }

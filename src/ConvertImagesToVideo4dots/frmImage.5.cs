@@ -478,7 +478,7 @@ namespace ConvertImagesToVideo4dots
             // 
             this.helpMenuItem.Name = "helpMenuItem";
             this.helpMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)(((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Shift) 
-            | System.Windows.Forms.Keys.B)));
+            | System.Windows.Forms.Keys.G)));
             this.helpMenuItem.Size = new System.Drawing.Size(234, 22);
             this.helpMenuItem.Text = "Select text/Background color";
             this.helpMenuItem.Click += new System.EventHandler(this.AddBorder);

@@ -40,7 +40,7 @@ namespace ConvertImagesToVideo4dots {
 				// These strings must match the Items list in InitializeComponent exactly, or no
 				// branch assigns bmpUnshape1.
 				if (cmbEdgeDetection.SelectedItem.ToString() == "Laplacian 3x3" ) {
-					bmpUnshape1 = bmp;
+					bmpUnshape1 = (Bitmap)bmp.Clone();
 				} else if( cmbEdgeDetection.SelectedItem.ToString() == "Unsharp Gaussian 3x3" ) {
 					bmpUnshape1 = ExtBitmap8.UnsharpGaussian3x3(bmp, amount);
 				} else if( cmbEdgeDetection.SelectedItem.ToString() == "Unsharp Gaussian 5x5" ) {

@@ -66,6 +66,20 @@ namespace ConvertImagesToVideo4dots.Tests
             using (Image i = Image.FromFile(file)) return i.Size;
         }
 
+        // A drag on the picture from one screen point to another.
+        private static void Drag(frmImage ed, int x1, int y1, int x2, int y2)
+        {
+            Invoke(ed, "HandlePictureMouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, x1, y1, 0));
+            Invoke(ed, "OnPictureMouseMove", null, new MouseEventArgs(MouseButtons.Left, 1, x2, y2, 0));
+            Invoke(ed, "HandlePictureMouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, x2, y2, 0));
+        }
+
+        // A key pressed in the shown editor, as its menu's shortcut keys receive it.
+        private static void Press(frmImage ed, Keys keys)
+        {
+            Invoke(ed, "ProcessCmdKey", Message.Create(ed.Handle, 0x100, (IntPtr)(int)(keys & Keys.KeyCode), IntPtr.Zero), keys);
+        }
+
         [Fact]
         public void EditButtonOpensTheEditorAndOkWritesTheRotatedPictureToTheTile()
         {
@@ -165,6 +179,64 @@ namespace ConvertImagesToVideo4dots.Tests
         }
 
         [Fact]
+        public void ApplyToAllFilterStartsFromThisPictureAsEditedSoFar()
+        {
+            frmImage ed = Edit(0);
+            ed.Show();
+            Invoke(ed, "Rotate90Clockwise", null, EventArgs.Empty);      // this picture alone
+            ed.chkApplyAll.Checked = true;
+            EffectItem(ed, "invertToolStripMenuItem").PerformClick();
+            Assert.Equal(new Size(30, 40), f.MainImageArgs.Bmp.Size);
+            Assert.Equal(Color.Black.ToArgb(), f.MainImageArgs.Bmp.GetPixel(5, 5).ToArgb());
+            Assert.Equal(Color.Black.ToArgb(), Tile(1).TempEditImage.GetPixel(5, 5).ToArgb());
+            ed.Dispose();
+        }
+
+        [Fact]
+        public void DialogEffectWithApplyToAllLeavesTheOtherTilesTheirUndoAndTheirFiles()
+        {
+            Func<Timer> cancel = () => OnDialog(d => d.Controls.OfType<Button>().Single(btn => btn.Text == "Cancel").PerformClick());
+            frmImage ed = Edit(0);
+            ed.Show();
+            ed.chkApplyAll.Checked = true;
+            Invoke(ed, "Rotate90Clockwise", null, EventArgs.Empty);
+            cancel();
+            EffectItem(ed, "solariseToolStripMenuItem").PerformClick();
+            Invoke(ed, "UndoAllImages", null, EventArgs.Empty);
+            Assert.Equal(new Size(40, 30), f.MainImageArgs.Bmp.Size);
+            Assert.Equal(new Size(20, 10), Tile(1).TempEditImage.Size);
+            ed.Dispose();
+
+            ed = Edit(0);
+            ed.Show();
+            ed.chkApplyAll.Checked = true;
+            cancel();
+            EffectItem(ed, "solariseToolStripMenuItem").PerformClick();
+            Invoke(ed, "OnOkClick", null, EventArgs.Empty);
+            Assert.Equal(P("b.png"), Tile(1).ImageFilepath);
+            ed.Dispose();
+        }
+
+        [Fact]
+        public void UndoOfAnEditOfThisPictureAloneAfterAnUndoneApplyToAllKeepsTheOtherTiles()
+        {
+            frmImage ed = Edit(0);
+            f.MainImageArgs.PaintedLeft = 0; f.MainImageArgs.PaintedTop = 0;
+            f.MainImageArgs.PaintedWidth = 40; f.MainImageArgs.PaintedHeight = 30;
+            ed.chkApplyAll.Checked = true;
+            Invoke(ed, "Rotate90Clockwise", null, EventArgs.Empty);
+            Invoke(ed, "UndoAllImages", null, EventArgs.Empty);
+            Invoke(ed, "OnPictureMouseDown", null, EventArgs.Empty);      // crop, this picture alone
+            Drag(ed, 5, 5, 25, 20);
+            Invoke(ed, "UndoAllImages", null, EventArgs.Empty);
+
+            Assert.Equal(new Size(40, 30), f.MainImageArgs.Bmp.Size);
+            Assert.Equal(new Size(20, 10), Tile(1).TempEditImage.Size);
+            Invoke(ed, "OnOkClick", null, EventArgs.Empty);
+            Assert.Equal(new Size(20, 10), SizeOf(Tile(1).ImageFilepath));
+        }
+
+        [Fact]
         public void CropMapsTheDraggedRectangleFromTheScreenOntoThePictureInAnyDirection()
         {
             Bitmap bmp = Picture(40, 30, Color.White);
@@ -183,6 +255,28 @@ namespace ConvertImagesToVideo4dots.Tests
             // Screen x 55..65, y 12..20 is picture x 10..30, y 4..20.
             Assert.Equal(new Size(20, 16), f.MainImageArgs.Bmp.Size);
             Assert.Equal(Color.Red.ToArgb(), f.MainImageArgs.Bmp.GetPixel(0, 1).ToArgb());
+        }
+
+        [Fact]
+        public void CropOrRedEyeOfAClickOrOfLessThanAPixelLeavesThePicture()
+        {
+            Picture(40, 30, Color.Red).Save(P("a.png"), ImageFormat.Png);
+            frmImage ed = Edit(0);
+            f.MainImageArgs.PaintedLeft = 50; f.MainImageArgs.PaintedTop = 10;
+            f.MainImageArgs.PaintedWidth = 80; f.MainImageArgs.PaintedHeight = 60;     // twice the size
+            MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, 70, 30, 0);
+
+            Invoke(ed, "OnPictureMouseDown", null, EventArgs.Empty);      // crop
+            Invoke(ed, "HandlePictureMouseDown", null, click);
+            Invoke(ed, "HandlePictureMouseUp", null, click);
+            Invoke(ed, "OnPictureMouseDown", null, EventArgs.Empty);
+            Drag(ed, 70, 30, 71, 50);                                     // half a picture pixel wide
+            Invoke(ed, "OnSelectAreaClick", null, EventArgs.Empty);       // red eye
+            Invoke(ed, "HandlePictureMouseDown", null, click);
+            Invoke(ed, "HandlePictureMouseUp", null, click);
+
+            Assert.Equal(new Size(40, 30), f.MainImageArgs.Bmp.Size);
+            Assert.Equal(Color.Red.ToArgb(), f.MainImageArgs.Bmp.GetPixel(5, 5).ToArgb());
         }
 
         [Fact]
@@ -294,6 +388,21 @@ namespace ConvertImagesToVideo4dots.Tests
             Field<Button>(bc, "btnCancel").PerformClick();
             Assert.Null(f.MainImageArgs.WorkBmp);
             Assert.Equal(Color.FromArgb(151, 100, 100).ToArgb(), f.MainImageArgs.Bmp.GetPixel(1, 1).ToArgb());
+            ed.Dispose();
+        }
+
+        [Fact]
+        public void ShortcutKeysOpenTheBorderDialogAndTheBrightnessDialogEach()
+        {
+            frmImage ed = Edit(0);
+            ed.Show();
+            Form opened = null;
+            using (OnDialog(d => { opened = d; d.Close(); }))
+                Press(ed, Keys.Control | Keys.Shift | Keys.G);
+            Assert.IsType<frmBorder>(opened);
+
+            Press(ed, Keys.Control | Keys.Shift | Keys.B);
+            Assert.IsType<frmBrightnessContrast>(ed.OwnedForms.Single());
             ed.Dispose();
         }
     }

@@ -22,8 +22,9 @@ namespace ConvertImagesToVideo4dots.Tests
             return (T)o.GetType().GetField(name, Any).GetValue(o);
         }
 
-        // Acts on the next modal dialog once it is open (ShowDialog blocks the test otherwise).
-        internal static void OnDialog(Action<Form> act)
+        // Acts on the next modal dialog once it is open (ShowDialog blocks the test otherwise);
+        // disposing the timer it returns stops the wait.
+        internal static Timer OnDialog(Action<Form> act)
         {
             Timer t = new Timer { Interval = 100 };
             t.Tick += (s, e) =>
@@ -34,6 +35,7 @@ namespace ConvertImagesToVideo4dots.Tests
                 act(d);
             };
             t.Start();
+            return t;
         }
     }
 }
