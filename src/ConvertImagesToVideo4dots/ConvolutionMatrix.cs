@@ -9,7 +9,7 @@ namespace ConvertImagesToVideo4dots
 
 		public ConvolutionMatrix(int size)
 		{
-			MatrixSize = 3;
+			MatrixSize = size;
 			Matrix = new double[size,size];
 		}
 

@@ -53,6 +53,8 @@ namespace ConvertImagesToVideo4dots {
           // stacks on that picture's earlier edits.
           if (Instance.chkApplyAll.Checked == false || v == ucVideoImage.EditingVideoImage) idRenamed = (Bitmap)img.Clone();
           else idRenamed = (Bitmap)v.TempEditImage.Clone();
+          // The filters that return a new bitmap leave this copy behind; it is disposed after them.
+          Bitmap filterInput = idRenamed;
 
           // BitmapFilter calls change idRenamed in place. The ExtBitmap and ColorSpace calls
           // return a new bitmap that replaces the reference. A name matching no branch, including
@@ -215,14 +217,15 @@ namespace ConvertImagesToVideo4dots {
           else if (MenuName == (string)"kirsch3x3x8ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Kirsch3x3x8);
           else if (MenuName == (string)"isotropic3x3x4ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Isotropic3x3x4);
           else if (MenuName == (string)"isotropic3x3x8ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Isotropic3x3x8);
+          if (idRenamed != filterInput) filterInput.Dispose();
 
           // Single mode stops here. img takes a copy of the result, and idRenamed stays alive
           // until it is disposed after the loop.
-          if (Instance.chkApplyAll.Checked == false) { img = (Bitmap)idRenamed.Clone(); break; }
+          if (Instance.chkApplyAll.Checked == false) { img.Dispose(); img = (Bitmap)idRenamed.Clone(); break; }
 
           // The picture open in the editor is not written back to its thumbnail here. Its result
           // goes to img and is loaded into the main view after the loop.
-          if (v.ImageFilepath == ucVideoImage.EditingImageFilepath) img = (Bitmap)idRenamed.Clone();
+          if (v.ImageFilepath == ucVideoImage.EditingImageFilepath) { img.Dispose(); img = (Bitmap)idRenamed.Clone(); }
           else if (v.ImageFilepath != ucVideoImage.EditingImageFilepath) {
             // The undo copy must be taken from TempEditImage before that image is disposed just
             // below, otherwise undo would hold a disposed bitmap or the new result.
@@ -286,6 +289,7 @@ namespace ConvertImagesToVideo4dots {
 
             // Reset before loading. The finally resets it again after the return.
             this.Cursor = null;
+            if (renamePostNormalization1 != renamePostNormalization) renamePostNormalization.Dispose();
             LastAppliedToAll = false;
             frmMain.Instance.LoadNewImage(renamePostNormalization1);
           }
@@ -390,6 +394,7 @@ namespace ConvertImagesToVideo4dots {
               }
             }
             this.Cursor = null;
+            if (renamePostNormalization1 != renamePostNormalization) renamePostNormalization.Dispose();
             LastAppliedToAll = false;
             frmMain.Instance.LoadNewImage(renamePostNormalization1);
           }

@@ -553,6 +553,7 @@ namespace ConvertImagesToVideo4dots
                     Cursor = null;
                 }
             }
+            borderForm.Dispose();
         }
 
         /// <summary>

@@ -89,7 +89,9 @@ namespace ConvertImagesToVideo4dots
                             g.DrawLine(Pens.Black, new Point(bmp.Width / 2 - 2, bmp.Height / 2), new Point(bmp.Width / 2 + 2, bmp.Height / 2));
                         }
 
+                        Image oldThumb = frmReplaceColor.Instance.picPickColor.Image;
                         frmReplaceColor.Instance.picPickColor.Image = bmp;
+                        if (oldThumb != null) oldThumb.Dispose();
 
 
                     }
@@ -356,8 +358,8 @@ namespace ConvertImagesToVideo4dots
             frmWatermark frm = new frmWatermark((Bitmap)frmMain.Instance.MainImageArgs.Bmp.Clone());
             if (frm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                // Any failure here is caught without a message. Images already changed before the
-                // failure keep their new state, and the cursor is still reset.
+                // A failure here is shown to the user. Images already changed before the failure
+                // keep their new state, and the cursor is still reset.
                 Bitmap bmpWatermark = null;
                 try
                 {
@@ -411,8 +413,9 @@ namespace ConvertImagesToVideo4dots
                     else
                         LastAppliedToAll = false;
                 }
-                catch
+                catch (Exception ex)
                 {
+                    AppState.ShowError(ex.Message);
                 }
                 finally
                 {

@@ -166,6 +166,7 @@ namespace ConvertImagesToVideo4dots
 							SizeF sf = MainGraphics.MeasureString(hiddenFocusTextBox.Text, sFont, selectionStart, verticalFormat);
 							selectionEnd = new PointF(selectionStart.X + sf.Width, selectionStart.Y + sf.Height);
 							MainGraphics.DrawString(hiddenFocusTextBox.Text, sFont, sb, new RectangleF(selectionStart.X, selectionStart.Y, sf.Width, sf.Height), verticalFormat);
+							verticalFormat.Dispose();
 						}
 						else
 						{
@@ -268,13 +269,15 @@ namespace ConvertImagesToVideo4dots
 					ucVideoImage cl = (ucVideoImage)c;
 					if(cl.ImageFilepath != ucVideoImage.EditingImageFilepath)
 					{
-						// GetTempFileName creates an empty file under the returned name. The image
-						// is written to that name plus ".png", and only that path is recorded.
-						string tempFilePath = Path.GetTempFileName() + ".png";
+						// A new name in the temp folder; the image is written there and the path
+						// is recorded.
+						string tempFilePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
                         cl.TempEditImage.Save(tempFilePath, System.Drawing.Imaging.ImageFormat.Png);
 						// A clone is given to picSlide so it does not share the bitmap with
 						// TempEditImage.
+						Image oldSlide = cl.picSlide.Image;
 						cl.picSlide.Image = (Image)cl.TempEditImage.Clone();
+						if (oldSlide != null) oldSlide.Dispose();
 						cl.ImageFilepath = tempFilePath;
     					AppState.FileGenerationHelperFiles.Add(tempFilePath);
     					// The applied result becomes the new base, so the undo and redo images are
@@ -297,10 +300,15 @@ namespace ConvertImagesToVideo4dots
             }
             
             // The slide being edited is always saved, whether or not the edit was applied to all.
-            string filepath = Path.GetTempFileName() + ".png";
+            string filepath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
             frmMain.Instance.MainImageArgs.Bmp.Save(filepath, System.Drawing.Imaging.ImageFormat.Png);
+            // The slide's former images are disposed once replaced.
+            Image oldImage = ucVideoImage.EditingVideoImage.picSlide.Image;
             ucVideoImage.EditingVideoImage.picSlide.Image = (Image)frmMain.Instance.MainImageArgs.Bmp.Clone();
+            if (oldImage != null) oldImage.Dispose();
+            oldImage = ucVideoImage.EditingVideoImage.TempEditImage;
             ucVideoImage.EditingVideoImage.TempEditImage = (Bitmap)frmMain.Instance.MainImageArgs.Bmp.Clone();
+            if (oldImage != null) oldImage.Dispose();
             ucVideoImage.EditingVideoImage.ImageFilepath = filepath;
             AppState.FileGenerationHelperFiles.Add(filepath);
             // Setting DialogResult closes the dialog when it is shown modally.
