@@ -52,8 +52,8 @@ namespace Licensing
                 images.Add(imageFiles[index]);
             }
 
-            // One generator is shared by all pairs, so transition 6 draws from a single sequence
-            // across the whole slideshow.
+            // One generator is shared by all pairs, so transition 6 and the variants of transition
+            // 3 draw from a single sequence across the whole slideshow.
             var random = new Random();
             random.Next(1, 14);
             // The saved values are written back at the start and end of every pair. An override
@@ -116,8 +116,9 @@ namespace Licensing
                 }
 
                 // Transition 6 stands for a random pick. Next(1, 14) excludes its upper bound, so
-                // it yields 1 through 13. Values 0, 14, 15, 16 and 21 are never chosen this way.
-                if (Settings.Default.ImageTransition == 6)
+                // it yields 1 through 13; 6 itself has no branch of its own and is drawn again.
+                // Values 0, 14, 15, 16 and 21 are never chosen this way.
+                while (Settings.Default.ImageTransition == 6)
                 {
                     Settings.Default.ImageTransition = random.Next(1, 14);
                 }
@@ -159,6 +160,7 @@ namespace Licensing
                     var image = Image.FromFile(imageFiles[0]);
                     var width = image.Width;
                     var height = image.Height;
+                    image.Dispose();
                     var aspectText = StringTable.Get(69200);
                     command = command + StringTable.Get(69213);
                     command = command + StringTable.Get(69256) + width.ToString() + StringTable.Get(50469) + height.ToString() + StringTable.Get(69305) + pair.ToString() + StringTable.Get(69328) + 0 + StringTable.Get(69335) + aspectText + StringTable.Get(69527) + width.ToString() + StringTable.Get(50469) + height.ToString() + StringTable.Get(69608) + width.ToString() + StringTable.Get(69625) + height.ToString() + StringTable.Get(69632) + pair.ToString() + StringTable.Get(69846);
@@ -238,6 +240,7 @@ namespace Licensing
                             var image = Image.FromFile(imageFiles[0]);
                             var width = image.Width;
                             var height = image.Height;
+                            image.Dispose();
                             command = command + StringTable.Get(69213);
                             command = command + StringTable.Get(69256) + width.ToString() + StringTable.Get(50469) + height.ToString() + StringTable.Get(71165) + stayPlusEffectText + StringTable.Get(71172);
                             command = command + StringTable.Get(71189) + effectText + StringTable.Get(71286) + width.ToString() + StringTable.Get(50469) + height.ToString() + StringTable.Get(70892);
@@ -263,6 +266,7 @@ namespace Licensing
                                 command = command + StringTable.Get(69127) + effectText + StringTable.Get(69152) + imageFiles[first] + StringTable.Get(69195);
                                 command = command + StringTable.Get(69127) + stayPlusEffectText + StringTable.Get(69152) + imageFiles[second] + StringTable.Get(69195);
                                 var image = Image.FromFile(imageFiles[0]);
+                                image.Dispose();
                                 command = command + StringTable.Get(69213);
                                 command = command + StringTable.Get(71574) + effectText + StringTable.Get(71645) + effectText + StringTable.Get(71674);
                                 var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
@@ -281,6 +285,7 @@ namespace Licensing
                                     command = command + StringTable.Get(69127) + effectText + StringTable.Get(69152) + imageFiles[first] + StringTable.Get(69195);
                                     command = command + StringTable.Get(69127) + stayPlusEffectText + StringTable.Get(69152) + imageFiles[second] + StringTable.Get(69195);
                                     var image = Image.FromFile(imageFiles[0]);
+                                    image.Dispose();
                                     command = command + StringTable.Get(69213);
                                     command = command + StringTable.Get(71737) + effectText + StringTable.Get(71808) + effectText + StringTable.Get(71831);
                                     var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
@@ -299,6 +304,7 @@ namespace Licensing
                                         command = command + StringTable.Get(69127) + effectText + StringTable.Get(69152) + imageFiles[first] + StringTable.Get(69195);
                                         command = command + StringTable.Get(69127) + stayPlusEffectText + StringTable.Get(69152) + imageFiles[second] + StringTable.Get(69195);
                                         var image = Image.FromFile(imageFiles[0]);
+                                        image.Dispose();
                                         command = command + StringTable.Get(69213);
                                         command = command + StringTable.Get(71888) + effectText + StringTable.Get(71959) + effectText + StringTable.Get(71988);
                                         var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
@@ -317,6 +323,7 @@ namespace Licensing
                                             command = command + StringTable.Get(69127) + effectText + StringTable.Get(69152) + imageFiles[first] + StringTable.Get(69195);
                                             command = command + StringTable.Get(69127) + stayPlusEffectText + StringTable.Get(69152) + imageFiles[second] + StringTable.Get(69195);
                                             var image = Image.FromFile(imageFiles[0]);
+                                            image.Dispose();
                                             command = command + StringTable.Get(69213);
                                             command = command + StringTable.Get(72051) + effectText + StringTable.Get(72130) + effectText + StringTable.Get(72153);
                                             var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
@@ -335,6 +342,7 @@ namespace Licensing
                                                 command = command + StringTable.Get(69127) + effectText + StringTable.Get(69152) + imageFiles[first] + StringTable.Get(69195);
                                                 command = command + StringTable.Get(69127) + stayPlusEffectText + StringTable.Get(69152) + imageFiles[second] + StringTable.Get(69195);
                                                 var image = Image.FromFile(imageFiles[0]);
+                                                image.Dispose();
                                                 command = command + StringTable.Get(69213);
                                                 command = command + StringTable.Get(71888) + effectText + StringTable.Get(71959) + effectText + StringTable.Get(72202) + effectText + StringTable.Get(71645) + effectText + StringTable.Get(72253);
                                                 var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
@@ -353,6 +361,7 @@ namespace Licensing
                                                     command = command + StringTable.Get(69127) + effectText + StringTable.Get(69152) + imageFiles[first] + StringTable.Get(69195);
                                                     command = command + StringTable.Get(69127) + stayPlusEffectText + StringTable.Get(69152) + imageFiles[second] + StringTable.Get(69195);
                                                     var image = Image.FromFile(imageFiles[0]);
+                                                    image.Dispose();
                                                     command = command + StringTable.Get(69213);
                                                     command = command + StringTable.Get(71888) + effectText + StringTable.Get(71959) + effectText + StringTable.Get(72308) + effectText + StringTable.Get(71808) + effectText + StringTable.Get(72153);
                                                     var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
@@ -371,6 +380,7 @@ namespace Licensing
                                                         command = command + StringTable.Get(69127) + effectText + StringTable.Get(69152) + imageFiles[first] + StringTable.Get(69195);
                                                         command = command + StringTable.Get(69127) + stayPlusEffectText + StringTable.Get(69152) + imageFiles[second] + StringTable.Get(69195);
                                                         var image = Image.FromFile(imageFiles[0]);
+                                                        image.Dispose();
                                                         command = command + StringTable.Get(69213);
                                                         command = command + StringTable.Get(71574) + effectText + StringTable.Get(71645) + effectText + StringTable.Get(72359) + effectText + StringTable.Get(72130) + effectText + StringTable.Get(72153);
                                                         var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
@@ -389,6 +399,7 @@ namespace Licensing
                                                             command = command + StringTable.Get(69127) + effectText + StringTable.Get(69152) + imageFiles[first] + StringTable.Get(69195);
                                                             command = command + StringTable.Get(69127) + stayPlusEffectText + StringTable.Get(69152) + imageFiles[second] + StringTable.Get(69195);
                                                             var image = Image.FromFile(imageFiles[0]);
+                                                            image.Dispose();
                                                             command = command + StringTable.Get(69213);
                                                             command = command + StringTable.Get(71737) + effectText + StringTable.Get(71808) + effectText + StringTable.Get(72410) + effectText + StringTable.Get(72130) + effectText + StringTable.Get(72153);
                                                             var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
@@ -421,8 +432,9 @@ namespace Licensing
                                                                 command = command + StringTable.Get(69127) + effectText + StringTable.Get(69152) + imageFiles[first] + StringTable.Get(69195);
                                                                 command = command + StringTable.Get(69127) + stayPlusEffectText + StringTable.Get(69152) + imageFiles[second] + StringTable.Get(69195);
                                                                 var image = Image.FromFile(imageFiles[0]);
+                                                                image.Dispose();
                                                                 command = command + StringTable.Get(69213);
-                                                                var variantRandom = new Random();
+                                                                var variantRandom = random;
                                                                 // Next(0, Count) excludes Count, so any of the eight
                                                                 // variants can be chosen and none outside the list.
                                                                 command = command + variants[variantRandom.Next(0, variants.Count)];
@@ -446,6 +458,7 @@ namespace Licensing
                                                                     command = command + StringTable.Get(69127) + effectText + StringTable.Get(69152) + imageFiles[first] + StringTable.Get(69195);
                                                                     command = command + StringTable.Get(69127) + stayPlusEffectText + StringTable.Get(69152) + imageFiles[second] + StringTable.Get(69195);
                                                                     var image = Image.FromFile(imageFiles[0]);
+                                                                    image.Dispose();
                                                                     command = command + StringTable.Get(69213);
                                                                     command = command + variants[0];
                                                                     var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
@@ -495,6 +508,7 @@ namespace Licensing
                                                                         var image = Image.FromFile(imageFiles[0]);
                                                                         var width = image.Width;
                                                                         var height = image.Height;
+                                                                        image.Dispose();
                                                                         // The blend is sized from the first image of the
                                                                         // pair, like the other branches that read width and
                                                                         // height.
@@ -530,6 +544,7 @@ namespace Licensing
                                                                             var image = Image.FromFile(imageFiles[0]);
                                                                             var width = image.Width;
                                                                             var height = image.Height;
+                                                                            image.Dispose();
                                                                             command = StringTable.Get(75289) + imageFiles[first] + StringTable.Get(75312) + width.ToString() + StringTable.Get(54348) + height.ToString() + StringTable.Get(75532);
                                                                             var firstPart = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
                                                                             Tags.Add(firstPart);
@@ -565,6 +580,7 @@ namespace Licensing
                                                                                 var image = Image.FromFile(imageFiles[0]);
                                                                                 var width = image.Width;
                                                                                 var height = image.Height;
+                                                                                image.Dispose();
                                                                                 // 25 × effectDuration, truncated toward zero by the
                                                                                 // int cast. Effect 1.5 gives 37.5, written as 37,
                                                                                 // and effect 0 gives 0.
@@ -605,6 +621,7 @@ namespace Licensing
                                                                                     var image = Image.FromFile(imageFiles[0]);
                                                                                     var width = image.Width;
                                                                                     var height = image.Height;
+                                                                                    image.Dispose();
                                                                                     var frameCount = 25 * effectDuration;
                                                                                     var frames = ((int)frameCount).ToString();
                                                                                     command = StringTable.Get(75289) + imageFiles[first] + StringTable.Get(75960) + frames + StringTable.Get(76134) + frames + StringTable.Get(76161) + frames + StringTable.Get(76170) + width.ToString() + StringTable.Get(50469) + height.ToString() + StringTable.Get(76261);

@@ -41,6 +41,7 @@ namespace Licensing
 
                     //Read size info
                     Image image = Image.FromFile(imageFiles[0]);
+                    image.Dispose();
                     // Width and height are read from imageFiles[0] on every pass.
                     int width = image.Width;
                     int height = image.Height;
@@ -206,6 +207,7 @@ namespace Licensing
                             Image image = Image.FromFile(imageFiles[0]);
                             int width = image.Width;
                             int height = image.Height;
+                            image.Dispose();
                             int news1 = 1280;
                             int news2 = 960;
 
@@ -274,6 +276,7 @@ namespace Licensing
                                 Image image = Image.FromFile(imageFiles[0]);
                                 int width = image.Width;
                                 int height = image.Height;
+                                image.Dispose();
                                 int news1 = 1280;
                                 int news2 = 960;
 
@@ -333,6 +336,7 @@ namespace Licensing
                                     Image image = Image.FromFile(imageFiles[0]);
                                     int width = image.Width;
                                     int height = image.Height;
+                                    image.Dispose();
                                     int news1 = 1280;
                                     int news2 = 960;
 
@@ -384,6 +388,7 @@ namespace Licensing
                                         Image image = Image.FromFile(imageFiles[0]);
                                         int width = image.Width;
                                         int height = image.Height;
+                                        image.Dispose();
                                         int news1 = 1280;
                                         int news2 = 960;
 
@@ -435,6 +440,7 @@ namespace Licensing
                                             Image image = Image.FromFile(imageFiles[0]);
                                             int width = image.Width;
                                             int height = image.Height;
+                                            image.Dispose();
                                             int news1 = 1280;
                                             int news2 = 960;
 
@@ -486,6 +492,7 @@ namespace Licensing
                                                 Image image = Image.FromFile(imageFiles[0]);
                                                 int width = image.Width;
                                                 int height = image.Height;
+                                                image.Dispose();
                                                 int news1 = 1280;
                                                 int news2 = 960;
 
@@ -537,6 +544,7 @@ namespace Licensing
                                                     Image image = Image.FromFile(imageFiles[0]);
                                                     int width = image.Width;
                                                     int height = image.Height;
+                                                    image.Dispose();
                                                     int news1 = 1280;
                                                     int news2 = 960;
 
@@ -588,6 +596,7 @@ namespace Licensing
                                                         Image image = Image.FromFile(imageFiles[0]);
                                                         int width = image.Width;
                                                         int height = image.Height;
+                                                        image.Dispose();
                                                         int news1 = 1280;
                                                         int news2 = 960;
 
@@ -639,6 +648,7 @@ namespace Licensing
                                                             Image image = Image.FromFile(imageFiles[0]);
                                                             int width = image.Width;
                                                             int height = image.Height;
+                                                            image.Dispose();
                                                             int news1 = 1280;
                                                             int news2 = 960;
 
@@ -726,6 +736,7 @@ namespace Licensing
                                                                 Image image = Image.FromFile(imageFiles[0]);
                                                                 int width = image.Width;
                                                                 int height = image.Height;
+                                                                image.Dispose();
                                                                 int news1 = 1280;
                                                                 int news2 = 960;
 
@@ -782,6 +793,7 @@ namespace Licensing
                                                                     Image image = Image.FromFile(imageFiles[0]);
                                                                     int width = image.Width;
                                                                     int height = image.Height;
+                                                                    image.Dispose();
                                                                     int news1 = 1280;
                                                                     int news2 = 960;
 
@@ -847,6 +859,7 @@ namespace Licensing
                                                                         Image image = Image.FromFile(imageFiles[0]);
                                                                         int width = image.Width;
                                                                         int height = image.Height;
+                                                                        image.Dispose();
                                                                         int news1 = 1280;
                                                                         int news2 = 960;
 

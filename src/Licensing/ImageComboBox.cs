@@ -42,22 +42,24 @@ namespace Licensing
 
             int w = this.imageList.ImageSize.Width;
             Rectangle r = ea.Bounds;
+            SolidBrush brush = new SolidBrush(ea.ForeColor);
 
             try {
                 ImageComboItem item = (ImageComboItem)(Items[ea.Index]);
                 if (item.ImageIndex != -1) {
                     this.imageList.Draw(ea.Graphics, r.Left, r.Top, item.ImageIndex);
-                    ea.Graphics.DrawString(item.Text, ea.Font, new SolidBrush(ea.ForeColor), r.Left + w, r.Top);
+                    ea.Graphics.DrawString(item.Text, ea.Font, brush, r.Left + w, r.Top);
                 } else {
-                    ea.Graphics.DrawString(item.Text, ea.Font, new SolidBrush(ea.ForeColor), ea.Bounds.Left, ea.Bounds.Top);
+                    ea.Graphics.DrawString(item.Text, ea.Font, brush, ea.Bounds.Left, ea.Bounds.Top);
                 }
             } catch {
                 if (ea.Index != -1) {
-                    ea.Graphics.DrawString(Items[ea.Index].ToString(), ea.Font, new SolidBrush(ea.ForeColor), ea.Bounds.Left, ea.Bounds.Top);
+                    ea.Graphics.DrawString(Items[ea.Index].ToString(), ea.Font, brush, ea.Bounds.Left, ea.Bounds.Top);
                 } else {
-                    ea.Graphics.DrawString(Text, ea.Font, new SolidBrush(ea.ForeColor), ea.Bounds.Left, ea.Bounds.Top);
+                    ea.Graphics.DrawString(Text, ea.Font, brush, ea.Bounds.Left, ea.Bounds.Top);
                 }
             }
+            brush.Dispose();
 
             base.OnDrawItem(ea);
         }

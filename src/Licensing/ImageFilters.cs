@@ -178,6 +178,9 @@ namespace Licensing
             //...draw thumbnail
             System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(result);
             graphics.DrawImage(image, new System.Drawing.Rectangle(0, 0, image.Width, image.Height), 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, attributes);
+            graphics.Dispose();
+            attributes.Dispose();
+            image.Dispose();
 
             // sharpen/soften
             if (sharpness > 0) // sharpen
@@ -186,7 +189,7 @@ namespace Licensing
                 // number of passes is the magnitude of sharpness.
                 while (sharpness > 0)
                 {
-                    result = SharpenEdges(11d, result);
+                    using (Bitmap previous = result) result = SharpenEdges(11d, previous);
                     sharpness--;
                 }
             }
@@ -194,7 +197,7 @@ namespace Licensing
             {
                 while (sharpness < 0)
                 {
-                    result = SoftenEdges(5d, result);
+                    using (Bitmap previous = result) result = SoftenEdges(5d, previous);
                     sharpness++;
                 }
             }
@@ -204,7 +207,7 @@ namespace Licensing
             {
                 // Emboss runs after sharpening or softening, and pixelate runs last. Each step
                 // works on the output of the one before, so reordering them changes the picture.
-                result = ApplyEmboss(4d, result);
+                using (Bitmap previous = result) result = ApplyEmboss(4d, previous);
                 embossPasses--;
             }
 
@@ -213,7 +216,7 @@ namespace Licensing
             {
                 // Each pass averages blocks of 4 pixels, and repeated passes work on the already
                 // pixelated image.
-                result = ApplyPixelate(result, 4);
+                using (Bitmap previous = result) result = ApplyPixelate(previous, 4);
                 pixelatePasses--;
             }
 
@@ -690,6 +693,8 @@ namespace Licensing
             //...draw thumbnail
             System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(result);
             graphics.DrawImage(image, new System.Drawing.Rectangle(0, 0, image.Width, image.Height), 0, 0, image.Width, image.Height, System.Drawing.GraphicsUnit.Pixel, attributes);
+            graphics.Dispose();
+            attributes.Dispose();
 
             return result;
         }
@@ -750,9 +755,12 @@ namespace Licensing
                         System.Drawing.Color colour = pixel;
                         float pixelHue = colour.GetHue();
                         float currentHue = pixelHue;
-                        float pixelSaturation = colour.GetSaturation();
+                        // Saturation and value of HSV, which HSVToRGB below takes; GetSaturation and
+                        // GetBrightness give those of HSL, which would darken and shift the colour.
+                        int maximum = System.Math.Max(red, System.Math.Max(green, blue));
+                        float pixelSaturation = maximum == 0 ? 0f : 1f - System.Math.Min(red, System.Math.Min(green, blue)) / (float)maximum;
                         float currentSaturation = pixelSaturation;
-                        float currentBrightness = colour.GetBrightness();
+                        float currentBrightness = maximum / 255f;
 
                         // Hue is clamped, not wrapped, so 350 plus 20 gives 360 rather than 10.
                         float clampedHue = System.Math.Max(0.0f, System.Math.Min(currentHue + hue, 360));
@@ -763,8 +771,8 @@ namespace Licensing
                         float newSaturation = System.Math.Max(0.0f, System.Math.Min(currentSaturation + saturationFraction, 1.0f));
 
                         float minimum = 0.0f;
-                        // value / 100 is added to GetBrightness in the same 0..1 range, then
-                        // clamped to 0..1 by the next line.
+                        // value / 100 is added to the value in the same 0..1 range, then clamped
+                        // to 0..1 by the next line.
                         float raisedBrightness = System.Math.Min(currentBrightness + valueFraction, 1.0f);
 
                         float clampedBrightness = System.Math.Max(minimum, raisedBrightness);

@@ -1,5 +1,6 @@
 using System.Drawing;
 using ConvertImagesToVideo4dots;
+using Licensing;
 using Xunit;
 
 namespace ConvertImagesToVideo4dots.Tests
@@ -33,6 +34,16 @@ namespace ConvertImagesToVideo4dots.Tests
             Assert.Equal(138, r.GetPixel(1, 2).R);
             Assert.Equal(118, r.GetPixel(2, 1).R);
             Assert.Equal(128, r.GetPixel(4, 4).R);
+        }
+
+        [Fact]
+        public void HueShiftByNothingKeepsSaturatedColours()
+        {
+            Bitmap b = Filled(2, 1, Color.Red);
+            b.SetPixel(1, 0, Color.Blue);
+            ImageFilters.ShiftHueSaturationUnsafe(b, 0, 0, 0);
+            Assert.Equal(Color.Red.ToArgb(), b.GetPixel(0, 0).ToArgb());
+            Assert.Equal(Color.Blue.ToArgb(), b.GetPixel(1, 0).ToArgb());
         }
 
         [Fact]
