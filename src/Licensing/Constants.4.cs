@@ -9,7 +9,8 @@ namespace Licensing
         /// <summary>
         /// Builds encoder argument strings, without the executable name, for the transition style
         /// selected in ImageTransition. The per-clip commands come first and the join command, if
-        /// any, comes last. Paths are wrapped in double quotes so spaces survive the command line.
+        /// any, comes last. Paths and filter graphs are wrapped in double quotes so spaces survive
+        /// the command line.
         /// duration is inserted unquoted and must be a time value the encoder accepts, such as "10"
         /// or "00:00:10". Image.FromFile throws when the first picture is missing or unreadable,
         /// which aborts the whole build.
@@ -31,20 +32,21 @@ namespace Licensing
                     argument = "";
                     int num2 = i + 1;
                     int num3 = i + 2;
-                    // Pictures are passed in the order of imageFiles; the indexes for the second
-                    // and third input are checked against Count first.
-                    argument = argument + "-i " + '"' + imageFiles[i] + '"' + " ";
+                    // Pictures are passed in the order of imageFiles, each looped so that the clip
+                    // lasts its duration; the indexes for the second and third input are checked
+                    // against Count first.
+                    argument = argument + "-loop 1 -i " + '"' + imageFiles[i] + '"' + " ";
                     if ((i + 1) <= (imageFiles.Count - 1))
-                        argument = argument + "-i " + '"' + imageFiles[num2] + '"' + " ";
+                        argument = argument + "-loop 1 -i " + '"' + imageFiles[num2] + '"' + " ";
                     if ((i + 2) <= (imageFiles.Count - 1))
-                        argument = argument + "-i " + '"' + imageFiles[num3] + '"' + " ";
+                        argument = argument + "-loop 1 -i " + '"' + imageFiles[num3] + '"' + " ";
 
                     //Read size info
                     Image image = Image.FromFile(imageFiles[0]);
-                    image.Dispose();
                     // Width and height are read from imageFiles[0] on every pass.
                     int width = image.Width;
                     int height = image.Height;
+                    image.Dispose();
                     int news1 = 1280;
                     int news2 = 960;
                     decimal d1 = (decimal)news1;
@@ -67,12 +69,12 @@ namespace Licensing
                     // x--1, a step of one pixel per frame.
                     s3 = "-1";
 
-                    argument = argument + " -filter_complex ";
+                    argument = argument + " -filter_complex " + '"';
                     int zr = 0;
                     // The numbers in "[0:v]", "[1:v]" and "[2:v]" are input positions within this
                     // one command, not picture indexes in imageFiles. The first picture of each
                     // group is therefore always input 0, whatever i is.
-                    argument = argument + "nullsrc=size=" + news1.ToString() + "x" + news2.ToString() + "[base" + i.ToString() + "]; [" + 0 + ":v]zoompan=z='2'-pzoom:x='if(gte(pzoom,1),x,max(x-" + s3 + ",0))':y='if(gte(pzoom,1),y,max(y-1,0))':d=1:s=" + news1.ToString() + "x" + news2.ToString() + ", pad=" + news1.ToString() + ":" + news2.ToString() + ":0:0,setsar=1[base" + i.ToString() + "]; ";
+                    argument = argument + "nullsrc=size=" + news1.ToString() + "x" + news2.ToString() + "[null" + i.ToString() + "]; [" + 0 + ":v]zoompan=z='2'-pzoom:x='if(gte(pzoom,1),x,max(x-" + s3 + ",0))':y='if(gte(pzoom,1),y,max(y-1,0))':d=1:s=" + news1.ToString() + "x" + news2.ToString() + ", pad=" + news1.ToString() + ":" + news2.ToString() + ":0:0,setsar=1[pic" + i.ToString() + "]; [null" + i.ToString() + "][pic" + i.ToString() + "]overlay[base" + i.ToString() + "]; ";
 
                     if ((i + 1) <= (imageFiles.Count - 1))
                     {
@@ -82,29 +84,30 @@ namespace Licensing
                     }
                     else if ((i + 1) == imageFiles.Count)
                     {
-                        // A group of exactly one picture copies the base into BM{i}.
-                        argument = argument + "  [base" + i.ToString() + "]copy[BM" + i.ToString() + "];";
+                        // A group of exactly one picture copies the base into BM, the label mapped.
+                        argument = argument + "  [base" + i.ToString() + "]copy[BM]";
                     }
 
                     if ((i + 2) <= (imageFiles.Count - 1))
                     {
-                        argument = argument + " [" + 2 + ":v]zoompan=z='2'-pzoom:x='if(gte(pzoom,1),x,max(x-" + s3 + ",0))':d=1:s=" + news1.ToString() + "x" + news2.ToString() + ", pad=" + news1.ToString() + ":" + news2.ToString() + ":0:0,format=rgba[zoom" + i.ToString() +
+                        argument = argument + " [" + 2 + ":v]zoompan=z='2'-pzoom:x='if(gte(pzoom,1),x,max(x-" + s3 + ",0))':d=1:s=" + news1.ToString() + "x" + news2.ToString() + ", pad=" + news1.ToString() + ":" + news2.ToString() + ":0:0,format=rgba[top" + i.ToString() +
                                               "]; [base" + i.ToString() + "]copy[BM" + i.ToString() +
-                                              "]; [BM" + i.ToString() + "][zoom" + i.ToString() + "]overlay=x=0:y=0[BM" + i.ToString() +
+                                              "]; [BM" + i.ToString() + "][top" + i.ToString() + "]overlay=x=0:y=0[BM" + i.ToString() +
                                               "]; [BM" + i.ToString() + "]format=yuv420p[BM" + i.ToString() +
                                               "]; [BM" + i.ToString() + "]";
-                        // The second picture is stacked beside its vertical mirror with hstack and
-                        // blended over BM1.
+                        // The second picture, zoomed to 1280x960, is stacked beside its vertical
+                        // mirror with hstack, scaled back to 1280x960 and blended over BM1.
                         argument = argument + "copy[BM1]; " +
-                                              "[1:v]format=yuv420p,split=1[zoom0t][zoom0b]; " +
+                                              "[zoom" + i.ToString() + "]format=yuv420p,split=2[zoom0t][zoom0b]; " +
                                               "[zoom0b]vflip[zoom0bb]; " +
-                                              "[zoom0t][zoom0bb]hstack[BM0]; " +
-                                              "[BM1][BM0]blend=all_expr='A*(if(eq(X-1,W/2),st(0,255),ld(0)))+B*(1-(if(eq(X-1,W/2),st(0,255),ld(0))))',format=yuv420p[BM]; ";
+                                              "[zoom0t][zoom0bb]hstack,scale=1280:960,setsar=1[BM0]; " +
+                                              "[BM1][BM0]blend=all_expr='A*(if(eq(X-1,W/2),st(0,255),ld(0)))+B*(1-(if(eq(X-1,W/2),st(0,255),ld(0))))',format=yuv420p[BM]";
                     }
                     else if ((i + 2) == imageFiles.Count)
                     {
-                        // A group of exactly two pictures overlays the base at the top-left.
-                        argument = argument + "  [base" + i.ToString() + "]overlay=x=0:y=0[BM" + i.ToString() + "];";
+                        // A group of exactly two pictures overlays the second one on the base at the
+                        // top-left.
+                        argument = argument + "  [base" + i.ToString() + "][zoom" + i.ToString() + "]overlay=x=0:y=0[BM]";
                     }
 
                     zr++;
@@ -121,7 +124,7 @@ namespace Licensing
 
                     // -ss 0 with -t duration limits each clip to duration, starting from its first
                     // frame.
-                    argument = argument + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                    argument = argument + '"' + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
                     list1.Add(argument);
                 }
@@ -147,7 +150,7 @@ namespace Licensing
                     {
                         argument = argument + " -loop 1 -t " + s4 + " -i " + '"' + imageFiles[i] + '"' + " ";
                     }
-                    argument = argument + " -filter_complex ";
+                    argument = argument + " -filter_complex " + '"';
                     for (int i = 0; i < imageFiles.Count; i++)
                     {
                         // Each picture is trimmed to StayDuration+3 seconds and restarted at
@@ -167,7 +170,7 @@ namespace Licensing
                     // fps, framestep=step=1 keeps every frame, and the timestamps are rebuilt from
                     // the frame counter N.
                     argument = argument + s6 + "concat=n=" + imageFiles.Count.ToString() + "[bg];" + " [bg][0:v]overlay=((W-w)/2):((H-h)/2),settb=1/1500000,framerate=fps=150,framestep=step=1,setpts=N/150[v]";
-                    argument = argument + " -map [v] -ss 00:00:00.000 -t " + duration + " " + '"' + outputPath + '"' + " ";
+                    argument = argument + '"' + " -map [v] -ss 00:00:00.000 -t " + duration + " " + '"' + outputPath + '"' + " ";
                     list1.Add(argument);
                 }
                 else
@@ -175,9 +178,9 @@ namespace Licensing
                     if (ConvertImagesToVideo4dots.Properties.Settings.Default.ImageTransition == 0)
                     {
                         // Styles 0, 3, 4, 7-14 and 21 render one clip per adjacent pair: pass i
-                        // uses picture i-1 as input 0 and picture i as input 1. With 4 pictures, i
-                        // runs 1, 2 and 3, giving three clips.
-                        for (int i = 1; i < imageFiles.Count; i++)
+                        // uses picture i-1 as input 0 and picture i as input 1. A last pass shows the
+                        // last picture alone. With 4 pictures, i runs 1 to 4, giving four clips.
+                        for (int i = 1; i <= imageFiles.Count; i++)
                         {
                             argument = "";
 
@@ -195,10 +198,10 @@ namespace Licensing
                             // Both inputs loop the still picture for StayDuration+3 seconds; with
                             // StayDuration 5 that is 8.00 s.
                             argument = argument + " -loop 1 -t " + s8 + " -i " + '"' + imageFiles[mn1] + '"' + " ";
-                            // The second input is added only while i+1 is still an index in
-                            // imageFiles. Otherwise the command has a single input and takes the
+                            // The second input is added while i is still an index in imageFiles.
+                            // On the last pass the command has a single input and takes the
                             // single-picture filter below.
-                            if ((i + 1) <= (imageFiles.Count - 1))
+                            if (i <= (imageFiles.Count - 1))
                             {
                                 argument = argument + " -loop 1 -t " + s8 + " -i " + '"' + imageFiles[mn2] + '"' + " ";
                             }
@@ -211,8 +214,8 @@ namespace Licensing
                             int news1 = 1280;
                             int news2 = 960;
 
-                            argument = argument + " -filter_complex ";
-                            if ((i + 1) <= (imageFiles.Count - 1))
+                            argument = argument + " -filter_complex " + '"';
+                            if (i <= (imageFiles.Count - 1))
                             {
                                 // The empty 1280x960 base lasts as long as the looped inputs (s8),
                                 // so the overlays have a canvas for the whole clip.
@@ -222,7 +225,7 @@ namespace Licensing
                                 // StayDuration is 5. The zoompan x and y keep the crop centred: at
                                 // zoom 2, x = 640-320 = 320 and y = 480-240 = 240.
                                 argument = argument + "[0]fade=t=out:st=" + s9 + ",zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':s=" + news1.ToString() + "x" + news2.ToString() + "[0z]; ";
-                                argument = argument + "[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:start=287.1:s=" + news1.ToString() + "x" + news2.ToString() + "[1z]; ";
+                                argument = argument + "[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=" + news1.ToString() + "x" + news2.ToString() + "[1z]; ";
                                 // Overlay order matters: the fading picture i-1 goes onto the base
                                 // first, and picture i is drawn over it. [BM0] is the label mapped
                                 // to the clip file.
@@ -241,7 +244,7 @@ namespace Licensing
                             // include its leading dot, e.g. ".mp4".
                             string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
                             Names.Add(filepath00);
-                            argument = argument + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                            argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
                             list1.Add(argument);
                         }
@@ -250,7 +253,7 @@ namespace Licensing
                     {
                         if (ConvertImagesToVideo4dots.Properties.Settings.Default.ImageTransition == 7)
                         {
-                            for (int i = 1; i < imageFiles.Count; i++)
+                            for (int i = 1; i <= imageFiles.Count; i++)
                             {
                                 argument = "";
 
@@ -267,7 +270,7 @@ namespace Licensing
                                 // This input has no -t, so it loops without end; the clip length
                                 // is bounded only by the output -t duration.
                                 argument = argument + " -loop 1 -i " + '"' + imageFiles[mn1] + '"' + " ";
-                                if ((i + 1) <= (imageFiles.Count - 1))
+                                if (i <= (imageFiles.Count - 1))
                                 {
                                     argument = argument + " -loop 1 -t " + s8 + " -i " + '"' + imageFiles[mn2] + '"' + " ";
                                 }
@@ -280,30 +283,30 @@ namespace Licensing
                                 int news1 = 1280;
                                 int news2 = 960;
 
-                                argument = argument + " -filter_complex ";
-                                if ((i + 1) <= (imageFiles.Count - 1))
+                                argument = argument + " -filter_complex " + '"';
+                                if (i <= (imageFiles.Count - 1))
                                 {
                                     // Picture i is zoomed to 1280x960 and stacked above its own
                                     // vertical mirror. The layout variants of styles 7-14 differ
                                     // only in the overlay x/y expressions on the last line of this
                                     // string.
-                                    argument = argument + "[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:start=287.1:s=1280x960[1z]; " +
-                                                          " [1z]split=1[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
-                                                          "[0]setdar=1280/960, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
+                                    argument = argument + "[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                          " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
+                                                          "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                           "[BM][BM0]overlay=x='if(eq(mod(t,2),0),0,W/2)':W/2, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                 }
                                 else
                                 {
-                                    // On the pass without a second picture the command is rebuilt
-                                    // from scratch by assignment. Only picture i-1 remains,
-                                    // limited to StayDuration seconds, and the text built above,
-                                    // including the -filter_complex marker, is dropped.
-                                    argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " ";
+                                    // On the last pass there is no second picture and the command is
+                                    // rebuilt from scratch by assignment: only picture i-1, the last
+                                    // picture, remains, limited to StayDuration seconds and laid on the
+                                    // canvas as the first picture of a pair is.
+                                    argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                 }
 
                                 string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
                                 Names.Add(filepath00);
-                                argument = argument + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                                argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
                                 list1.Add(argument);
                             }
@@ -312,7 +315,7 @@ namespace Licensing
                         {
                             if (ConvertImagesToVideo4dots.Properties.Settings.Default.ImageTransition == 8)
                             {
-                                for (int i = 1; i < imageFiles.Count; i++)
+                                for (int i = 1; i <= imageFiles.Count; i++)
                                 {
                                     argument = "";
 
@@ -327,7 +330,7 @@ namespace Licensing
                                     string s9 = d15.ToString("0.00").Replace(",", ".");
 
                                     argument = argument + " -loop 1 -i " + '"' + imageFiles[mn1] + '"' + " ";
-                                    if ((i + 1) <= (imageFiles.Count - 1))
+                                    if (i <= (imageFiles.Count - 1))
                                     {
                                         argument = argument + " -loop 1 -t " + s8 + " -i " + '"' + imageFiles[mn2] + '"' + " ";
                                     }
@@ -340,22 +343,22 @@ namespace Licensing
                                     int news1 = 1280;
                                     int news2 = 960;
 
-                                    argument = argument + " -filter_complex ";
-                                    if ((i + 1) <= (imageFiles.Count - 1))
+                                    argument = argument + " -filter_complex " + '"';
+                                    if (i <= (imageFiles.Count - 1))
                                     {
-                                        argument = argument + "[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:start=287.1:s=1280x960[1z]; " +
-                                                              " [1z]split=1[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
-                                                              "[0]setdar=1280/960, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
+                                        argument = argument + "[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                              " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
+                                                              "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                               "[BM][BM0]overlay=x='if(eq(mod(t,2),0),W/2,0)':W/2, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                     }
                                     else
                                     {
-                                        argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " ";
+                                        argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                     }
 
                                     string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
                                     Names.Add(filepath00);
-                                    argument = argument + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                                    argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
                                     list1.Add(argument);
                                 }
@@ -364,7 +367,7 @@ namespace Licensing
                             {
                                 if (ConvertImagesToVideo4dots.Properties.Settings.Default.ImageTransition == 9)
                                 {
-                                    for (int i = 1; i < imageFiles.Count; i++)
+                                    for (int i = 1; i <= imageFiles.Count; i++)
                                     {
                                         argument = "";
 
@@ -379,7 +382,7 @@ namespace Licensing
                                         string s9 = d15.ToString("0.00").Replace(",", ".");
 
                                         argument = argument + " -loop 1 -i " + '"' + imageFiles[mn1] + '"' + " ";
-                                        if ((i + 1) <= (imageFiles.Count - 1))
+                                        if (i <= (imageFiles.Count - 1))
                                         {
                                             argument = argument + " -loop 1 -t " + s8 + " -i " + '"' + imageFiles[mn2] + '"' + " ";
                                         }
@@ -392,22 +395,22 @@ namespace Licensing
                                         int news1 = 1280;
                                         int news2 = 960;
 
-                                        argument = argument + " -filter_complex ";
-                                        if ((i + 1) <= (imageFiles.Count - 1))
+                                        argument = argument + " -filter_complex " + '"';
+                                        if (i <= (imageFiles.Count - 1))
                                         {
-                                            argument = argument + "[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:start=287.1:s=1280x960[1z]; " +
-                                                                  " [1z]split=1[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
-                                                                  "[0]setdar=1280/960, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
+                                            argument = argument + "[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                                  " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
+                                                                  "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                   "[BM][BM0]overlay=x='if(eq(mod(t,2),0),0,2*H)':y='if(eq(mod(t,2),0),0,2*H)', pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                         }
                                         else
                                         {
-                                            argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " ";
+                                            argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                         }
 
                                         string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
                                         Names.Add(filepath00);
-                                        argument = argument + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                                        argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
                                         list1.Add(argument);
                                     }
@@ -416,7 +419,7 @@ namespace Licensing
                                 {
                                     if (ConvertImagesToVideo4dots.Properties.Settings.Default.ImageTransition == 10)
                                     {
-                                        for (int i = 1; i < imageFiles.Count; i++)
+                                        for (int i = 1; i <= imageFiles.Count; i++)
                                         {
                                             argument = "";
 
@@ -431,7 +434,7 @@ namespace Licensing
                                             string s9 = d15.ToString("0.00").Replace(",", ".");
 
                                             argument = argument + " -loop 1 -i " + '"' + imageFiles[mn1] + '"' + " ";
-                                            if ((i + 1) <= (imageFiles.Count - 1))
+                                            if (i <= (imageFiles.Count - 1))
                                             {
                                                 argument = argument + " -loop 1 -t " + s8 + " -i " + '"' + imageFiles[mn2] + '"' + " ";
                                             }
@@ -444,22 +447,22 @@ namespace Licensing
                                             int news1 = 1280;
                                             int news2 = 960;
 
-                                            argument = argument + " -filter_complex ";
-                                            if ((i + 1) <= (imageFiles.Count - 1))
+                                            argument = argument + " -filter_complex " + '"';
+                                            if (i <= (imageFiles.Count - 1))
                                             {
-                                                argument = argument + "[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:start=287.1:s=1280x960[1z]; " +
-                                                                      " [1z]split=1[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
-                                                                      "[0]setdar=1280/960, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
+                                                argument = argument + "[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                                      " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
+                                                                      "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),2*H,0)':y='if(eq(mod(t,2),0),2*H,0)', pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                             }
                                             else
                                             {
-                                                argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " ";
+                                                argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                             }
 
                                             string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
                                             Names.Add(filepath00);
-                                            argument = argument + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                                            argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
                                             list1.Add(argument);
                                         }
@@ -468,7 +471,7 @@ namespace Licensing
                                     {
                                         if (ConvertImagesToVideo4dots.Properties.Settings.Default.ImageTransition == 11)
                                         {
-                                            for (int i = 1; i < imageFiles.Count; i++)
+                                            for (int i = 1; i <= imageFiles.Count; i++)
                                             {
                                                 argument = "";
 
@@ -483,7 +486,7 @@ namespace Licensing
                                                 string s9 = d15.ToString("0.00").Replace(",", ".");
 
                                                 argument = argument + " -loop 1 -i " + '"' + imageFiles[mn1] + '"' + " ";
-                                                if ((i + 1) <= (imageFiles.Count - 1))
+                                                if (i <= (imageFiles.Count - 1))
                                                 {
                                                     argument = argument + " -loop 1 -t " + s8 + " -i " + '"' + imageFiles[mn2] + '"' + " ";
                                                 }
@@ -496,22 +499,22 @@ namespace Licensing
                                                 int news1 = 1280;
                                                 int news2 = 960;
 
-                                                argument = argument + " -filter_complex ";
-                                                if ((i + 1) <= (imageFiles.Count - 1))
+                                                argument = argument + " -filter_complex " + '"';
+                                                if (i <= (imageFiles.Count - 1))
                                                 {
-                                                    argument = argument + "[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:start=287.1:s=1280x960[1z]; " +
-                                                                          " [1z]split=1[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
-                                                                          "[0]setdar=1280/960, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
+                                                    argument = argument + "[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                                          " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
+                                                                          "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                           "[BM][BM0]overlay=x='if(eq(mod(t,2),0),W/2,H/3)':y='if(eq(mod(t,2),0),H/3,W/2)', pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                                 }
                                                 else
                                                 {
-                                                    argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " ";
+                                                    argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                                 }
 
                                                 string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
                                                 Names.Add(filepath00);
-                                                argument = argument + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                                                argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
                                                 list1.Add(argument);
                                             }
@@ -520,7 +523,7 @@ namespace Licensing
                                         {
                                             if (ConvertImagesToVideo4dots.Properties.Settings.Default.ImageTransition == 12)
                                             {
-                                                for (int i = 1; i < imageFiles.Count; i++)
+                                                for (int i = 1; i <= imageFiles.Count; i++)
                                                 {
                                                     argument = "";
 
@@ -535,7 +538,7 @@ namespace Licensing
                                                     string s9 = d15.ToString("0.00").Replace(",", ".");
 
                                                     argument = argument + " -loop 1 -i " + '"' + imageFiles[mn1] + '"' + " ";
-                                                    if ((i + 1) <= (imageFiles.Count - 1))
+                                                    if (i <= (imageFiles.Count - 1))
                                                     {
                                                         argument = argument + " -loop 1 -t " + s8 + " -i " + '"' + imageFiles[mn2] + '"' + " ";
                                                     }
@@ -548,22 +551,22 @@ namespace Licensing
                                                     int news1 = 1280;
                                                     int news2 = 960;
 
-                                                    argument = argument + " -filter_complex ";
-                                                    if ((i + 1) <= (imageFiles.Count - 1))
+                                                    argument = argument + " -filter_complex " + '"';
+                                                    if (i <= (imageFiles.Count - 1))
                                                     {
-                                                        argument = argument + "[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:start=287.1:s=1280x960[1z]; " +
-                                                                              " [1z]split=1[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
-                                                                              "[0]setdar=1280/960, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
+                                                        argument = argument + "[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                                              " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
+                                                                              "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                               "[BM][BM0]overlay=x='if(eq(mod(t,2),0),H/3,W/2)':y='if(eq(mod(t,2),0),W/2,H/3)', pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                                     }
                                                     else
                                                     {
-                                                        argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " ";
+                                                        argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                                     }
 
                                                     string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
                                                     Names.Add(filepath00);
-                                                    argument = argument + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                                                    argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
                                                     list1.Add(argument);
                                                 }
@@ -572,7 +575,7 @@ namespace Licensing
                                             {
                                                 if (ConvertImagesToVideo4dots.Properties.Settings.Default.ImageTransition == 13)
                                                 {
-                                                    for (int i = 1; i < imageFiles.Count; i++)
+                                                    for (int i = 1; i <= imageFiles.Count; i++)
                                                     {
                                                         argument = "";
 
@@ -587,7 +590,7 @@ namespace Licensing
                                                         string s9 = d15.ToString("0.00").Replace(",", ".");
 
                                                         argument = argument + " -loop 1 -i " + '"' + imageFiles[mn1] + '"' + " ";
-                                                        if ((i + 1) <= (imageFiles.Count - 1))
+                                                        if (i <= (imageFiles.Count - 1))
                                                         {
                                                             argument = argument + " -loop 1 -t " + s8 + " -i " + '"' + imageFiles[mn2] + '"' + " ";
                                                         }
@@ -600,22 +603,22 @@ namespace Licensing
                                                         int news1 = 1280;
                                                         int news2 = 960;
 
-                                                        argument = argument + " -filter_complex ";
-                                                        if ((i + 1) <= (imageFiles.Count - 1))
+                                                        argument = argument + " -filter_complex " + '"';
+                                                        if (i <= (imageFiles.Count - 1))
                                                         {
-                                                            argument = argument + "[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:start=287.1:s=1280x960[1z]; " +
-                                                                                  " [1z]split=1[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
-                                                                                  "[0]setdar=1280/960, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
+                                                            argument = argument + "[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                                                  " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
+                                                                                  "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                                   "[BM][BM0]overlay=x='if(eq(mod(t,2),0),2*H,2*H)':y='if(eq(mod(t,2),0),0,0)', pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                                         }
                                                         else
                                                         {
-                                                            argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " ";
+                                                            argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                                         }
 
                                                         string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
                                                         Names.Add(filepath00);
-                                                        argument = argument + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                                                        argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
                                                         list1.Add(argument);
                                                     }
@@ -624,7 +627,7 @@ namespace Licensing
                                                 {
                                                     if (ConvertImagesToVideo4dots.Properties.Settings.Default.ImageTransition == 14)
                                                     {
-                                                        for (int i = 1; i < imageFiles.Count; i++)
+                                                        for (int i = 1; i <= imageFiles.Count; i++)
                                                         {
                                                             argument = "";
 
@@ -639,7 +642,7 @@ namespace Licensing
                                                             string s9 = d15.ToString("0.00").Replace(",", ".");
 
                                                             argument = argument + " -loop 1 -i " + '"' + imageFiles[mn1] + '"' + " ";
-                                                            if ((i + 1) <= (imageFiles.Count - 1))
+                                                            if (i <= (imageFiles.Count - 1))
                                                             {
                                                                 argument = argument + " -loop 1 -t " + s8 + " -i " + '"' + imageFiles[mn2] + '"' + " ";
                                                             }
@@ -652,22 +655,22 @@ namespace Licensing
                                                             int news1 = 1280;
                                                             int news2 = 960;
 
-                                                            argument = argument + " -filter_complex ";
-                                                            if ((i + 1) <= (imageFiles.Count - 1))
+                                                            argument = argument + " -filter_complex " + '"';
+                                                            if (i <= (imageFiles.Count - 1))
                                                             {
-                                                                argument = argument + "[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:start=287.1:s=1280x960[1z]; " +
-                                                                                      " [1z]split=1[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
-                                                                                      "[0]setdar=1280/960, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
+                                                                argument = argument + "[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                                                      " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
+                                                                                      "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),-2*H,-2*H)':y='if(eq(mod(t,2),0),0,0)', pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                                             }
                                                             else
                                                             {
-                                                                argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " ";
+                                                                argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                                             }
 
                                                             string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
                                                             Names.Add(filepath00);
-                                                            argument = argument + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                                                            argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
                                                             list1.Add(argument);
                                                         }
@@ -680,39 +683,40 @@ namespace Licensing
                                                             // Style 3 holds the eight overlay layouts of styles
                                                             // 7, 8, 9, 10, 11, 12, 13 and 14, in that order, and
                                                             // picks one per clip.
-                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:start=287.1:s=1280x960[1z]; " +
-                                                                      " [1z]split=1[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
-                                                                      "[0]setdar=1280/960, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
+                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                                      " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
+                                                                      "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),0,W/2)':W/2, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]");
-                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:start=287.1:s=1280x960[1z]; " +
-                                                                      " [1z]split=1[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
-                                                                      "[0]setdar=1280/960, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
+                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                                      " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
+                                                                      "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),W/2,0)':W/2, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]");
-                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:start=287.1:s=1280x960[1z]; " +
-                                                                      " [1z]split=1[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
-                                                                      "[0]setdar=1280/960, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
+                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                                      " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
+                                                                      "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),0,2*H)':y='if(eq(mod(t,2),0),0,2*H)', pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]");
-                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:start=287.1:s=1280x960[1z]; " +
-                                                                      " [1z]split=1[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
-                                                                      "[0]setdar=1280/960, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
+                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                                      " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
+                                                                      "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),2*H,0)':y='if(eq(mod(t,2),0),2*H,0)', pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]");
-                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:start=287.1:s=1280x960[1z]; " +
-                                                                      " [1z]split=1[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
-                                                                      "[0]setdar=1280/960, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
+                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                                      " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
+                                                                      "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),W/2,H/3)':y='if(eq(mod(t,2),0),H/3,W/2)', pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]");
-                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:start=287.1:s=1280x960[1z]; " +
-                                                                      " [1z]split=1[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
-                                                                      "[0]setdar=1280/960, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
+                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                                      " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
+                                                                      "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),H/3,W/2)':y='if(eq(mod(t,2),0),W/2,H/3)', pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]");
-                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:start=287.1:s=1280x960[1z]; " +
-                                                                      " [1z]split=1[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
-                                                                      "[0]setdar=1280/960, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
+                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                                      " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
+                                                                      "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),2*H,2*H)':y='if(eq(mod(t,2),0),0,0)', pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]");
-                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:start=287.1:s=1280x960[1z]; " +
-                                                                      " [1z]split=1[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
-                                                                      "[0]setdar=1280/960, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
+                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                                      " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
+                                                                      "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),-2*H,-2*H)':y='if(eq(mod(t,2),0),0,0)', pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]");
-                                                            for (int i = 1; i < imageFiles.Count; i++)
+                                                            Random layoutRandom = new Random();
+                                                            for (int i = 1; i <= imageFiles.Count; i++)
                                                             {
                                                                 argument = "";
 
@@ -727,7 +731,7 @@ namespace Licensing
                                                                 string s9 = d15.ToString("0.00").Replace(",", ".");
 
                                                                 argument = argument + " -loop 1 -i " + '"' + imageFiles[mn1] + '"' + " ";
-                                                                if ((i + 1) <= (imageFiles.Count - 1))
+                                                                if (i <= (imageFiles.Count - 1))
                                                                 {
                                                                     argument = argument + " -loop 1 -t " + s8 + " -i " + '"' + imageFiles[mn2] + '"' + " ";
                                                                 }
@@ -740,10 +744,12 @@ namespace Licensing
                                                                 int news1 = 1280;
                                                                 int news2 = 960;
 
-                                                                argument = argument + " -filter_complex ";
-                                                                // A new Random is created for every pass.
-                                                                Random random = new Random();
-                                                                if ((i + 1) <= (imageFiles.Count - 1))
+                                                                argument = argument + " -filter_complex " + '"';
+                                                                // Every pass draws from the one generator made before
+                                                                // the loop: generators made within one clock tick would
+                                                                // share their seed and so their layout.
+                                                                Random random = layoutRandom;
+                                                                if (i <= (imageFiles.Count - 1))
                                                                 {
                                                                     // Random.Next excludes its upper bound, so the index
                                                                     // is always 0 to list2.Count-1 (0 to 7 here).
@@ -751,12 +757,12 @@ namespace Licensing
                                                                 }
                                                                 else
                                                                 {
-                                                                    argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " ";
+                                                                    argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                                                 }
 
                                                                 string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
                                                                 Names.Add(filepath00);
-                                                                argument = argument + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                                                                argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
                                                                 list1.Add(argument);
                                                             }
@@ -766,10 +772,11 @@ namespace Licensing
                                                             if (ConvertImagesToVideo4dots.Properties.Settings.Default.ImageTransition == 4)
                                                             {
                                                                 List<string> list2 = new List<string>();
-                                                                // Style 4 has one filter: picture i-1 centred on the
-                                                                // 1280x960 canvas, labelled [BM].
-                                                                list2.Add("[0]setdar=1280/960, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; ");
-                                                                for (int i = 1; i < imageFiles.Count; i++)
+                                                                // Style 4 has one filter: picture i-1, shrunk to fit
+                                                                // when larger, centred on the 1280x960 canvas, labelled
+                                                                // [BM].
+                                                                list2.Add("[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]");
+                                                                for (int i = 1; i <= imageFiles.Count; i++)
                                                                 {
                                                                     argument = "";
 
@@ -784,7 +791,7 @@ namespace Licensing
                                                                     string s9 = d15.ToString("0.00").Replace(",", ".");
 
                                                                     argument = argument + " -loop 1 -i " + '"' + imageFiles[mn1] + '"' + " ";
-                                                                    if ((i + 1) <= (imageFiles.Count - 1))
+                                                                    if (i <= (imageFiles.Count - 1))
                                                                     {
                                                                         argument = argument + " -loop 1 -t " + s8 + " -i " + '"' + imageFiles[mn2] + '"' + " ";
                                                                     }
@@ -797,21 +804,21 @@ namespace Licensing
                                                                     int news1 = 1280;
                                                                     int news2 = 960;
 
-                                                                    argument = argument + " -filter_complex ";
-                                                                    if ((i + 1) <= (imageFiles.Count - 1))
+                                                                    argument = argument + " -filter_complex " + '"';
+                                                                    if (i <= (imageFiles.Count - 1))
                                                                     {
                                                                         argument = argument + list2[0];
                                                                     }
                                                                     else
                                                                     {
-                                                                        argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " ";
+                                                                        argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " -filter_complex " + '"' + list2[0];
                                                                     }
 
                                                                     string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
                                                                     Names.Add(filepath00);
                                                                     // Style 4 maps [BM], not [BM0], because that is the
                                                                     // only label its filter produces.
-                                                                    argument = argument + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                                                                    argument = argument + '"' + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
                                                                     list1.Add(argument);
                                                                 }
@@ -820,7 +827,7 @@ namespace Licensing
                                                             {
                                                                 if (ConvertImagesToVideo4dots.Properties.Settings.Default.ImageTransition == 21)
                                                                 {
-                                                                    for (int i = 1; i < imageFiles.Count; i++)
+                                                                    for (int i = 1; i <= imageFiles.Count; i++)
                                                                     {
                                                                         argument = "";
 
@@ -839,7 +846,7 @@ namespace Licensing
                                                                         // because both branches below register it and write
                                                                         // to it.
                                                                         string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
-                                                                        if ((i + 1) <= (imageFiles.Count - 1))
+                                                                        if (i <= (imageFiles.Count - 1))
                                                                         {
                                                                             argument = argument + " -loop 1 -i " + '"' + imageFiles[mn2] + '"' + " ";
                                                                             // Input positions in this command: 0 and 1 loop
@@ -848,7 +855,7 @@ namespace Licensing
                                                                             // refers only to inputs 0 and 1.
                                                                             argument = argument + " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " ";
                                                                             argument = argument + " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn2] + '"' + " ";
-                                                                            argument = argument + " -filter_complex ";
+                                                                            argument = argument + " -filter_complex " + '"';
                                                                         }
                                                                         else
                                                                         {
@@ -864,7 +871,7 @@ namespace Licensing
                                                                         int news2 = 960;
 
                                                                         Random random = new Random();
-                                                                        if ((i + 1) <= (imageFiles.Count - 1))
+                                                                        if (i <= (imageFiles.Count - 1))
                                                                         {
                                                                             // Worked numbers for a 1920x1080 first picture: both
                                                                             // inputs are scaled to 1920x1080, and the overlay x
@@ -876,16 +883,18 @@ namespace Licensing
                                                                             argument = argument + "[1:v]format=yuv420p,scale=" + width.ToString() + "x" + height.ToString() + "[1z]; " +
                                                                                                   "[0]format=yuv420p,scale=" + width.ToString() + "x" + height.ToString() + "[0z]; " +
                                                                                                   "[0z][1z]overlay=-W/2-1+t*W:H/2-H/2[BM0]; " +
-                                                                                                  "[BM0] pad=1280+ceil(iw/2)*2:960+ceil(ih/2)*2:floor((ow-iw)/2):floor((oh-ih)/2), crop=w=1280:h=960[BM]; ";
+                                                                                                  "[BM0] pad=1280+ceil(iw/2)*2:960+ceil(ih/2)*2:floor((ow-iw)/2):floor((oh-ih)/2), crop=w=1280:h=960[BM]";
                                                                             // Both branches register the same path, so every
                                                                             // pass adds exactly one clip to the join.
                                                                             Names.Add(filepath00);
-                                                                            argument = argument + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                                                                            argument = argument + '"' + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
                                                                         }
                                                                         else
                                                                         {
+                                                                            // The last picture alone, laid out as the pair's pictures are.
+                                                                            argument = argument + " -filter_complex " + '"' + "[0]format=yuv420p,scale=" + width.ToString() + "x" + height.ToString() + ", pad=1280+ceil(iw/2)*2:960+ceil(ih/2)*2:floor((ow-iw)/2):floor((oh-ih)/2), crop=w=1280:h=960[BM]";
                                                                             Names.Add(filepath00);
-                                                                            argument = argument + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                                                                            argument = argument + '"' + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
                                                                         }
 
                                                                         list1.Add(argument);
@@ -917,17 +926,17 @@ namespace Licensing
                     argument = argument + " -i " + '"' + Names[i] + '"' + " ";
                 }
 
-                argument = argument + " -filter_complex ";
+                argument = argument + " -filter_complex " + '"';
                 for (int i = 0; i < Names.Count; i++)
                 {
                     argument = argument + "[" + i.ToString() + ":v]";
                 }
 
                 // Video only (v=1, a=0); no audio stream is joined. The concat filter expects
-                // matching frame sizes, which the 1280x960 filters above provide.
+                // matching frame sizes and square pixels, which the 1280x960 filters above provide.
                 argument = argument + " concat=n=" + Names.Count.ToString() + ":v=1:a=0[outv]";
-                // The joined result is cut to the same duration value used for each single clip.
-                argument = argument + " -map [outv] -ss 00:00:00.000 -t " + duration + " " + '"' + outputPath + '"' + " ";
+                // The joined result is not cut: it runs as long as all the clips together.
+                argument = argument + '"' + " -map [outv] -ss 00:00:00.000 " + '"' + outputPath + '"' + " ";
                 // The join is added after every clip command, so running the list in order creates
                 // all clip files before they are read.
                 list1.Add(argument);
