@@ -168,8 +168,8 @@ namespace Licensing
                     // The pictures are joined into one background stream [bg], and input 0 is laid
                     // on top, centred by (W-w)/2 and (H-h)/2. The stream is then retimed to 150
                     // fps, framestep=step=1 keeps every frame, and the timestamps are rebuilt from
-                    // the frame counter N.
-                    argument = argument + s6 + "concat=n=" + imageFiles.Count.ToString() + "[bg];" + " [bg][0:v]overlay=((W-w)/2):((H-h)/2),settb=1/1500000,framerate=fps=150,framestep=step=1,setpts=N/150[v]";
+                    // the frame counter N as N/150 seconds, in units of the time base TB.
+                    argument = argument + s6 + "concat=n=" + imageFiles.Count.ToString() + "[bg];" + " [bg][0:v]overlay=((W-w)/2):((H-h)/2),settb=1/1500000,framerate=fps=150,framestep=step=1,setpts=N/150/TB[v]";
                     argument = argument + '"' + " -map [v] -ss 00:00:00.000 -t " + duration + " " + '"' + outputPath + '"' + " ";
                     list1.Add(argument);
                 }
