@@ -402,7 +402,9 @@ namespace ConvertImagesToVideo4dots.Tests
             Assert.IsType<frmBorder>(opened);
 
             Press(ed, Keys.Control | Keys.Shift | Keys.B);
-            Assert.IsType<frmBrightnessContrast>(ed.OwnedForms.Single());
+            Form bc = ed.OwnedForms.Single();
+            Assert.IsType<frmBrightnessContrast>(bc);
+            Field<Button>(bc, "btnCancel").PerformClick();
             ed.Dispose();
         }
     }
