@@ -83,10 +83,10 @@ namespace ConvertImagesToVideo4dots {
 			this.btnCancel.Image = ImageResources.exit;
 			this.btnCancel.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			this.btnCancel.Location = new System.Drawing.Point(196, 115);
-			this.btnCancel.Name = StringTable.GetString(1586);
+			this.btnCancel.Name = StringTable.Get(1586);
 			this.btnCancel.Size = new System.Drawing.Size(135, 29);
 			this.btnCancel.TabIndex = 55;
-			this.btnCancel.Text = StringTable.GetString(14870);
+			this.btnCancel.Text = StringTable.Get(14870);
 			this.btnCancel.UseVisualStyleBackColor = true;
 			this.btnCancel.Click += new System.EventHandler(this.BtnCancelClick);
 			// 
@@ -96,17 +96,17 @@ namespace ConvertImagesToVideo4dots {
 			this.btnOK.Image = ImageResources.check;
 			this.btnOK.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			this.btnOK.Location = new System.Drawing.Point(46, 115);
-			this.btnOK.Name = StringTable.GetString(1575);
+			this.btnOK.Name = StringTable.Get(1575);
 			this.btnOK.Size = new System.Drawing.Size(135, 29);
 			this.btnOK.TabIndex = 54;
-			this.btnOK.Text = StringTable.GetString(14883);
+			this.btnOK.Text = StringTable.Get(14883);
 			this.btnOK.UseVisualStyleBackColor = true;
 			this.btnOK.Click += new System.EventHandler(this.BtnOKClick);
 			// 
 			// cmbEdgeDetection
 			// 
 			this.cmbEdgeDetection.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.cmbEdgeDetection.Font = new System.Drawing.Font(StringTable.GetString(14621), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(161)));
+			this.cmbEdgeDetection.Font = new System.Drawing.Font(StringTable.Get(14621), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(161)));
 			this.cmbEdgeDetection.FormattingEnabled = true;
 			this.cmbEdgeDetection.Items.AddRange(new object[] {
 				"Laplacian 3x3",
@@ -115,7 +115,7 @@ namespace ConvertImagesToVideo4dots {
 				"Unsharp Mean 3x3",
 				"Unsharp Mean 5x5"});
 			this.cmbEdgeDetection.Location = new System.Drawing.Point(25, 12);
-			this.cmbEdgeDetection.Name = StringTable.GetString(18339);
+			this.cmbEdgeDetection.Name = StringTable.Get(18339);
 			this.cmbEdgeDetection.Size = new System.Drawing.Size(309, 24);
 			this.cmbEdgeDetection.TabIndex = 70;
 			// 
@@ -123,7 +123,7 @@ namespace ConvertImagesToVideo4dots {
 			// 
 			this.trcIntensity.Location = new System.Drawing.Point(25, 56);
 			this.trcIntensity.Maximum = 300;
-			this.trcIntensity.Name = StringTable.GetString(46070);
+			this.trcIntensity.Name = StringTable.Get(46070);
 			this.trcIntensity.Size = new System.Drawing.Size(309, 45);
 			this.trcIntensity.TabIndex = 72;
 			this.trcIntensity.TickStyle = System.Windows.Forms.TickStyle.None;
@@ -134,13 +134,13 @@ namespace ConvertImagesToVideo4dots {
 			// 
 			this.lblIntensity.AutoSize = true;
 			this.lblIntensity.BackColor = System.Drawing.Color.Transparent;
-			this.lblIntensity.Font = new System.Drawing.Font(StringTable.GetString(14621), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(161)));
+			this.lblIntensity.Font = new System.Drawing.Font(StringTable.Get(14621), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(161)));
 			this.lblIntensity.ForeColor = System.Drawing.Color.DarkBlue;
 			this.lblIntensity.Location = new System.Drawing.Point(340, 56);
-			this.lblIntensity.Name = StringTable.GetString(46095);
+			this.lblIntensity.Name = StringTable.Get(46095);
 			this.lblIntensity.Size = new System.Drawing.Size(45, 16);
 			this.lblIntensity.TabIndex = 73;
-			this.lblIntensity.Text = StringTable.GetString(15374);
+			this.lblIntensity.Text = StringTable.Get(15374);
 			// 
 			// frmImageUnsharpMask
 			// 
@@ -150,11 +150,11 @@ namespace ConvertImagesToVideo4dots {
 			this.Controls.Add(this.cmbEdgeDetection);
 			this.Controls.Add(this.btnCancel);
 			this.Controls.Add(this.btnOK);
-			this.Icon = ((System.Drawing.Icon)(resources.GetObject(StringTable.GetString(14931))));
+			this.Icon = ((System.Drawing.Icon)(resources.GetObject(StringTable.Get(14931))));
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
-			this.Name = StringTable.GetString(46120);
-			this.Text = StringTable.GetString(46159);
+			this.Name = StringTable.Get(46120);
+			this.Text = StringTable.Get(46159);
 			this.Load += new System.EventHandler(this.FrmImageUnsharpMaskLoad);
 			((System.ComponentModel.ISupportInitialize)(this.trcIntensity)).EndInit();
 			this.ResumeLayout(false);

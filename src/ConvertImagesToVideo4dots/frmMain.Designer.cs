@@ -198,33 +198,33 @@ namespace ConvertImagesToVideo4dots
             // 
             // contextMenuRemove
             // 
-            this.contextMenuRemove.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(50851);
-            resources.ApplyResources(this.contextMenuRemove, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(50851));
+            this.contextMenuRemove.Name = global::Licensing.StringTable.Get(50851);
+            resources.ApplyResources(this.contextMenuRemove, global::Licensing.StringTable.Get(50851));
             this.contextMenuRemove.Click += new System.EventHandler(this.ShowAboutClicked);
             // 
             // contextMenuClear
             // 
             this.contextMenuClear.Image = global::Licensing.ImageResources.earth;
-            this.contextMenuClear.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(50896);
-            resources.ApplyResources(this.contextMenuClear, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(50896));
+            this.contextMenuClear.Name = global::Licensing.StringTable.Get(50896);
+            resources.ApplyResources(this.contextMenuClear, global::Licensing.StringTable.Get(50896));
             this.contextMenuClear.Click += new System.EventHandler(this.OpenDonationPageClicked);
             // 
             // contextMenuSelectAll
             // 
             this.contextMenuSelectAll.Image = global::Licensing.ImageResources.twitter_24;
-            this.contextMenuSelectAll.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(50981);
-            resources.ApplyResources(this.contextMenuSelectAll, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(50981));
+            this.contextMenuSelectAll.Name = global::Licensing.StringTable.Get(50981);
+            resources.ApplyResources(this.contextMenuSelectAll, global::Licensing.StringTable.Get(50981));
             this.contextMenuSelectAll.Click += new System.EventHandler(this.OpenWebsiteClicked);
             // 
             // contextSeparator
             // 
-            this.contextSeparator.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(43394);
-            resources.ApplyResources(this.contextSeparator, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(43394));
+            this.contextSeparator.Name = global::Licensing.StringTable.Get(43394);
+            resources.ApplyResources(this.contextSeparator, global::Licensing.StringTable.Get(43394));
             // 
             // contextMenuProperties
             // 
-            this.contextMenuProperties.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(51050);
-            resources.ApplyResources(this.contextMenuProperties, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(51050));
+            this.contextMenuProperties.Name = global::Licensing.StringTable.Get(51050);
+            resources.ApplyResources(this.contextMenuProperties, global::Licensing.StringTable.Get(51050));
             this.contextMenuProperties.Click += new System.EventHandler(this.CheckForUpdatesClicked);
             // 
             // toolbarPlayButton
@@ -368,22 +368,22 @@ namespace ConvertImagesToVideo4dots
             // fileMenuOpen
             // 
             this.fileMenuOpen.Image = global::Licensing.ImageResources.add;
-            this.fileMenuOpen.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(51544);
-            resources.ApplyResources(this.fileMenuOpen, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(51544));
+            this.fileMenuOpen.Name = global::Licensing.StringTable.Get(51544);
+            resources.ApplyResources(this.fileMenuOpen, global::Licensing.StringTable.Get(51544));
             this.fileMenuOpen.Click += new System.EventHandler(this.OnAddFilesClick);
             // 
             // fileMenuSave
             // 
             this.fileMenuSave.Image = global::Licensing.ImageResources.folder_add;
-            this.fileMenuSave.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(51595);
-            resources.ApplyResources(this.fileMenuSave, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(51595));
+            this.fileMenuSave.Name = global::Licensing.StringTable.Get(51595);
+            resources.ApplyResources(this.fileMenuSave, global::Licensing.StringTable.Get(51595));
             this.fileMenuSave.Click += new System.EventHandler(this.OnAddFolderClick);
             // 
             // fileMenuExit
             // 
             this.fileMenuExit.Image = global::Licensing.ImageResources.import1;
-            this.fileMenuExit.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(51650);
-            resources.ApplyResources(this.fileMenuExit, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(51650));
+            this.fileMenuExit.Name = global::Licensing.StringTable.Get(51650);
+            resources.ApplyResources(this.fileMenuExit, global::Licensing.StringTable.Get(51650));
             this.fileMenuExit.Click += new System.EventHandler(this.OnImportListClick);
             // 
             // fileMenuSeparator
@@ -406,39 +406,39 @@ namespace ConvertImagesToVideo4dots
             this.helpMenuContents,
             this.toolsMenu,
             this.toolsMenuOptions});
-            this.editMenuRedo.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(42244);
-            resources.ApplyResources(this.editMenuRedo, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(42244));
+            this.editMenuRedo.Name = global::Licensing.StringTable.Get(42244);
+            resources.ApplyResources(this.editMenuRedo, global::Licensing.StringTable.Get(42244));
             // 
             // helpMenu
             // 
             this.helpMenu.Image = global::Licensing.ImageResources.delete;
-            this.helpMenu.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(51785);
-            resources.ApplyResources(this.helpMenu, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(51785));
+            this.helpMenu.Name = global::Licensing.StringTable.Get(51785);
+            resources.ApplyResources(this.helpMenu, global::Licensing.StringTable.Get(51785));
             this.helpMenu.Click += new System.EventHandler(this.OnRemoveSelectedClick);
             // 
             // helpMenuAbout
             // 
             this.helpMenuAbout.Image = global::Licensing.ImageResources.brush2;
-            this.helpMenuAbout.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(51832);
-            resources.ApplyResources(this.helpMenuAbout, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(51832));
+            this.helpMenuAbout.Name = global::Licensing.StringTable.Get(51832);
+            resources.ApplyResources(this.helpMenuAbout, global::Licensing.StringTable.Get(51832));
             this.helpMenuAbout.Click += new System.EventHandler(this.OnClearAllClick);
             // 
             // helpMenuContents
             // 
-            this.helpMenuContents.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(51877);
-            resources.ApplyResources(this.helpMenuContents, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(51877));
+            this.helpMenuContents.Name = global::Licensing.StringTable.Get(51877);
+            resources.ApplyResources(this.helpMenuContents, global::Licensing.StringTable.Get(51877));
             this.helpMenuContents.Click += new System.EventHandler(this.SelectAllClicked);
             // 
             // toolsMenu
             // 
-            this.toolsMenu.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(51930);
-            resources.ApplyResources(this.toolsMenu, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(51930));
+            this.toolsMenu.Name = global::Licensing.StringTable.Get(51930);
+            resources.ApplyResources(this.toolsMenu, global::Licensing.StringTable.Get(51930));
             this.toolsMenu.Click += new System.EventHandler(this.DeselectAllClicked);
             // 
             // toolsMenuOptions
             // 
-            this.toolsMenuOptions.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(51985);
-            resources.ApplyResources(this.toolsMenuOptions, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(51985));
+            this.toolsMenuOptions.Name = global::Licensing.StringTable.Get(51985);
+            resources.ApplyResources(this.toolsMenuOptions, global::Licensing.StringTable.Get(51985));
             this.toolsMenuOptions.Click += new System.EventHandler(this.InvertSelectionClicked);
             // 
             // toolsMenuClear
@@ -449,13 +449,13 @@ namespace ConvertImagesToVideo4dots
             this.imageMenuCrop,
             this.imageMenuProperties,
             this.exitMenuItem});
-            this.toolsMenuClear.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52050);
-            resources.ApplyResources(this.toolsMenuClear, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52050));
+            this.toolsMenuClear.Name = global::Licensing.StringTable.Get(52050);
+            resources.ApplyResources(this.toolsMenuClear, global::Licensing.StringTable.Get(52050));
             // 
             // viewMenu
             // 
-            this.viewMenu.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52099);
-            resources.ApplyResources(this.viewMenu, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52099));
+            this.viewMenu.Name = global::Licensing.StringTable.Get(52099);
+            resources.ApplyResources(this.viewMenu, global::Licensing.StringTable.Get(52099));
             // 
             // exploreOnFinishMenuItem
             // 
@@ -465,21 +465,21 @@ namespace ConvertImagesToVideo4dots
             // 
             // imageMenuCrop
             // 
-            this.imageMenuCrop.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52259);
-            resources.ApplyResources(this.imageMenuCrop, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52259));
+            this.imageMenuCrop.Name = global::Licensing.StringTable.Get(52259);
+            resources.ApplyResources(this.imageMenuCrop, global::Licensing.StringTable.Get(52259));
             this.imageMenuCrop.Click += new System.EventHandler(this.OnImageMenuCropClick);
             // 
             // imageMenuProperties
             // 
-            this.imageMenuProperties.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52322);
-            resources.ApplyResources(this.imageMenuProperties, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52322));
+            this.imageMenuProperties.Name = global::Licensing.StringTable.Get(52322);
+            resources.ApplyResources(this.imageMenuProperties, global::Licensing.StringTable.Get(52322));
             this.imageMenuProperties.Click += new System.EventHandler(this.OnImageMenuPropertiesClick);
             // 
             // exitMenuItem
             // 
             this.exitMenuItem.Image = global::Licensing.ImageResources.preferences;
-            this.exitMenuItem.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52385);
-            resources.ApplyResources(this.exitMenuItem, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52385));
+            this.exitMenuItem.Name = global::Licensing.StringTable.Get(52385);
+            resources.ApplyResources(this.exitMenuItem, global::Licensing.StringTable.Get(52385));
             this.exitMenuItem.Click += new System.EventHandler(this.OnPreferencesClick);
             // 
             // viewMenuZoomOut
@@ -487,45 +487,45 @@ namespace ConvertImagesToVideo4dots
             this.viewMenuZoomOut.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.viewMenuReset,
             this.toolsMenuPreferences});
-            this.viewMenuZoomOut.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52444);
-            resources.ApplyResources(this.viewMenuZoomOut, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52444));
+            this.viewMenuZoomOut.Name = global::Licensing.StringTable.Get(52444);
+            resources.ApplyResources(this.viewMenuZoomOut, global::Licensing.StringTable.Get(52444));
             // 
             // viewMenuReset
             // 
             this.viewMenuReset.Image = global::Licensing.ImageResources.flash;
-            this.viewMenuReset.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52489);
-            resources.ApplyResources(this.viewMenuReset, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52489));
+            this.viewMenuReset.Name = global::Licensing.StringTable.Get(52489);
+            resources.ApplyResources(this.viewMenuReset, global::Licensing.StringTable.Get(52489));
             this.viewMenuReset.Click += new System.EventHandler(this.StartConversionClicked);
             // 
             // toolsMenuPreferences
             // 
             this.toolsMenuPreferences.Image = global::Licensing.ImageResources.nav_plain_blue;
-            this.toolsMenuPreferences.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52550);
-            resources.ApplyResources(this.toolsMenuPreferences, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52550));
+            this.toolsMenuPreferences.Name = global::Licensing.StringTable.Get(52550);
+            resources.ApplyResources(this.toolsMenuPreferences, global::Licensing.StringTable.Get(52550));
             this.toolsMenuPreferences.Click += new System.EventHandler(this.tsbCheckForUpdates_Click);
             // 
             // optionsMenu
             // 
-            this.optionsMenu.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52599);
-            resources.ApplyResources(this.optionsMenu, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52599));
+            this.optionsMenu.Name = global::Licensing.StringTable.Get(52599);
+            resources.ApplyResources(this.optionsMenu, global::Licensing.StringTable.Get(52599));
             // 
             // optionsMenuSave
             // 
             this.optionsMenuSave.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.optionsMenuLoad,
             this.optionsMenuReset});
-            this.optionsMenuSave.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52650);
-            resources.ApplyResources(this.optionsMenuSave, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52650));
+            this.optionsMenuSave.Name = global::Licensing.StringTable.Get(52650);
+            resources.ApplyResources(this.optionsMenuSave, global::Licensing.StringTable.Get(52650));
             // 
             // optionsMenuLoad
             // 
-            this.optionsMenuLoad.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52701);
-            resources.ApplyResources(this.optionsMenuLoad, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52701));
+            this.optionsMenuLoad.Name = global::Licensing.StringTable.Get(52701);
+            resources.ApplyResources(this.optionsMenuLoad, global::Licensing.StringTable.Get(52701));
             // 
             // optionsMenuReset
             // 
-            this.optionsMenuReset.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52756);
-            resources.ApplyResources(this.optionsMenuReset, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52756));
+            this.optionsMenuReset.Name = global::Licensing.StringTable.Get(52756);
+            resources.ApplyResources(this.optionsMenuReset, global::Licensing.StringTable.Get(52756));
             // 
             // videoMenu
             // 
@@ -535,42 +535,42 @@ namespace ConvertImagesToVideo4dots
             this.videoMenuCancel,
             this.videoMenuSettings,
             this.videoMenuHelp});
-            this.videoMenu.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52811);
-            resources.ApplyResources(this.videoMenu, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52811));
+            this.videoMenu.Name = global::Licensing.StringTable.Get(52811);
+            resources.ApplyResources(this.videoMenu, global::Licensing.StringTable.Get(52811));
             // 
             // videoMenuCreate
             // 
             this.videoMenuCreate.Image = global::Licensing.ImageResources.facebook_24;
-            this.videoMenuCreate.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52856);
-            resources.ApplyResources(this.videoMenuCreate, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52856));
+            this.videoMenuCreate.Name = global::Licensing.StringTable.Get(52856);
+            resources.ApplyResources(this.videoMenuCreate, global::Licensing.StringTable.Get(52856));
             this.videoMenuCreate.Click += new System.EventHandler(this.ShareOnFacebookClicked);
             // 
             // videoMenuPreview
             // 
             this.videoMenuPreview.Image = global::Licensing.ImageResources.twitter_24;
-            this.videoMenuPreview.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52893);
-            resources.ApplyResources(this.videoMenuPreview, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52893));
+            this.videoMenuPreview.Name = global::Licensing.StringTable.Get(52893);
+            resources.ApplyResources(this.videoMenuPreview, global::Licensing.StringTable.Get(52893));
             this.videoMenuPreview.Click += new System.EventHandler(this.ShareOnTwitterClicked);
             // 
             // videoMenuCancel
             // 
             this.videoMenuCancel.Image = global::Licensing.ImageResources.googleplus_24;
-            this.videoMenuCancel.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52930);
-            resources.ApplyResources(this.videoMenuCancel, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52930));
+            this.videoMenuCancel.Name = global::Licensing.StringTable.Get(52930);
+            resources.ApplyResources(this.videoMenuCancel, global::Licensing.StringTable.Get(52930));
             this.videoMenuCancel.Click += new System.EventHandler(this.ShareOnGooglePlusClicked);
             // 
             // videoMenuSettings
             // 
             this.videoMenuSettings.Image = global::Licensing.ImageResources.linkedin_24;
-            this.videoMenuSettings.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52967);
-            resources.ApplyResources(this.videoMenuSettings, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(52967));
+            this.videoMenuSettings.Name = global::Licensing.StringTable.Get(52967);
+            resources.ApplyResources(this.videoMenuSettings, global::Licensing.StringTable.Get(52967));
             this.videoMenuSettings.Click += new System.EventHandler(this.ShareOnLinkedInClicked);
             // 
             // videoMenuHelp
             // 
             this.videoMenuHelp.Image = global::Licensing.ImageResources.mail;
-            this.videoMenuHelp.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(53004);
-            resources.ApplyResources(this.videoMenuHelp, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(53004));
+            this.videoMenuHelp.Name = global::Licensing.StringTable.Get(53004);
+            resources.ApplyResources(this.videoMenuHelp, global::Licensing.StringTable.Get(53004));
             this.videoMenuHelp.Click += new System.EventHandler(this.ShareByEmailClicked);
             // 
             // imageMenu
@@ -579,22 +579,22 @@ namespace ConvertImagesToVideo4dots
             this.imageMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.imageMenuAdd,
             this.imageMenuRemove});
-            resources.ApplyResources(this.imageMenu, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(53041));
-            this.imageMenu.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(53041);
+            resources.ApplyResources(this.imageMenu, global::Licensing.StringTable.Get(53041));
+            this.imageMenu.Name = global::Licensing.StringTable.Get(53041);
             // 
             // imageMenuAdd
             // 
             this.imageMenuAdd.BackColor = System.Drawing.Color.Gold;
             this.imageMenuAdd.Image = global::Licensing.ImageResources.cart_icon_b_24;
-            this.imageMenuAdd.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(53082);
-            resources.ApplyResources(this.imageMenuAdd, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(53082));
+            this.imageMenuAdd.Name = global::Licensing.StringTable.Get(53082);
+            resources.ApplyResources(this.imageMenuAdd, global::Licensing.StringTable.Get(53082));
             this.imageMenuAdd.Click += new System.EventHandler(this.BuyNowClicked);
             // 
             // imageMenuRemove
             // 
             this.imageMenuRemove.Image = global::Licensing.ImageResources.key1;
-            this.imageMenuRemove.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(53145);
-            resources.ApplyResources(this.imageMenuRemove, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(53145));
+            this.imageMenuRemove.Name = global::Licensing.StringTable.Get(53145);
+            resources.ApplyResources(this.imageMenuRemove, global::Licensing.StringTable.Get(53145));
             this.imageMenuRemove.Click += new System.EventHandler(this.EnterLicenseKeyClicked);
             // 
             // imageMenuMoveUp
@@ -609,34 +609,34 @@ namespace ConvertImagesToVideo4dots
             this.contextMenuSelectAll,
             this.contextMenuClear,
             this.contextMenuRemove});
-            this.imageMenuMoveUp.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(53210);
-            resources.ApplyResources(this.imageMenuMoveUp, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(53210));
+            this.imageMenuMoveUp.Name = global::Licensing.StringTable.Get(53210);
+            resources.ApplyResources(this.imageMenuMoveUp, global::Licensing.StringTable.Get(53210));
             // 
             // imageMenuMoveDown
             // 
             this.imageMenuMoveDown.Image = global::Licensing.ImageResources.help2;
-            this.imageMenuMoveDown.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(53253);
-            resources.ApplyResources(this.imageMenuMoveDown, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(53253));
+            this.imageMenuMoveDown.Name = global::Licensing.StringTable.Get(53253);
+            resources.ApplyResources(this.imageMenuMoveDown, global::Licensing.StringTable.Get(53253));
             this.imageMenuMoveDown.Click += new System.EventHandler(this.ShowHelpClicked);
             // 
             // imageMenuDuplicate
             // 
             this.imageMenuDuplicate.BackColor = System.Drawing.Color.Gold;
-            resources.ApplyResources(this.imageMenuDuplicate, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(53306));
-            this.imageMenuDuplicate.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(53306);
+            resources.ApplyResources(this.imageMenuDuplicate, global::Licensing.StringTable.Get(53306));
+            this.imageMenuDuplicate.Name = global::Licensing.StringTable.Get(53306);
             this.imageMenuDuplicate.Click += new System.EventHandler(this.OpenTutorialClicked);
             // 
             // imageMenuRotate
             // 
-            resources.ApplyResources(this.imageMenuRotate, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(53367));
+            resources.ApplyResources(this.imageMenuRotate, global::Licensing.StringTable.Get(53367));
             this.imageMenuRotate.ForeColor = System.Drawing.Color.DarkBlue;
-            this.imageMenuRotate.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(53367);
+            this.imageMenuRotate.Name = global::Licensing.StringTable.Get(53367);
             this.imageMenuRotate.Click += new System.EventHandler(this.OpenSupportPageClicked);
             // 
             // imageMenuFlip
             // 
-            this.imageMenuFlip.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(53454);
-            resources.ApplyResources(this.imageMenuFlip, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(53454));
+            this.imageMenuFlip.Name = global::Licensing.StringTable.Get(53454);
+            resources.ApplyResources(this.imageMenuFlip, global::Licensing.StringTable.Get(53454));
             this.imageMenuFlip.Click += new System.EventHandler(this.OpenFeedbackClicked);
             // 
             // mainTabs
@@ -828,10 +828,10 @@ namespace ConvertImagesToVideo4dots
             // 
             // rotateLabel
             // 
-            resources.ApplyResources(this.rotateLabel, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(14281));
+            resources.ApplyResources(this.rotateLabel, global::Licensing.StringTable.Get(14281));
             this.rotateLabel.BackColor = System.Drawing.Color.Transparent;
             this.rotateLabel.ForeColor = System.Drawing.Color.DarkBlue;
-            this.rotateLabel.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(14281);
+            this.rotateLabel.Name = global::Licensing.StringTable.Get(14281);
             // 
             // chkLookBackgroundMusic
             // 
@@ -864,10 +864,10 @@ namespace ConvertImagesToVideo4dots
             // 
             // stayDurationLabel
             // 
-            resources.ApplyResources(this.stayDurationLabel, global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(14502));
+            resources.ApplyResources(this.stayDurationLabel, global::Licensing.StringTable.Get(14502));
             this.stayDurationLabel.BackColor = System.Drawing.Color.Transparent;
             this.stayDurationLabel.ForeColor = System.Drawing.Color.DarkBlue;
-            this.stayDurationLabel.Name = global::Licensing.StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(14502);
+            this.stayDurationLabel.Name = global::Licensing.StringTable.Get(14502);
             // 
             // nudStayDuration
             // 

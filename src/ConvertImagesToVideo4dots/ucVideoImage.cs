@@ -309,49 +309,49 @@ namespace ConvertImagesToVideo4dots
             this.mnViewPhoto,
             this.mnShowInWindowsExplorer,
             this.mnCopyPhotoPath});
-            this.cmsPhoto.Name = StringTable.GetString(50675);
+            this.cmsPhoto.Name = StringTable.Get(50675);
             this.cmsPhoto.Size = new System.Drawing.Size(173, 70);
             // 
             // mnViewPhoto
             // 
             this.mnViewPhoto.Image = ImageResources.flash;
-            this.mnViewPhoto.Name = StringTable.GetString(50692);
+            this.mnViewPhoto.Name = StringTable.Get(50692);
             this.mnViewPhoto.Size = new System.Drawing.Size(172, 22);
-            this.mnViewPhoto.Text = StringTable.GetString(85455);
+            this.mnViewPhoto.Text = StringTable.Get(85455);
             this.mnViewPhoto.Click += new System.EventHandler(this.mnViewPhoto_Click);
             // 
             // mnShowInWindowsExplorer
             // 
             this.mnShowInWindowsExplorer.Image = ImageResources.folder;
-            this.mnShowInWindowsExplorer.Name = StringTable.GetString(50735);
+            this.mnShowInWindowsExplorer.Name = StringTable.Get(50735);
             this.mnShowInWindowsExplorer.Size = new System.Drawing.Size(172, 22);
-            this.mnShowInWindowsExplorer.Text = StringTable.GetString(85466);
+            this.mnShowInWindowsExplorer.Text = StringTable.Get(85466);
             this.mnShowInWindowsExplorer.Click += new System.EventHandler(this.mnShowInWindowsExplorer_Click);
             // 
             // mnCopyPhotoPath
             // 
             this.mnCopyPhotoPath.Image = ImageResources.copy;
-            this.mnCopyPhotoPath.Name = StringTable.GetString(50784);
+            this.mnCopyPhotoPath.Name = StringTable.Get(50784);
             this.mnCopyPhotoPath.Size = new System.Drawing.Size(172, 22);
-            this.mnCopyPhotoPath.Text = StringTable.GetString(85483);
+            this.mnCopyPhotoPath.Text = StringTable.Get(85483);
             this.mnCopyPhotoPath.Click += new System.EventHandler(this.mnCopyPhotoPath_Click);
             // 
             // chkDuration
             // 
             this.chkDuration.AutoSize = true;
-            this.chkDuration.Font = new System.Drawing.Font(StringTable.GetString(14621), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(161)));
+            this.chkDuration.Font = new System.Drawing.Font(StringTable.Get(14621), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(161)));
             this.chkDuration.ForeColor = System.Drawing.Color.DarkBlue;
             this.chkDuration.Location = new System.Drawing.Point(5, 199);
-            this.chkDuration.Name = StringTable.GetString(85524);
+            this.chkDuration.Name = StringTable.Get(85524);
             this.chkDuration.Size = new System.Drawing.Size(93, 20);
             this.chkDuration.TabIndex = 4;
-            this.chkDuration.Text = StringTable.GetString(85547);
+            this.chkDuration.Text = StringTable.Get(85547);
             this.chkDuration.UseVisualStyleBackColor = true;
             // 
             // nudStayDuration
             // 
             this.nudStayDuration.DecimalPlaces = 1;
-            this.nudStayDuration.Font = new System.Drawing.Font(StringTable.GetString(14621), 9.75F);
+            this.nudStayDuration.Font = new System.Drawing.Font(StringTable.Get(14621), 9.75F);
             this.nudStayDuration.Location = new System.Drawing.Point(94, 197);
             this.nudStayDuration.Maximum = new decimal(new int[] {
             1316134912,
@@ -363,7 +363,7 @@ namespace ConvertImagesToVideo4dots
             0,
             0,
             65536});
-            this.nudStayDuration.Name = StringTable.GetString(53919);
+            this.nudStayDuration.Name = StringTable.Get(53919);
             this.nudStayDuration.Size = new System.Drawing.Size(53, 22);
             this.nudStayDuration.TabIndex = 5;
             this.nudStayDuration.Value = new decimal(new int[] {
@@ -376,42 +376,42 @@ namespace ConvertImagesToVideo4dots
             // 
             this.lblSeconds.AutoSize = true;
             this.lblSeconds.BackColor = System.Drawing.Color.Transparent;
-            this.lblSeconds.Font = new System.Drawing.Font(StringTable.GetString(14621), 9.75F, System.Drawing.FontStyle.Bold);
+            this.lblSeconds.Font = new System.Drawing.Font(StringTable.Get(14621), 9.75F, System.Drawing.FontStyle.Bold);
             this.lblSeconds.ForeColor = System.Drawing.Color.DarkBlue;
             this.lblSeconds.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.lblSeconds.Location = new System.Drawing.Point(149, 200);
-            this.lblSeconds.Name = StringTable.GetString(14372);
+            this.lblSeconds.Name = StringTable.Get(14372);
             this.lblSeconds.Size = new System.Drawing.Size(41, 16);
             this.lblSeconds.TabIndex = 63;
-            this.lblSeconds.Text = StringTable.GetString(85568);
+            this.lblSeconds.Text = StringTable.Get(85568);
             this.lblSeconds.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ucVideoImage_MouseDown);
             // 
             // chkImageTransition
             // 
             this.chkImageTransition.AutoSize = true;
-            this.chkImageTransition.Font = new System.Drawing.Font(StringTable.GetString(14621), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(161)));
+            this.chkImageTransition.Font = new System.Drawing.Font(StringTable.Get(14621), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(161)));
             this.chkImageTransition.ForeColor = System.Drawing.Color.DarkBlue;
             this.chkImageTransition.Location = new System.Drawing.Point(8, 225);
-            this.chkImageTransition.Name = StringTable.GetString(85577);
+            this.chkImageTransition.Name = StringTable.Get(85577);
             this.chkImageTransition.Size = new System.Drawing.Size(151, 20);
             this.chkImageTransition.TabIndex = 6;
-            this.chkImageTransition.Text = StringTable.GetString(85614);
+            this.chkImageTransition.Text = StringTable.Get(85614);
             this.chkImageTransition.UseVisualStyleBackColor = true;
             // 
             // cmbImageTransition
             // 
             this.cmbImageTransition.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbImageTransition.Font = new System.Drawing.Font(StringTable.GetString(14621), 9.75F);
+            this.cmbImageTransition.Font = new System.Drawing.Font(StringTable.Get(14621), 9.75F);
             this.cmbImageTransition.FormattingEnabled = true;
             this.cmbImageTransition.Location = new System.Drawing.Point(8, 251);
-            this.cmbImageTransition.Name = StringTable.GetString(53950);
+            this.cmbImageTransition.Name = StringTable.Get(53950);
             this.cmbImageTransition.Size = new System.Drawing.Size(167, 24);
             this.cmbImageTransition.TabIndex = 7;
             // 
             // txtFilepath
             // 
             this.txtFilepath.Location = new System.Drawing.Point(5, 151);
-            this.txtFilepath.Name = StringTable.GetString(85651);
+            this.txtFilepath.Name = StringTable.Get(85651);
             this.txtFilepath.ReadOnly = true;
             this.txtFilepath.Size = new System.Drawing.Size(154, 20);
             this.txtFilepath.TabIndex = 0;
@@ -419,10 +419,10 @@ namespace ConvertImagesToVideo4dots
             // btnBrowse
             // 
             this.btnBrowse.Location = new System.Drawing.Point(163, 150);
-            this.btnBrowse.Name = StringTable.GetString(54715);
+            this.btnBrowse.Name = StringTable.Get(54715);
             this.btnBrowse.Size = new System.Drawing.Size(27, 22);
             this.btnBrowse.TabIndex = 1;
-            this.btnBrowse.Text = StringTable.GetString(18931);
+            this.btnBrowse.Text = StringTable.Get(18931);
             this.btnBrowse.UseVisualStyleBackColor = true;
             this.btnBrowse.Click += new System.EventHandler(this.btnBrowse_Click);
             // 
@@ -430,14 +430,14 @@ namespace ConvertImagesToVideo4dots
             // 
             this.lblNumber.AutoSize = true;
             this.lblNumber.BackColor = System.Drawing.Color.Transparent;
-            this.lblNumber.Font = new System.Drawing.Font(StringTable.GetString(14621), 9.75F, System.Drawing.FontStyle.Bold);
+            this.lblNumber.Font = new System.Drawing.Font(StringTable.Get(14621), 9.75F, System.Drawing.FontStyle.Bold);
             this.lblNumber.ForeColor = System.Drawing.Color.DarkBlue;
             this.lblNumber.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.lblNumber.Location = new System.Drawing.Point(10, 4);
-            this.lblNumber.Name = StringTable.GetString(85674);
+            this.lblNumber.Name = StringTable.Get(85674);
             this.lblNumber.Size = new System.Drawing.Size(40, 16);
             this.lblNumber.TabIndex = 75;
-            this.lblNumber.Text = StringTable.GetString(85693);
+            this.lblNumber.Text = StringTable.Get(85693);
             // 
             // btnAudio
             // 
@@ -445,10 +445,10 @@ namespace ConvertImagesToVideo4dots
             this.btnAudio.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.btnAudio.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.btnAudio.Location = new System.Drawing.Point(97, 173);
-            this.btnAudio.Name = StringTable.GetString(85702);
+            this.btnAudio.Name = StringTable.Get(85702);
             this.btnAudio.Size = new System.Drawing.Size(90, 20);
             this.btnAudio.TabIndex = 3;
-            this.btnAudio.Text = StringTable.GetString(85719);
+            this.btnAudio.Text = StringTable.Get(85719);
             this.btnAudio.UseVisualStyleBackColor = true;
             this.btnAudio.Click += new System.EventHandler(this.btnAudio_Click);
             // 
@@ -458,10 +458,10 @@ namespace ConvertImagesToVideo4dots
             this.btnEdit.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.btnEdit.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.btnEdit.Location = new System.Drawing.Point(4, 173);
-            this.btnEdit.Name = StringTable.GetString(85732);
+            this.btnEdit.Name = StringTable.Get(85732);
             this.btnEdit.Size = new System.Drawing.Size(90, 20);
             this.btnEdit.TabIndex = 2;
-            this.btnEdit.Text = StringTable.GetString(42287);
+            this.btnEdit.Text = StringTable.Get(42287);
             this.btnEdit.UseVisualStyleBackColor = true;
             this.btnEdit.Click += new System.EventHandler(this.btnEdit_Click);
             // 
@@ -469,7 +469,7 @@ namespace ConvertImagesToVideo4dots
             // 
             this.picSlide.ContextMenuStrip = this.cmsPhoto;
             this.picSlide.Location = new System.Drawing.Point(5, 23);
-            this.picSlide.Name = StringTable.GetString(85747);
+            this.picSlide.Name = StringTable.Get(85747);
             this.picSlide.Size = new System.Drawing.Size(186, 124);
             this.picSlide.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.picSlide.TabIndex = 0;
@@ -491,7 +491,7 @@ namespace ConvertImagesToVideo4dots
             this.Controls.Add(this.nudStayDuration);
             this.Controls.Add(this.lblSeconds);
             this.Controls.Add(this.chkDuration);
-            this.Name = StringTable.GetString(85764);
+            this.Name = StringTable.Get(85764);
             this.Size = new System.Drawing.Size(194, 278);
             this.Click += new System.EventHandler(this.ucVideoImage_Click);
             this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ucVideoImage_MouseDown);

@@ -14,23 +14,23 @@ namespace Licensing
             Decimal value, divisor, fraction;
 
             if (text != String.Empty)
-                if (text.IndexOf(StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(15337)) > 0)
+                if (text.IndexOf(StringTable.Get(15337)) > 0)
                 {
-                    text = text.Replace(StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(15337), "");
+                    text = text.Replace(StringTable.Get(15337), "");
 
                     // Parsing uses a fixed culture, so the result does not depend on the machine's
                     // regional settings.
-                    value = Decimal.Parse(text.Replace(StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(48172), StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(54351)),
-                        new System.Globalization.CultureInfo(StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(46365)));
+                    value = Decimal.Parse(text.Replace(StringTable.Get(48172), StringTable.Get(54351)),
+                        new System.Globalization.CultureInfo(StringTable.Get(46365)));
 
                     divisor = new Decimal(100);
                     // For example, 25 becomes 25 / 100 = 0.25.
                     fraction = value / divisor;
-                    result += StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(56916)
-                        + fraction.ToString().Replace(StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(48172), StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(54351));
+                    result += StringTable.Get(56916)
+                        + fraction.ToString().Replace(StringTable.Get(48172), StringTable.Get(54351));
                 }
                 else
-                    result += StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(56916)
+                    result += StringTable.Get(56916)
                         + text;
             return result;
         }
@@ -39,16 +39,16 @@ namespace Licensing
         {
             // The replacements run in sequence, so each one sees the output of the ones before it;
             // reordering them can change the result.
-            return text.Replace(StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(46196),
-                StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(77141))
-                .Replace(StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(54348),
-                StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(77150))
-                .Replace(StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(48169),
-                StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(77157))
-                .Replace(StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(69851),
-                StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(77166))
-                .Replace(StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(70760),
-                StringTable.c30d2bd0a23b9af3aeec09ddfbd8aa92b(77175));
+            return text.Replace(StringTable.Get(46196),
+                StringTable.Get(77141))
+                .Replace(StringTable.Get(54348),
+                StringTable.Get(77150))
+                .Replace(StringTable.Get(48169),
+                StringTable.Get(77157))
+                .Replace(StringTable.Get(69851),
+                StringTable.Get(77166))
+                .Replace(StringTable.Get(70760),
+                StringTable.Get(77175));
         }
 
         public ConversionOptions GetSlideOverride(int slideNumber)

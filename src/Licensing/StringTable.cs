@@ -10,15 +10,5 @@ namespace Licensing
         {
             return "s" + id;
         }
-
-        public static string GetString(int id)
-        {
-            return Get(id);
-        }
-
-        public static string c30d2bd0a23b9af3aeec09ddfbd8aa92b(int id)
-        {
-            return Get(id);
-        }
     }
 }
