@@ -5,7 +5,7 @@ namespace ConvertImagesToVideo4dots
 {
     /// <summary>
     /// Filters that change the bitmap they are given. The kernel ones go through
-    /// ExtBitmap5.Convolve; the displacement ones (RandomJitter to Water) move each pixel's source
+    /// Convolution.Convolve; the displacement ones (RandomJitter to Water) move each pixel's source
     /// position, and bSmoothing mixes the four source pixels around that position instead of taking
     /// the nearest one.
     /// </summary>
@@ -62,11 +62,11 @@ namespace ConvertImagesToVideo4dots
         // Where the difference edge exceeds nThreshold, the pixel is raised to the edge strength.
         public static bool EdgeEnhance(Bitmap b, byte nThreshold)
         {
-            byte[] px = ExtBitmap5.GetPixels(b);
-            byte[] edge = ExtBitmap5.MaxResponse(px, b.Width, b.Height, OppositePairs(), 1);
+            byte[] px = Convolution.GetPixels(b);
+            byte[] edge = Convolution.MaxResponse(px, b.Width, b.Height, OppositePairs(), 1);
             for (int i = 0; i < px.Length; i++)
                 if (i % 4 != 3 && edge[i] > nThreshold) px[i] = Math.Max(px[i], edge[i]);
-            ExtBitmap5.SetPixels(b, px);
+            Convolution.SetPixels(b, px);
             return true;
         }
 
@@ -115,7 +115,7 @@ namespace ConvertImagesToVideo4dots
         public static bool Pixelate(Bitmap b, short pixel, bool bGrid)
         {
             int w = b.Width, h = b.Height;
-            byte[] px = ExtBitmap5.GetPixels(b);
+            byte[] px = Convolution.GetPixels(b);
             for (int by = 0; by < h; by += pixel)
             {
                 for (int bx = 0; bx < w; bx += pixel)
@@ -131,25 +131,25 @@ namespace ConvertImagesToVideo4dots
                                 px[(y * w + x) * 4 + c] = (byte)(bGrid && (x == bx || y == by) ? 0 : sum[c] / count);
                 }
             }
-            ExtBitmap5.SetPixels(b, px);
+            Convolution.SetPixels(b, px);
             return true;
         }
 
         private static bool Kernel(Bitmap b, double[,] m, double factor, double bias)
         {
-            byte[] px = ExtBitmap5.GetPixels(b);
-            ExtBitmap5.SetPixels(b, ExtBitmap5.ToBytes(ExtBitmap5.Convolve(px, b.Width, b.Height, m, factor, bias), px));
+            byte[] px = Convolution.GetPixels(b);
+            Convolution.SetPixels(b, Convolution.ToBytes(Convolution.Convolve(px, b.Width, b.Height, m, factor, bias), px));
             return true;
         }
 
         // The strongest absolute response of the kernels; values below nThreshold become 0.
         private static bool Strongest(Bitmap b, byte nThreshold, params double[][,] kernels)
         {
-            byte[] px = ExtBitmap5.GetPixels(b);
-            byte[] edge = ExtBitmap5.MaxResponse(px, b.Width, b.Height, kernels, 1);
+            byte[] px = Convolution.GetPixels(b);
+            byte[] edge = Convolution.MaxResponse(px, b.Width, b.Height, kernels, 1);
             for (int i = 0; i < edge.Length; i++)
                 if (i % 4 != 3 && edge[i] < nThreshold) edge[i] = 0;
-            ExtBitmap5.SetPixels(b, edge);
+            Convolution.SetPixels(b, edge);
             return true;
         }
 
@@ -183,7 +183,7 @@ namespace ConvertImagesToVideo4dots
         private static bool Displace(Bitmap b, bool smoothing, Source source)
         {
             int w = b.Width, h = b.Height;
-            byte[] px = ExtBitmap5.GetPixels(b);
+            byte[] px = Convolution.GetPixels(b);
             byte[] result = new byte[px.Length];
             for (int y = 0; y < h; y++)
             {
@@ -203,11 +203,11 @@ namespace ConvertImagesToVideo4dots
                     {
                         double top = px[(y0 * w + x0) * 4 + c] * (1 - fx) + px[(y0 * w + x1) * 4 + c] * fx;
                         double bottom = px[(y1 * w + x0) * 4 + c] * (1 - fx) + px[(y1 * w + x1) * 4 + c] * fx;
-                        result[o + c] = ExtBitmap5.ToByte(top * (1 - fy) + bottom * fy);
+                        result[o + c] = Convolution.ToByte(top * (1 - fy) + bottom * fy);
                     }
                 }
             }
-            ExtBitmap5.SetPixels(b, result);
+            Convolution.SetPixels(b, result);
             return true;
         }
     }

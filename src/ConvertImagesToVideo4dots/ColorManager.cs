@@ -92,10 +92,10 @@ namespace ConvertImagesToVideo4dots
             return ToBitmap(px, bmp.Width, bmp.Height);
         }
 
-        // The pixels as ARGB values: ExtBitmap5's bytes (blue, green, red, alpha) read as ints.
+        // The pixels as ARGB values: Convolution's bytes (blue, green, red, alpha) read as ints.
         private static int[] ReadPixels(Bitmap bmp)
         {
-            byte[] bytes = ExtBitmap5.GetPixels(bmp);
+            byte[] bytes = Convolution.GetPixels(bmp);
             int[] px = new int[bytes.Length / 4];
             Buffer.BlockCopy(bytes, 0, px, 0, bytes.Length);
             return px;
@@ -105,7 +105,7 @@ namespace ConvertImagesToVideo4dots
         {
             byte[] bytes = new byte[px.Length * 4];
             Buffer.BlockCopy(px, 0, bytes, 0, bytes.Length);
-            return ExtBitmap5.ToBitmap(bytes, w, h);
+            return Convolution.ToBitmap(bytes, w, h);
         }
     }
 }

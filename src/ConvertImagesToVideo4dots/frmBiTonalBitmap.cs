@@ -14,13 +14,13 @@ namespace ConvertImagesToVideo4dots
         protected override Bitmap Apply(Bitmap bmp)
         {
             int threshold = trcThreshold.Value;
-            byte[] p = ExtBitmap5.GetPixels(bmp);
+            byte[] p = Convolution.GetPixels(bmp);
             for (int i = 0; i < p.Length; i += 4)
             {
                 byte tone = (byte)((p[i] * 114 + p[i + 1] * 587 + p[i + 2] * 299) / 1000 > threshold ? 255 : 0);
                 p[i] = p[i + 1] = p[i + 2] = tone;
             }
-            return ExtBitmap5.ToBitmap(p, bmp.Width, bmp.Height);
+            return Convolution.ToBitmap(p, bmp.Width, bmp.Height);
         }
     }
 }

@@ -18,7 +18,7 @@ namespace ConvertImagesToVideo4dots
         {
             int threshold = trcThreshold.Value, w = bmp.Width, h = bmp.Height;
             int[] dx = { -1, 0, 1, 1, 1, 0, -1, -1 }, dy = { -1, -1, -1, 0, 1, 1, 1, 0 };
-            byte[] p = ExtBitmap5.GetPixels(bmp);
+            byte[] p = Convolution.GetPixels(bmp);
             int[] gray = new int[w * h];
             for (int i = 0; i < gray.Length; i++) gray[i] = (p[i * 4] * 114 + p[i * 4 + 1] * 587 + p[i * 4 + 2] * 299) / 1000;
             byte[] edges = new byte[p.Length];
@@ -42,7 +42,7 @@ namespace ConvertImagesToVideo4dots
                         edges[(y * w + x) * 4] = edges[(y * w + x) * 4 + 1] = edges[(y * w + x) * 4 + 2] = 255;
                 }
             for (int i = 3; i < p.Length; i += 4) edges[i] = p[i];
-            return ExtBitmap5.ToBitmap(edges, w, h);
+            return Convolution.ToBitmap(edges, w, h);
         }
     }
 }

@@ -58,17 +58,17 @@ namespace ConvertImagesToVideo4dots
             Bitmap newBitmap = null;
             // Items are enum values added in Load, so ToString yields the member name and parses
             // back. A selection must exist, which Load sets.
-            ExtBitmap19.EdgeFilterType edgeFilterType = (ExtBitmap19.EdgeFilterType)Enum.Parse
-                (typeof(ExtBitmap19.EdgeFilterType), cmbFilterType.SelectedItem.ToString());
-            ExtBitmap19.DerivativeLevel derivativeLevel = (rdFirstDerivative.Checked
-                ? ExtBitmap19.DerivativeLevel.FirstDerivative : ExtBitmap19.DerivativeLevel.SecondDerivative);
+            GradientEdgeFilters.EdgeFilterType edgeFilterType = (GradientEdgeFilters.EdgeFilterType)Enum.Parse
+                (typeof(GradientEdgeFilters.EdgeFilterType), cmbFilterType.SelectedItem.ToString());
+            GradientEdgeFilters.DerivativeLevel derivativeLevel = (rdFirstDerivative.Checked
+                ? GradientEdgeFilters.DerivativeLevel.FirstDerivative : GradientEdgeFilters.DerivativeLevel.SecondDerivative);
 
             // Strength sliders run 0 to 300 and become factors 0 to 3.0, so 150 gives 1.5.
             // Threshold tops out at 200, so the byte cast keeps it whole.
-            if (edgeFilterType == ExtBitmap19.EdgeFilterType.None)
+            if (edgeFilterType == GradientEdgeFilters.EdgeFilterType.None)
                 newBitmap = (Bitmap)bmp.Clone();
             else
-                newBitmap = ExtBitmap19.GradientBasedEdgeDetectionFilter
+                newBitmap = GradientEdgeFilters.GradientBasedEdgeDetectionFilter
                     (bmp, edgeFilterType, derivativeLevel, trcRedValue.Value / 100f, 
                     trcGreenValue.Value / 100f, trcBlueValue.Value / 100f,
                     (byte)trcThreshold.Value);
@@ -83,11 +83,11 @@ namespace ConvertImagesToVideo4dots
 
         private void frmGradientBasedEdgeDetection_Load(object sender, EventArgs e)
         {
-            cmbFilterType.Items.Add(ExtBitmap19.EdgeFilterType.None);
-            cmbFilterType.Items.Add(ExtBitmap19.EdgeFilterType.EdgeDetectMono);
-            cmbFilterType.Items.Add(ExtBitmap19.EdgeFilterType.EdgeDetectGradient);
-            cmbFilterType.Items.Add(ExtBitmap19.EdgeFilterType.Sharpen);
-            cmbFilterType.Items.Add(ExtBitmap19.EdgeFilterType.SharpenGradient);
+            cmbFilterType.Items.Add(GradientEdgeFilters.EdgeFilterType.None);
+            cmbFilterType.Items.Add(GradientEdgeFilters.EdgeFilterType.EdgeDetectMono);
+            cmbFilterType.Items.Add(GradientEdgeFilters.EdgeFilterType.EdgeDetectGradient);
+            cmbFilterType.Items.Add(GradientEdgeFilters.EdgeFilterType.Sharpen);
+            cmbFilterType.Items.Add(GradientEdgeFilters.EdgeFilterType.SharpenGradient);
             // Index 1 is EdgeDetectMono, following the Add order above.
             cmbFilterType.SelectedIndex = 1;
         }

@@ -56,7 +56,7 @@ namespace ConvertImagesToVideo4dots {
           // The filters that return a new bitmap leave this copy behind; it is disposed after them.
           Bitmap filterInput = idRenamed;
 
-          // BitmapFilter calls change idRenamed in place. The ExtBitmap and ColorSpace calls
+          // BitmapFilter calls change idRenamed in place. The other filter classes and ColorSpace
           // return a new bitmap that replaces the reference. A name matching no branch, including
           // the dialog items handled after the loop, leaves the copy unchanged.
           if (MenuName == (string)"smoothToolStripMenuItem") BitmapFilter.Smooth(idRenamed, 1);
@@ -85,115 +85,115 @@ namespace ConvertImagesToVideo4dots {
             // ConvolutionFilter returns a new bitmap, and every branch of this shape follows the
             // same pattern with a different kernel type.
             var filter = new Blur3x3Filter();
-            idRenamed = ExtBitmap5.ConvolutionFilter<Blur3x3Filter>(idRenamed, filter);
+            idRenamed = Convolution.ConvolutionFilter<Blur3x3Filter>(idRenamed, filter);
           }
           else if (MenuName == (string)"averageToolStripMenuItem1") {
             var filter = new Blur5x5Filter();
-            idRenamed = ExtBitmap5.ConvolutionFilter<Blur5x5Filter>(idRenamed, filter);
+            idRenamed = Convolution.ConvolutionFilter<Blur5x5Filter>(idRenamed, filter);
           }
           else if (MenuName == (string)"gaussian13x3ToolStripMenuItem") {
             var filter = new Gaussian3x3BlurFilter();
-            idRenamed = ExtBitmap5.ConvolutionFilter<Gaussian3x3BlurFilter>(idRenamed, filter);
+            idRenamed = Convolution.ConvolutionFilter<Gaussian3x3BlurFilter>(idRenamed, filter);
           }
           else if (MenuName == (string)"gaussian5x5ToolStripMenuItem") {
             var filter = new Gaussian5x5BlurFilter();
-            idRenamed = ExtBitmap5.ConvolutionFilter<Gaussian5x5BlurFilter>(idRenamed, filter);
+            idRenamed = Convolution.ConvolutionFilter<Gaussian5x5BlurFilter>(idRenamed, filter);
           }
           else if (MenuName == (string)"softenToolStripMenuItem") {
             var filter = new SoftenFilter();
-            idRenamed = ExtBitmap5.ConvolutionFilter<SoftenFilter>(idRenamed, filter);
+            idRenamed = Convolution.ConvolutionFilter<SoftenFilter>(idRenamed, filter);
           }
           else if (MenuName == (string)"motionBlurToolStripMenuItem") {
             var filter = new MotionBlurFilter();
-            idRenamed = ExtBitmap5.ConvolutionFilter<MotionBlurFilter>(idRenamed, filter);
+            idRenamed = Convolution.ConvolutionFilter<MotionBlurFilter>(idRenamed, filter);
           }
           else if (MenuName == (string)"diagonalLeftToRightToolStripMenuItem") {
             var filter = new MotionBlurLeftToRightFilter();
-            idRenamed = ExtBitmap5.ConvolutionFilter<MotionBlurLeftToRightFilter>(idRenamed, filter);
+            idRenamed = Convolution.ConvolutionFilter<MotionBlurLeftToRightFilter>(idRenamed, filter);
           }
           else if (MenuName == (string)"diagonalRightToLeftToolStripMenuItem") {
             var filter = new MotionBlurRightToLeftFilter();
-            idRenamed = ExtBitmap5.ConvolutionFilter<MotionBlurRightToLeftFilter>(idRenamed, filter);
+            idRenamed = Convolution.ConvolutionFilter<MotionBlurRightToLeftFilter>(idRenamed, filter);
           }
           else if (MenuName == (string)"sharpenToolStripMenuItem") {
             var filter = new SharpenFilter();
-            idRenamed = ExtBitmap5.ConvolutionFilter<SharpenFilter>(idRenamed, filter);
+            idRenamed = Convolution.ConvolutionFilter<SharpenFilter>(idRenamed, filter);
           }
           else if (MenuName == (string)"defaultToolStripMenuItem") {
             var filter = new Sharpen3x3Filter();
-            idRenamed = ExtBitmap5.ConvolutionFilter<Sharpen3x3Filter>(idRenamed, filter);
+            idRenamed = Convolution.ConvolutionFilter<Sharpen3x3Filter>(idRenamed, filter);
           }
           else if (MenuName == (string)"factor3ToolStripMenuItem") {
             var filter = new Sharpen3x3FactorFilter();
-            idRenamed = ExtBitmap5.ConvolutionFilter<Sharpen3x3FactorFilter>(idRenamed, filter);
+            idRenamed = Convolution.ConvolutionFilter<Sharpen3x3FactorFilter>(idRenamed, filter);
           }
           else if (MenuName == (string)"sharpen5x5ToolStripMenuItem") {
             var filter = new Sharpen5x5Filter();
-            idRenamed = ExtBitmap5.ConvolutionFilter<Sharpen5x5Filter>(idRenamed, filter);
+            idRenamed = Convolution.ConvolutionFilter<Sharpen5x5Filter>(idRenamed, filter);
           }
           else if (MenuName == (string)"intenseSharpenToolStripMenuItem") {
             var filter = new IntenseSharpenFilter();
-            idRenamed = ExtBitmap5.ConvolutionFilter<IntenseSharpenFilter>(idRenamed, filter);
+            idRenamed = Convolution.ConvolutionFilter<IntenseSharpenFilter>(idRenamed, filter);
           }
           else if (MenuName == (string)"diagonalLeftToolStripMenuItem") {
             var filter = new EmbossFilter();
-            idRenamed = ExtBitmap5.ConvolutionFilter<EmbossFilter>(idRenamed, filter);
+            idRenamed = Convolution.ConvolutionFilter<EmbossFilter>(idRenamed, filter);
           }
           else if (MenuName == (string)"default45ToolStripMenuItem") {
             var filter = new Emboss45DegreeFilter();
-            idRenamed = ExtBitmap5.ConvolutionFilter<Emboss45DegreeFilter>(idRenamed, filter);
+            idRenamed = Convolution.ConvolutionFilter<Emboss45DegreeFilter>(idRenamed, filter);
           }
           else if (MenuName == (string)"diagonalLeftToRight45ToolStripMenuItem") {
             var filter = new EmbossTopLeftBottomRightFilter();
-            idRenamed = ExtBitmap5.ConvolutionFilter<EmbossTopLeftBottomRightFilter>(idRenamed, filter);
+            idRenamed = Convolution.ConvolutionFilter<EmbossTopLeftBottomRightFilter>(idRenamed, filter);
           }
           else if (MenuName == (string)"intenseToolStripMenuItem") {
             var filter = new IntenseEmbossFilter();
-            idRenamed = ExtBitmap5.ConvolutionFilter<IntenseEmbossFilter>(idRenamed, filter);
+            idRenamed = Convolution.ConvolutionFilter<IntenseEmbossFilter>(idRenamed, filter);
           }
           //Group3=Noise Removal
-          else if (MenuName == (string)"mean115x5ToolStripMenuItem") idRenamed = ExtBitmap3.MedianFilter(idRenamed, 11);
-          else if (MenuName == (string)"mean135x5ToolStripMenuItem") idRenamed = ExtBitmap3.MedianFilter(idRenamed, 13);
-          else if (MenuName == (string)"median33ToolStripMenuItem") idRenamed = ExtBitmap3.MedianFilter(idRenamed, 3);
-          else if (MenuName == (string)"median55ToolStripMenuItem") idRenamed = ExtBitmap3.MedianFilter(idRenamed, 5);
-          else if (MenuName == (string)"median77ToolStripMenuItem") idRenamed = ExtBitmap3.MedianFilter(idRenamed, 7);
-          else if (MenuName == (string)"median99ToolStripMenuItem") idRenamed = ExtBitmap3.MedianFilter(idRenamed, 9);
-          else if (MenuName == (string)"motionBlur5x5ToolStripMenuItem") idRenamed = ExtBitmap17.ImageBlurFilter(idRenamed, ExtBitmap17.BlurType.MotionBlur5x5);
-          else if (MenuName == (string)"at135DegreesToolStripMenuItem") idRenamed = ExtBitmap17.ImageBlurFilter(idRenamed, ExtBitmap17.BlurType.MotionBlur5x5At135Degrees);
-          else if (MenuName == (string)"at45DegreesToolStripMenuItem") idRenamed = ExtBitmap17.ImageBlurFilter(idRenamed, ExtBitmap17.BlurType.MotionBlur5x5At45Degrees);
-          else if (MenuName == (string)"motionBlur7x7ToolStripMenuItem") idRenamed = ExtBitmap17.ImageBlurFilter(idRenamed, ExtBitmap17.BlurType.MotionBlur7x7);
-          else if (MenuName == (string)"at45DegreesToolStripMenuItem1") idRenamed = ExtBitmap17.ImageBlurFilter(idRenamed, ExtBitmap17.BlurType.MotionBlur7x7At45Degrees);
-          else if (MenuName == (string)"motionBlur9x9ToolStripMenuItem") idRenamed = ExtBitmap17.ImageBlurFilter(idRenamed, ExtBitmap17.BlurType.MotionBlur9x9);
-          else if (MenuName == (string)"at135DegreesToolStripMenuItem2") idRenamed = ExtBitmap17.ImageBlurFilter(idRenamed, ExtBitmap17.BlurType.MotionBlur9x9At135Degrees);
-          else if (MenuName == (string)"at45DegreesToolStripMenuItem2") idRenamed = ExtBitmap17.ImageBlurFilter(idRenamed, ExtBitmap17.BlurType.MotionBlur9x9At45Degrees);
-          else if (MenuName == (string)"mean3x3ToolStripMenuItem") idRenamed = ExtBitmap17.ImageBlurFilter(idRenamed, ExtBitmap17.BlurType.Mean3x3);
-          else if (MenuName == (string)"mean5x5ToolStripMenuItem") idRenamed = ExtBitmap17.ImageBlurFilter(idRenamed, ExtBitmap17.BlurType.Mean5x5);
-          else if (MenuName == (string)"mean7x7ToolStripMenuItem") idRenamed = ExtBitmap17.ImageBlurFilter(idRenamed, ExtBitmap17.BlurType.Mean7x7);
-          else if (MenuName == (string)"mean9x9ToolStripMenuItem") idRenamed = ExtBitmap17.ImageBlurFilter(idRenamed, ExtBitmap17.BlurType.Mean9x9);
-          else if (MenuName == (string)"laplacian3x3ToolStripMenuItem") idRenamed = ExtBitmap14.Laplacian3x3Filter(idRenamed, true);
-          else if (MenuName == (string)"laplacian3x3ofGaussian3x3FilteredImageToolStripMenuItem") idRenamed = ExtBitmap14.Laplacian3x3OfGaussian3x3Filter(idRenamed);
-          else if (MenuName == (string)"laplacian3x3ofGaussian5x5FilteredImageToolStripMenuItem") idRenamed = ExtBitmap14.Laplacian3x3OfGaussian5x5Filter1(idRenamed);
-          else if (MenuName == (string)"otherWayAroundToolStripMenuItem") idRenamed = ExtBitmap14.Laplacian3x3OfGaussian5x5Filter2(idRenamed);
-          else if (MenuName == (string)"laplacian3x3ToolStripMenuItem1") idRenamed = ExtBitmap14.Laplacian3x3Filter(idRenamed, false);
-          else if (MenuName == (string)"laplacian5x5ToolStripMenuItem") idRenamed = ExtBitmap14.Laplacian5x5Filter(idRenamed, true);
-          else if (MenuName == (string)"laplacian5x5OfGaussian3x3FilteredImageToolStripMenuItem") idRenamed = ExtBitmap14.Laplacian5x5OfGaussian3x3Filter(idRenamed);
-          else if (MenuName == (string)"laplacian5x5OfGaussian5x5FilteredImageToolStripMenuItem") idRenamed = ExtBitmap14.Laplacian5x5OfGaussian5x5Filter1(idRenamed);
-          else if (MenuName == (string)"otherWayAroundToolStripMenuItem1") idRenamed = ExtBitmap14.Laplacian5x5OfGaussian5x5Filter2(idRenamed);
-          else if (MenuName == (string)"laplacian5x5ToolStripMenuItem1") idRenamed = ExtBitmap14.Laplacian5x5Filter(idRenamed, false);
-          else if (MenuName == (string)"laplacianOfGaussianToolStripMenuItem") idRenamed = ExtBitmap14.LaplacianOfGaussianFilter(idRenamed);
-          else if (MenuName == (string)"omnidirectionToolStripMenuItem") idRenamed = ExtBitmap14.Sobel3x3Filter(idRenamed, true);
-          else if (MenuName == (string)"directTransversalToolStripMenuItem") idRenamed = ExtBitmap14.Sobel3x3Filter(idRenamed, false);
-          else if (MenuName == (string)"omnidirectionToolStripMenuItem1") idRenamed = ExtBitmap14.KirschFilter(idRenamed, true);
-          else if (MenuName == (string)"directTransversalToolStripMenuItem1") idRenamed = ExtBitmap14.KirschFilter(idRenamed, false);
-          else if (MenuName == (string)"omnidirectionToolStripMenuItem2") idRenamed = ExtBitmap14.PrewittFilter(idRenamed, true);
-          else if (MenuName == (string)"directTransversalToolStripMenuItem2") idRenamed = ExtBitmap14.PrewittFilter(idRenamed, false);
+          else if (MenuName == (string)"mean115x5ToolStripMenuItem") idRenamed = MedianFilters.MedianFilter(idRenamed, 11);
+          else if (MenuName == (string)"mean135x5ToolStripMenuItem") idRenamed = MedianFilters.MedianFilter(idRenamed, 13);
+          else if (MenuName == (string)"median33ToolStripMenuItem") idRenamed = MedianFilters.MedianFilter(idRenamed, 3);
+          else if (MenuName == (string)"median55ToolStripMenuItem") idRenamed = MedianFilters.MedianFilter(idRenamed, 5);
+          else if (MenuName == (string)"median77ToolStripMenuItem") idRenamed = MedianFilters.MedianFilter(idRenamed, 7);
+          else if (MenuName == (string)"median99ToolStripMenuItem") idRenamed = MedianFilters.MedianFilter(idRenamed, 9);
+          else if (MenuName == (string)"motionBlur5x5ToolStripMenuItem") idRenamed = BlurFilters.ImageBlurFilter(idRenamed, BlurFilters.BlurType.MotionBlur5x5);
+          else if (MenuName == (string)"at135DegreesToolStripMenuItem") idRenamed = BlurFilters.ImageBlurFilter(idRenamed, BlurFilters.BlurType.MotionBlur5x5At135Degrees);
+          else if (MenuName == (string)"at45DegreesToolStripMenuItem") idRenamed = BlurFilters.ImageBlurFilter(idRenamed, BlurFilters.BlurType.MotionBlur5x5At45Degrees);
+          else if (MenuName == (string)"motionBlur7x7ToolStripMenuItem") idRenamed = BlurFilters.ImageBlurFilter(idRenamed, BlurFilters.BlurType.MotionBlur7x7);
+          else if (MenuName == (string)"at45DegreesToolStripMenuItem1") idRenamed = BlurFilters.ImageBlurFilter(idRenamed, BlurFilters.BlurType.MotionBlur7x7At45Degrees);
+          else if (MenuName == (string)"motionBlur9x9ToolStripMenuItem") idRenamed = BlurFilters.ImageBlurFilter(idRenamed, BlurFilters.BlurType.MotionBlur9x9);
+          else if (MenuName == (string)"at135DegreesToolStripMenuItem2") idRenamed = BlurFilters.ImageBlurFilter(idRenamed, BlurFilters.BlurType.MotionBlur9x9At135Degrees);
+          else if (MenuName == (string)"at45DegreesToolStripMenuItem2") idRenamed = BlurFilters.ImageBlurFilter(idRenamed, BlurFilters.BlurType.MotionBlur9x9At45Degrees);
+          else if (MenuName == (string)"mean3x3ToolStripMenuItem") idRenamed = BlurFilters.ImageBlurFilter(idRenamed, BlurFilters.BlurType.Mean3x3);
+          else if (MenuName == (string)"mean5x5ToolStripMenuItem") idRenamed = BlurFilters.ImageBlurFilter(idRenamed, BlurFilters.BlurType.Mean5x5);
+          else if (MenuName == (string)"mean7x7ToolStripMenuItem") idRenamed = BlurFilters.ImageBlurFilter(idRenamed, BlurFilters.BlurType.Mean7x7);
+          else if (MenuName == (string)"mean9x9ToolStripMenuItem") idRenamed = BlurFilters.ImageBlurFilter(idRenamed, BlurFilters.BlurType.Mean9x9);
+          else if (MenuName == (string)"laplacian3x3ToolStripMenuItem") idRenamed = EdgeDetectionFilters.Laplacian3x3Filter(idRenamed, true);
+          else if (MenuName == (string)"laplacian3x3ofGaussian3x3FilteredImageToolStripMenuItem") idRenamed = EdgeDetectionFilters.Laplacian3x3OfGaussian3x3Filter(idRenamed);
+          else if (MenuName == (string)"laplacian3x3ofGaussian5x5FilteredImageToolStripMenuItem") idRenamed = EdgeDetectionFilters.Laplacian3x3OfGaussian5x5Filter1(idRenamed);
+          else if (MenuName == (string)"otherWayAroundToolStripMenuItem") idRenamed = EdgeDetectionFilters.Laplacian3x3OfGaussian5x5Filter2(idRenamed);
+          else if (MenuName == (string)"laplacian3x3ToolStripMenuItem1") idRenamed = EdgeDetectionFilters.Laplacian3x3Filter(idRenamed, false);
+          else if (MenuName == (string)"laplacian5x5ToolStripMenuItem") idRenamed = EdgeDetectionFilters.Laplacian5x5Filter(idRenamed, true);
+          else if (MenuName == (string)"laplacian5x5OfGaussian3x3FilteredImageToolStripMenuItem") idRenamed = EdgeDetectionFilters.Laplacian5x5OfGaussian3x3Filter(idRenamed);
+          else if (MenuName == (string)"laplacian5x5OfGaussian5x5FilteredImageToolStripMenuItem") idRenamed = EdgeDetectionFilters.Laplacian5x5OfGaussian5x5Filter1(idRenamed);
+          else if (MenuName == (string)"otherWayAroundToolStripMenuItem1") idRenamed = EdgeDetectionFilters.Laplacian5x5OfGaussian5x5Filter2(idRenamed);
+          else if (MenuName == (string)"laplacian5x5ToolStripMenuItem1") idRenamed = EdgeDetectionFilters.Laplacian5x5Filter(idRenamed, false);
+          else if (MenuName == (string)"laplacianOfGaussianToolStripMenuItem") idRenamed = EdgeDetectionFilters.LaplacianOfGaussianFilter(idRenamed);
+          else if (MenuName == (string)"omnidirectionToolStripMenuItem") idRenamed = EdgeDetectionFilters.Sobel3x3Filter(idRenamed, true);
+          else if (MenuName == (string)"directTransversalToolStripMenuItem") idRenamed = EdgeDetectionFilters.Sobel3x3Filter(idRenamed, false);
+          else if (MenuName == (string)"omnidirectionToolStripMenuItem1") idRenamed = EdgeDetectionFilters.KirschFilter(idRenamed, true);
+          else if (MenuName == (string)"directTransversalToolStripMenuItem1") idRenamed = EdgeDetectionFilters.KirschFilter(idRenamed, false);
+          else if (MenuName == (string)"omnidirectionToolStripMenuItem2") idRenamed = EdgeDetectionFilters.PrewittFilter(idRenamed, true);
+          else if (MenuName == (string)"directTransversalToolStripMenuItem2") idRenamed = EdgeDetectionFilters.PrewittFilter(idRenamed, false);
           else if (MenuName == (string)"eDF145degreSymmetricalStandardDeviationSpatialFilterKernelToolStripMenuItem") {
             var filter = new EdgeDetection45DegreeFilter();
-            idRenamed = ExtBitmap5.ConvolutionFilter<EdgeDetection45DegreeFilter>(idRenamed, filter);
+            idRenamed = Convolution.ConvolutionFilter<EdgeDetection45DegreeFilter>(idRenamed, filter);
           }
           else if (MenuName == (string)"eDFLeftToRightEmbossToolStripMenuItem") {
             var filter = new EdgeDetectionTopLeftBottomRightFilter();
-            idRenamed = ExtBitmap5.ConvolutionFilter<EdgeDetectionTopLeftBottomRightFilter>(idRenamed, filter);
+            idRenamed = Convolution.ConvolutionFilter<EdgeDetectionTopLeftBottomRightFilter>(idRenamed, filter);
           }
           //Group4=Image Colour Filtering
           else if (MenuName == (string)"sepiaToolStripMenuItem") idRenamed = ColorSpace.Sepia(idRenamed);
@@ -204,19 +204,19 @@ namespace ConvertImagesToVideo4dots {
             idRenamed = ColorSpace.Grayscale(idRenamed);
           }
           //Group5=8 Bit Mask Based Filtering
-          else if (MenuName == (string)"prewitt3x3x4ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Prewitt3x3x4);
-          else if (MenuName == (string)"prewitt3x3x8ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Prewitt3x3x8);
-          else if (MenuName == (string)"prewitt5x5x4ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Prewitt5x5x4);
-          else if (MenuName == (string)"sobel3x3x4ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Sobel3x3x4);
-          else if (MenuName == (string)"sobel3x3x8ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Sobel3x3x8);
-          else if (MenuName == (string)"sobel5x5x4ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Sobel5x5x4);
-          else if (MenuName == (string)"scharr3x3x4ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Scharr3x3x4);
-          else if (MenuName == (string)"scharr3x3x8ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Scharr3x3x8);
-          else if (MenuName == (string)"scharr5x5x4ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Scharr5x5x4);
-          else if (MenuName == (string)"kirsch3x3x4ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Kirsch3x3x4);
-          else if (MenuName == (string)"kirsch3x3x8ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Kirsch3x3x8);
-          else if (MenuName == (string)"isotropic3x3x4ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Isotropic3x3x4);
-          else if (MenuName == (string)"isotropic3x3x8ToolStripMenuItem") idRenamed = ExtBitmap22.CompassEdgeDetectionFilter(idRenamed, ExtBitmap22.CompassEdgeDetectionType.Isotropic3x3x8);
+          else if (MenuName == (string)"prewitt3x3x4ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Prewitt3x3x4);
+          else if (MenuName == (string)"prewitt3x3x8ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Prewitt3x3x8);
+          else if (MenuName == (string)"prewitt5x5x4ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Prewitt5x5x4);
+          else if (MenuName == (string)"sobel3x3x4ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Sobel3x3x4);
+          else if (MenuName == (string)"sobel3x3x8ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Sobel3x3x8);
+          else if (MenuName == (string)"sobel5x5x4ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Sobel5x5x4);
+          else if (MenuName == (string)"scharr3x3x4ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Scharr3x3x4);
+          else if (MenuName == (string)"scharr3x3x8ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Scharr3x3x8);
+          else if (MenuName == (string)"scharr5x5x4ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Scharr5x5x4);
+          else if (MenuName == (string)"kirsch3x3x4ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Kirsch3x3x4);
+          else if (MenuName == (string)"kirsch3x3x8ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Kirsch3x3x8);
+          else if (MenuName == (string)"isotropic3x3x4ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Isotropic3x3x4);
+          else if (MenuName == (string)"isotropic3x3x8ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Isotropic3x3x8);
           if (idRenamed != filterInput) filterInput.Dispose();
 
           // Single mode stops here. img takes a copy of the result, and idRenamed stays alive
@@ -280,12 +280,12 @@ namespace ConvertImagesToVideo4dots {
             // "Macro" passes the unfiltered clone through. Any text not listed here leaves the
             // result null, and that null is what gets passed to LoadNewImage.
             if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Macro") renamePostNormalization1 = renamePostNormalization;
-            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type1") renamePostNormalization1 = ExtBitmap21.DifferenceOfGaussians3x5Type1(renamePostNormalization, false, false,0);
-            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type2") renamePostNormalization1 = ExtBitmap21.DifferenceOfGaussians3x5Type2(renamePostNormalization, false, false, 0);
-            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type3") renamePostNormalization1 = ExtBitmap21.DifferenceOfGaussians3x5Type1(renamePostNormalization, true, true, 0);
-            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type4") renamePostNormalization1 = ExtBitmap21.DifferenceOfGaussians3x5Type2(renamePostNormalization, true, true, 0);
-            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type5") renamePostNormalization1 = ExtBitmap21.DifferenceOfGaussians3x5Type1(renamePostNormalization, true, false, 128);
-            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type6") renamePostNormalization1 = ExtBitmap21.DifferenceOfGaussians3x5Type2(renamePostNormalization, true, false, 96);
+            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type1") renamePostNormalization1 = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type1(renamePostNormalization, false, false,0);
+            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type2") renamePostNormalization1 = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type2(renamePostNormalization, false, false, 0);
+            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type3") renamePostNormalization1 = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type1(renamePostNormalization, true, true, 0);
+            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type4") renamePostNormalization1 = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type2(renamePostNormalization, true, true, 0);
+            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type5") renamePostNormalization1 = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type1(renamePostNormalization, true, false, 128);
+            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type6") renamePostNormalization1 = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type2(renamePostNormalization, true, false, 96);
 
             // Reset before loading. The finally resets it again after the return.
             this.Cursor = null;
@@ -387,10 +387,10 @@ namespace ConvertImagesToVideo4dots {
               {
                 // The channel flags go in blue, green, red order, matching the chkB, chkG, chkR
                 // arguments.
-                if (frm3.rdDilate.Checked == true) renamePostNormalization1 = ExtBitmap13.DilateAndErodeFilter(renamePostNormalization, filterSize, ExtBitmap13.MorphologyType.Dilation, frm3.chkB.Checked, frm3.chkG.Checked, frm3.chkR.Checked);
-                else if (frm3.rdErode.Checked == true) renamePostNormalization1 = ExtBitmap13.DilateAndErodeFilter(renamePostNormalization, filterSize, ExtBitmap13.MorphologyType.Erosion, frm3.chkB.Checked, frm3.chkG.Checked, frm3.chkR.Checked);
-                else if (frm3.rdOpen.Checked == true) renamePostNormalization1 = ExtBitmap13.OpenMorphologyFilter13(renamePostNormalization, filterSize, frm3.chkB.Checked, frm3.chkG.Checked, frm3.chkR.Checked);
-                else if (frm3.rdClosed.Checked == true) renamePostNormalization1 = ExtBitmap13.CloseMorphologyFilter13(renamePostNormalization, filterSize, frm3.chkB.Checked, frm3.chkG.Checked, frm3.chkR.Checked);
+                if (frm3.rdDilate.Checked == true) renamePostNormalization1 = MorphologyFilters.DilateAndErodeFilter(renamePostNormalization, filterSize, MorphologyFilters.MorphologyType.Dilation, frm3.chkB.Checked, frm3.chkG.Checked, frm3.chkR.Checked);
+                else if (frm3.rdErode.Checked == true) renamePostNormalization1 = MorphologyFilters.DilateAndErodeFilter(renamePostNormalization, filterSize, MorphologyFilters.MorphologyType.Erosion, frm3.chkB.Checked, frm3.chkG.Checked, frm3.chkR.Checked);
+                else if (frm3.rdOpen.Checked == true) renamePostNormalization1 = MorphologyFilters.OpenMorphologyFilter(renamePostNormalization, filterSize, frm3.chkB.Checked, frm3.chkG.Checked, frm3.chkR.Checked);
+                else if (frm3.rdClosed.Checked == true) renamePostNormalization1 = MorphologyFilters.CloseMorphologyFilter(renamePostNormalization, filterSize, frm3.chkB.Checked, frm3.chkG.Checked, frm3.chkR.Checked);
               }
             }
             this.Cursor = null;

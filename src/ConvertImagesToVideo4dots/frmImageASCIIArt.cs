@@ -28,7 +28,7 @@ namespace ConvertImagesToVideo4dots
         {
             const string ramp = "@%#*+=-:. ";
             int size = trcCharSize.Value, w = bmp.Width, h = bmp.Height;
-            byte[] gray = ExtBitmap5.GetPixels(bmp, true);
+            byte[] gray = Convolution.GetPixels(bmp, true);
             Bitmap result = new Bitmap(w, h);
             using (Graphics g = Graphics.FromImage(result))
             using (Font font = new Font(FontFamily.GenericMonospace, size, GraphicsUnit.Pixel))

@@ -25,7 +25,7 @@ namespace ConvertImagesToVideo4dots
         protected override Bitmap Apply(Bitmap bmp)
         {
             int radius = int.Parse(cmbFilterSize.SelectedItem.ToString()) / 2, w = bmp.Width, h = bmp.Height;
-            byte[] p = ExtBitmap5.GetPixels(bmp), result = (byte[])p.Clone();
+            byte[] p = Convolution.GetPixels(bmp), result = (byte[])p.Clone();
             for (int y = 0; y < h; y++)
                 for (int x = 0; x < w; x++)
                 {
@@ -47,7 +47,7 @@ namespace ConvertImagesToVideo4dots
                         result[o] = (byte)(b / n); result[o + 1] = (byte)(g / n); result[o + 2] = (byte)(r / n);
                     }
                 }
-            return ExtBitmap5.ToBitmap(result, w, h);
+            return Convolution.ToBitmap(result, w, h);
         }
 
         private void InitializeComponent()

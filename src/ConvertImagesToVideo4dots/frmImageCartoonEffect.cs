@@ -28,13 +28,13 @@ namespace ConvertImagesToVideo4dots
         protected override Bitmap Apply(Bitmap bmp)
         {
             int threshold = trcThreshold.Value;
-            Bitmap smooth = ExtBitmap3.MedianFilter(bmp, int.Parse(cmbFilterSize.SelectedItem.ToString()));
-            Bitmap edges = ExtBitmap14.Sobel3x3Filter(smooth, true);
-            byte[] p = ExtBitmap5.GetPixels(smooth), e = ExtBitmap5.GetPixels(edges);
+            Bitmap smooth = MedianFilters.MedianFilter(bmp, int.Parse(cmbFilterSize.SelectedItem.ToString()));
+            Bitmap edges = EdgeDetectionFilters.Sobel3x3Filter(smooth, true);
+            byte[] p = Convolution.GetPixels(smooth), e = Convolution.GetPixels(edges);
             for (int i = 0; i < p.Length; i += 4)
                 for (int c = 0; c < 3; c++)
                     p[i + c] = Math.Max(e[i], Math.Max(e[i + 1], e[i + 2])) > threshold ? (byte)0 : (byte)((p[i + c] & 0xC0) + 32);
-            Bitmap result = ExtBitmap5.ToBitmap(p, bmp.Width, bmp.Height);
+            Bitmap result = Convolution.ToBitmap(p, bmp.Width, bmp.Height);
             smooth.Dispose();
             edges.Dispose();
             return result;

@@ -29,7 +29,7 @@ namespace ConvertImagesToVideo4dots
         {
             int radius = int.Parse(cmbFilterSize.SelectedItem.ToString()) / 2, w = bmp.Width, h = bmp.Height;
             bool[] apply = { chkB.Checked, chkG.Checked, chkR.Checked };
-            byte[] p = ExtBitmap5.GetPixels(bmp), rows = (byte[])p.Clone(), result = (byte[])p.Clone();
+            byte[] p = Convolution.GetPixels(bmp), rows = (byte[])p.Clone(), result = (byte[])p.Clone();
             for (int c = 0; c < 3; c++)
             {
                 if (!apply[c]) continue;
@@ -48,7 +48,7 @@ namespace ConvertImagesToVideo4dots
                         result[(y * w + x) * 4 + c] = (byte)(sum / n);
                     }
             }
-            return ExtBitmap5.ToBitmap(result, w, h);
+            return Convolution.ToBitmap(result, w, h);
         }
 
         private void InitializeComponent()

@@ -42,13 +42,13 @@ namespace ConvertImagesToVideo4dots {
 				if (cmbEdgeDetection.SelectedItem.ToString() == "Laplacian 3x3" ) {
 					bmpUnshape1 = (Bitmap)bmp.Clone();
 				} else if( cmbEdgeDetection.SelectedItem.ToString() == "Unsharp Gaussian 3x3" ) {
-					bmpUnshape1 = ExtBitmap8.UnsharpGaussian3x3(bmp, amount);
+					bmpUnshape1 = UnsharpMaskFilters.UnsharpGaussian3x3(bmp, amount);
 				} else if( cmbEdgeDetection.SelectedItem.ToString() == "Unsharp Gaussian 5x5" ) {
-					bmpUnshape1 = ExtBitmap8.UnsharpGaussian5x5(bmp, amount);
+					bmpUnshape1 = UnsharpMaskFilters.UnsharpGaussian5x5(bmp, amount);
 				} else if( cmbEdgeDetection.SelectedItem.ToString() == "Unsharp Mean 3x3" ) {
-					bmpUnshape1 = ExtBitmap8.UnsharpMean3x3(bmp, amount);
+					bmpUnshape1 = UnsharpMaskFilters.UnsharpMean3x3(bmp, amount);
 				} else if( cmbEdgeDetection.SelectedItem.ToString() == "Unsharp Mean 5x5" ) {
-					bmpUnshape1 = ExtBitmap8.UnsharpMean5x5(bmp, amount);
+					bmpUnshape1 = UnsharpMaskFilters.UnsharpMean5x5(bmp, amount);
 				}
 			}
 

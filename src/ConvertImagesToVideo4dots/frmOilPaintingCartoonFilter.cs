@@ -32,7 +32,7 @@ namespace ConvertImagesToVideo4dots
         {
             int radius = int.Parse(cmbFilterSize.SelectedItem.ToString()) / 2, levels = trcLevels.Value;
             int threshold = trcThreshold.Value, w = bmp.Width, h = bmp.Height;
-            byte[] p = ExtBitmap5.GetPixels(bmp), oil = (byte[])p.Clone();
+            byte[] p = Convolution.GetPixels(bmp), oil = (byte[])p.Clone();
             int[] level = new int[w * h], count = new int[levels], sum = new int[levels * 3];
             for (int i = 0; i < level.Length; i++) level[i] = (p[i * 4] + p[i * 4 + 1] + p[i * 4 + 2]) * levels / 766;
             for (int y = 0; y < h; y++)
@@ -51,12 +51,12 @@ namespace ConvertImagesToVideo4dots
                         }
                     for (int c = 0; c < 3; c++) oil[(y * w + x) * 4 + c] = (byte)(sum[best * 3 + c] / count[best]);
                 }
-            Bitmap painted = ExtBitmap5.ToBitmap(oil, w, h);
-            Bitmap edges = ExtBitmap14.Sobel3x3Filter(painted, true);
-            byte[] e = ExtBitmap5.GetPixels(edges);
+            Bitmap painted = Convolution.ToBitmap(oil, w, h);
+            Bitmap edges = EdgeDetectionFilters.Sobel3x3Filter(painted, true);
+            byte[] e = Convolution.GetPixels(edges);
             for (int i = 0; i < oil.Length; i += 4)
                 if (Math.Max(e[i], Math.Max(e[i + 1], e[i + 2])) > threshold) oil[i] = oil[i + 1] = oil[i + 2] = 0;
-            ExtBitmap5.SetPixels(painted, oil);
+            Convolution.SetPixels(painted, oil);
             edges.Dispose();
             return painted;
         }

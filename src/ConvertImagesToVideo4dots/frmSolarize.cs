@@ -14,10 +14,10 @@ namespace ConvertImagesToVideo4dots
         protected override Bitmap Apply(Bitmap bmp)
         {
             int threshold = trcThreshold.Value;
-            byte[] p = ExtBitmap5.GetPixels(bmp);
+            byte[] p = Convolution.GetPixels(bmp);
             for (int i = 0; i < p.Length; i++)
                 if (i % 4 != 3 && p[i] > threshold) p[i] = (byte)(255 - p[i]);
-            return ExtBitmap5.ToBitmap(p, bmp.Width, bmp.Height);
+            return Convolution.ToBitmap(p, bmp.Width, bmp.Height);
         }
     }
 }

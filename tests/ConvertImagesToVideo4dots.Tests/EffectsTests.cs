@@ -21,7 +21,7 @@ namespace ConvertImagesToVideo4dots.Tests
             // Sharpen [0 -1 0; -1 5 -1; 0 -1 0] on grey 100 with a 200 centre.
             Bitmap b = Filled(3, 3, Color.FromArgb(100, 100, 100));
             b.SetPixel(1, 1, Color.FromArgb(200, 200, 200));
-            Bitmap r = ExtBitmap5.ConvolutionFilter<SharpenFilter>(b, new SharpenFilter());
+            Bitmap r = Convolution.ConvolutionFilter<SharpenFilter>(b, new SharpenFilter());
             Assert.Equal(255, r.GetPixel(1, 1).R);   // 600 is limited to 255
             Assert.Equal(0, r.GetPixel(1, 0).G);     // 500 - 300 (itself above) - 200 = 0
             Assert.Equal(100, r.GetPixel(0, 0).B);   // every neighbour beyond the corner is the corner
@@ -30,7 +30,7 @@ namespace ConvertImagesToVideo4dots.Tests
             // the weight at row 1, column 2 (+1); the one above reads row 2, column 1 (-1).
             b = Filled(5, 5, Color.Black);
             b.SetPixel(2, 2, Color.FromArgb(10, 10, 10));
-            r = ExtBitmap5.ConvolutionFilter<Emboss45DegreeFilter>(b, new Emboss45DegreeFilter());
+            r = Convolution.ConvolutionFilter<Emboss45DegreeFilter>(b, new Emboss45DegreeFilter());
             Assert.Equal(138, r.GetPixel(1, 2).R);
             Assert.Equal(118, r.GetPixel(2, 1).R);
             Assert.Equal(128, r.GetPixel(4, 4).R);
@@ -54,7 +54,7 @@ namespace ConvertImagesToVideo4dots.Tests
             for (int y = 0; y < 3; y++) { b.SetPixel(4, y, bar); b.SetPixel(5, y, bar); }
             b.SetPixel(2, 1, Color.FromArgb(255, 0, 255));
             b.SetPixel(0, 0, Color.Black);   // the corner's window holds it 4 times of 9
-            Bitmap r = ExtBitmap3.MedianFilter(b, 3);
+            Bitmap r = MedianFilters.MedianFilter(b, 3);
             for (int y = 0; y < 3; y++)
                 for (int x = 0; x < 8; x++)
                     Assert.Equal((x == 4 || x == 5 ? bar : back).ToArgb(), r.GetPixel(x, y).ToArgb());
@@ -65,12 +65,12 @@ namespace ConvertImagesToVideo4dots.Tests
         {
             Bitmap b = Filled(5, 5, Color.Black);
             b.SetPixel(2, 2, Color.White);
-            Bitmap d = ExtBitmap13.DilateAndErodeFilter(b, 3, ExtBitmap13.MorphologyType.Dilation, false, false, true);
+            Bitmap d = MorphologyFilters.DilateAndErodeFilter(b, 3, MorphologyFilters.MorphologyType.Dilation, false, false, true);
             Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), d.GetPixel(1, 3).ToArgb());   // red only
             Assert.Equal(Color.White.ToArgb(), d.GetPixel(2, 2).ToArgb());
             Assert.Equal(Color.Black.ToArgb(), d.GetPixel(0, 2).ToArgb());
 
-            Bitmap e = ExtBitmap13.DilateAndErodeFilter(d, 3, ExtBitmap13.MorphologyType.Erosion, true, true, true);
+            Bitmap e = MorphologyFilters.DilateAndErodeFilter(d, 3, MorphologyFilters.MorphologyType.Erosion, true, true, true);
             Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), e.GetPixel(2, 2).ToArgb());
             Assert.Equal(Color.Black.ToArgb(), e.GetPixel(1, 3).ToArgb());
         }

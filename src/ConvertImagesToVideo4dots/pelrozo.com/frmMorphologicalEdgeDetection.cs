@@ -24,12 +24,12 @@ namespace ConvertImagesToVideo4dots.pelrozo.com
         protected override Bitmap Apply(Bitmap bmp)
         {
             int size = int.Parse(cmbFilterSize.SelectedItem.ToString());
-            Bitmap dilated = ExtBitmap13.DilateAndErodeFilter(bmp, size, ExtBitmap13.MorphologyType.Dilation, true, true, true);
-            Bitmap eroded = ExtBitmap13.DilateAndErodeFilter(bmp, size, ExtBitmap13.MorphologyType.Erosion, true, true, true);
-            byte[] p = ExtBitmap5.GetPixels(dilated), q = ExtBitmap5.GetPixels(eroded);
+            Bitmap dilated = MorphologyFilters.DilateAndErodeFilter(bmp, size, MorphologyFilters.MorphologyType.Dilation, true, true, true);
+            Bitmap eroded = MorphologyFilters.DilateAndErodeFilter(bmp, size, MorphologyFilters.MorphologyType.Erosion, true, true, true);
+            byte[] p = Convolution.GetPixels(dilated), q = Convolution.GetPixels(eroded);
             for (int i = 0; i < p.Length; i++)
                 if (i % 4 != 3) p[i] = (byte)(p[i] - q[i]);
-            Bitmap result = ExtBitmap5.ToBitmap(p, bmp.Width, bmp.Height);
+            Bitmap result = Convolution.ToBitmap(p, bmp.Width, bmp.Height);
             dilated.Dispose();
             eroded.Dispose();
             return result;

@@ -30,14 +30,14 @@ namespace ConvertImagesToVideo4dots.pelrozo.com
         protected override Bitmap Apply(Bitmap bmp)
         {
             int w = bmp.Width, h = bmp.Height, threshold = trcThreshold.Value * 4;
-            byte[] p = ExtBitmap5.GetPixels(bmp), gray = ExtBitmap5.GetPixels(bmp, true);
-            double[] lap = ExtBitmap5.Convolve(p, w, h, new double[,] { { 0, -1, 0 }, { -1, 4, -1 }, { 0, -1, 0 } }, trcFactor.Value / 100.0, 0);
-            double[] gx = ExtBitmap5.Convolve(gray, w, h, new double[,] { { -1, 0, 1 }, { -2, 0, 2 }, { -1, 0, 1 } }, 1, 0);
-            double[] gy = ExtBitmap5.Convolve(gray, w, h, new double[,] { { -1, -2, -1 }, { 0, 0, 0 }, { 1, 2, 1 } }, 1, 0);
+            byte[] p = Convolution.GetPixels(bmp), gray = Convolution.GetPixels(bmp, true);
+            double[] lap = Convolution.Convolve(p, w, h, new double[,] { { 0, -1, 0 }, { -1, 4, -1 }, { 0, -1, 0 } }, trcFactor.Value / 100.0, 0);
+            double[] gx = Convolution.Convolve(gray, w, h, new double[,] { { -1, 0, 1 }, { -2, 0, 2 }, { -1, 0, 1 } }, 1, 0);
+            double[] gy = Convolution.Convolve(gray, w, h, new double[,] { { -1, -2, -1 }, { 0, 0, 0 }, { 1, 2, 1 } }, 1, 0);
             for (int i = 0; i < p.Length; i += 4)
                 if (Math.Sqrt(gx[i] * gx[i] + gy[i] * gy[i]) >= threshold)
-                    for (int c = 0; c < 3; c++) p[i + c] = ExtBitmap5.ToByte(p[i + c] + lap[i + c]);
-            return ExtBitmap5.ToBitmap(p, w, h);
+                    for (int c = 0; c < 3; c++) p[i + c] = Convolution.ToByte(p[i + c] + lap[i + c]);
+            return Convolution.ToBitmap(p, w, h);
         }
 
         private void InitializeComponent()

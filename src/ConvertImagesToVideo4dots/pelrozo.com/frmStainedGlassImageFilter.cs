@@ -35,7 +35,7 @@ namespace ConvertImagesToVideo4dots.pelrozo.com
             int[] sx = new int[cols * rows], sy = new int[cols * rows], pane = new int[w * h];
             Random random = new Random(1);
             for (int s = 0; s < sx.Length; s++) { sx[s] = s % cols * size + random.Next(size); sy[s] = s / cols * size + random.Next(size); }
-            byte[] p = ExtBitmap5.GetPixels(bmp);
+            byte[] p = Convolution.GetPixels(bmp);
             double[] gap = new double[w * h];
             long[] sum = new long[sx.Length * 4];
             for (int y = 0; y < h; y++)
@@ -59,7 +59,7 @@ namespace ConvertImagesToVideo4dots.pelrozo.com
             for (int i = 0; i < pane.Length; i++)
                 for (int c = 0; c < 3; c++)
                     p[i * 4 + c] = gap[i] < edge ? (byte)0 : (byte)(sum[pane[i] * 4 + c] / sum[pane[i] * 4 + 3]);
-            return ExtBitmap5.ToBitmap(p, w, h);
+            return Convolution.ToBitmap(p, w, h);
         }
 
         private void InitializeComponent()

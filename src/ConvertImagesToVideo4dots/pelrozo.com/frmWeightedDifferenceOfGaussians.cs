@@ -30,14 +30,14 @@ namespace ConvertImagesToVideo4dots.pelrozo.com
             int w = bmp.Width, h = bmp.Height;
             Gaussian3x3BlurFilter g3 = new Gaussian3x3BlurFilter();
             Gaussian5x5BlurFilter g5 = new Gaussian5x5BlurFilter();
-            byte[] p = ExtBitmap5.GetPixels(bmp);
-            double[] d = ExtBitmap5.Convolve(p, w, h, g3.Matrix, g3.Factor, 0);
-            double[] wide = ExtBitmap5.Convolve(p, w, h, g5.Matrix, g5.Factor * trcWeight.Value / 100.0, 0);
+            byte[] p = Convolution.GetPixels(bmp);
+            double[] d = Convolution.Convolve(p, w, h, g3.Matrix, g3.Factor, 0);
+            double[] wide = Convolution.Convolve(p, w, h, g5.Matrix, g5.Factor * trcWeight.Value / 100.0, 0);
             double min = double.MaxValue, max = double.MinValue;
             for (int i = 0; i < d.Length; i++)
                 if (i % 4 != 3) { d[i] -= wide[i]; min = Math.Min(min, d[i]); max = Math.Max(max, d[i]); }
             for (int i = 0; i < d.Length; i++) d[i] = max > min ? (d[i] - min) * 255 / (max - min) : 0;
-            return ExtBitmap5.ToBitmap(ExtBitmap5.ToBytes(d, p), w, h);
+            return Convolution.ToBitmap(Convolution.ToBytes(d, p), w, h);
         }
 
         private void InitializeComponent()

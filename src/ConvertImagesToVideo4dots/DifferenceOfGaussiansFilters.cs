@@ -9,7 +9,7 @@ namespace ConvertImagesToVideo4dots
     /// stretched so its largest value becomes 255; a threshold above 0 then makes it black and white
     /// (at or above: white), and invert turns it into its negative.
     /// </summary>
-    public static class ExtBitmap21
+    public static class DifferenceOfGaussiansFilters
     {
         private static readonly double[,] Gaussian5x5Sigma14 = {
             { 2,  4,  5,  4, 2 },
@@ -32,9 +32,9 @@ namespace ConvertImagesToVideo4dots
         private static Bitmap Difference(Bitmap b, bool grayscale, bool invert, byte threshold, double[,] g5, double g5Factor)
         {
             Gaussian3x3BlurFilter g3 = new Gaussian3x3BlurFilter();
-            byte[] px = ExtBitmap5.GetPixels(b, grayscale);
-            double[] d = ExtBitmap5.Convolve(px, b.Width, b.Height, g3.Matrix, g3.Factor, 0);
-            double[] wide = ExtBitmap5.Convolve(px, b.Width, b.Height, g5, g5Factor, 0);
+            byte[] px = Convolution.GetPixels(b, grayscale);
+            double[] d = Convolution.Convolve(px, b.Width, b.Height, g3.Matrix, g3.Factor, 0);
+            double[] wide = Convolution.Convolve(px, b.Width, b.Height, g5, g5Factor, 0);
             double max = 0;
             for (int i = 0; i < d.Length; i++)
             {
@@ -47,7 +47,7 @@ namespace ConvertImagesToVideo4dots
                 if (threshold > 0) v = v >= threshold ? 255 : 0;
                 d[i] = invert ? 255 - v : v;
             }
-            return ExtBitmap5.ToBitmap(ExtBitmap5.ToBytes(d, px), b.Width, b.Height);
+            return Convolution.ToBitmap(Convolution.ToBytes(d, px), b.Width, b.Height);
         }
     }
 }

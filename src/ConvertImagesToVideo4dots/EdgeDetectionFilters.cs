@@ -9,7 +9,7 @@ namespace ConvertImagesToVideo4dots
     /// picture's grayscale version; the "Of Gaussian" filters smooth a grayscale picture first, and
     /// Filter2 does the two steps the other way around.
     /// </summary>
-    public static class ExtBitmap14
+    public static class EdgeDetectionFilters
     {
         private static readonly double[,] Laplacian3x3 = {
             { -1, -1, -1 },
@@ -109,24 +109,24 @@ namespace ConvertImagesToVideo4dots
         // weights add up to more than zero (the smoothing ones) is divided by that sum.
         private static Bitmap Steps(Bitmap b, bool grayscale, params double[][,] kernels)
         {
-            byte[] px = ExtBitmap5.GetPixels(b, grayscale);
+            byte[] px = Convolution.GetPixels(b, grayscale);
             foreach (double[,] k in kernels)
             {
                 double sum = 0;
                 foreach (double v in k) sum += v;
-                px = ExtBitmap5.ToBytes(ExtBitmap5.Convolve(px, b.Width, b.Height, k, sum > 0 ? 1 / sum : 1, 0), px);
+                px = Convolution.ToBytes(Convolution.Convolve(px, b.Width, b.Height, k, sum > 0 ? 1 / sum : 1, 0), px);
             }
-            return ExtBitmap5.ToBitmap(px, b.Width, b.Height);
+            return Convolution.ToBitmap(px, b.Width, b.Height);
         }
 
         // sqrt(gx * gx + gy * gy), gy from the kernel turned a quarter.
         private static Bitmap Magnitude(Bitmap b, bool grayscale, double[,] kx)
         {
-            byte[] px = ExtBitmap5.GetPixels(b, grayscale);
-            double[] gx = ExtBitmap5.Convolve(px, b.Width, b.Height, kx, 1, 0);
-            double[] gy = ExtBitmap5.Convolve(px, b.Width, b.Height, ExtBitmap22.Rotate90(kx), 1, 0);
+            byte[] px = Convolution.GetPixels(b, grayscale);
+            double[] gx = Convolution.Convolve(px, b.Width, b.Height, kx, 1, 0);
+            double[] gy = Convolution.Convolve(px, b.Width, b.Height, CompassEdgeFilters.Rotate90(kx), 1, 0);
             for (int i = 0; i < gx.Length; i++) gx[i] = Math.Sqrt(gx[i] * gx[i] + gy[i] * gy[i]);
-            return ExtBitmap5.ToBitmap(ExtBitmap5.ToBytes(gx, px), b.Width, b.Height);
+            return Convolution.ToBitmap(Convolution.ToBytes(gx, px), b.Width, b.Height);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace ConvertImagesToVideo4dots
     /// turns, 3x3 only); each channel takes the strongest response. Kernels whose positive weights
     /// add up to more than 4 are scaled down to that (Sobel 3x3's) strength.
     /// </summary>
-    public static class ExtBitmap22
+    public static class CompassEdgeFilters
     {
         public enum CompassEdgeDetectionType
         {
@@ -37,8 +37,8 @@ namespace ConvertImagesToVideo4dots
 
             double positive = 0;
             foreach (double v in k) positive += Math.Max(v, 0);
-            byte[] px = ExtBitmap5.GetPixels(b);
-            return ExtBitmap5.ToBitmap(ExtBitmap5.MaxResponse(px, b.Width, b.Height, kernels, Math.Min(1, 4 / positive)), b.Width, b.Height);
+            byte[] px = Convolution.GetPixels(b);
+            return Convolution.ToBitmap(Convolution.MaxResponse(px, b.Width, b.Height, kernels, Math.Min(1, 4 / positive)), b.Width, b.Height);
         }
 
         // North-facing kernels (top row positive).

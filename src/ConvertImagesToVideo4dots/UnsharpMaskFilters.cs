@@ -3,7 +3,7 @@ using System.Drawing;
 namespace ConvertImagesToVideo4dots
 {
     /// <summary>Unsharp masking: picture + factor * (picture - blurred picture).</summary>
-    public static class ExtBitmap8
+    public static class UnsharpMaskFilters
     {
         public static Bitmap UnsharpGaussian3x3(Bitmap b, float factor)
         {
@@ -27,10 +27,10 @@ namespace ConvertImagesToVideo4dots
 
         private static Bitmap Unsharp(Bitmap b, ConvolutionFilterBase blur, float factor)
         {
-            byte[] px = ExtBitmap5.GetPixels(b);
-            double[] v = ExtBitmap5.Convolve(px, b.Width, b.Height, blur.Matrix, blur.Factor, blur.Bias);
+            byte[] px = Convolution.GetPixels(b);
+            double[] v = Convolution.Convolve(px, b.Width, b.Height, blur.Matrix, blur.Factor, blur.Bias);
             for (int i = 0; i < v.Length; i++) v[i] = px[i] + factor * (px[i] - v[i]);
-            return ExtBitmap5.ToBitmap(ExtBitmap5.ToBytes(v, px), b.Width, b.Height);
+            return Convolution.ToBitmap(Convolution.ToBytes(v, px), b.Width, b.Height);
         }
     }
 }

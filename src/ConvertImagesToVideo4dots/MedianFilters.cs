@@ -4,12 +4,12 @@ using System.Drawing;
 namespace ConvertImagesToVideo4dots
 {
     /// <summary>Noise removal: each of blue, green and red becomes the median of its matrixSize square.</summary>
-    public static class ExtBitmap3
+    public static class MedianFilters
     {
         public static Bitmap MedianFilter(Bitmap b, int matrixSize)
         {
             int w = b.Width, h = b.Height, half = matrixSize / 2, middle = matrixSize * matrixSize / 2;
-            byte[] px = ExtBitmap5.GetPixels(b);
+            byte[] px = Convolution.GetPixels(b);
             byte[] result = (byte[])px.Clone();
             int[,] hist = new int[3, 256];
             for (int y = 0; y < h; y++)
@@ -33,7 +33,7 @@ namespace ConvertImagesToVideo4dots
                     }
                 }
             }
-            return ExtBitmap5.ToBitmap(result, w, h);
+            return Convolution.ToBitmap(result, w, h);
         }
 
         private static void Column(byte[] px, int w, int h, int x, int y, int half, int[,] hist, int add)

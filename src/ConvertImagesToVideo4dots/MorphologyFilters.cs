@@ -8,7 +8,7 @@ namespace ConvertImagesToVideo4dots
     /// largest value of the square, erosion the smallest; opening is erosion then dilation,
     /// closing dilation then erosion. Channels not chosen keep their values.
     /// </summary>
-    public static class ExtBitmap13
+    public static class MorphologyFilters
     {
         public enum MorphologyType
         {
@@ -19,21 +19,21 @@ namespace ConvertImagesToVideo4dots
         public static Bitmap DilateAndErodeFilter(Bitmap b, int matrixSize, MorphologyType type, bool applyBlue, bool applyGreen, bool applyRed)
         {
             bool[] apply = { applyBlue, applyGreen, applyRed };
-            return ExtBitmap5.ToBitmap(Morph(ExtBitmap5.GetPixels(b), b.Width, b.Height, matrixSize, type, apply), b.Width, b.Height);
+            return Convolution.ToBitmap(Morph(Convolution.GetPixels(b), b.Width, b.Height, matrixSize, type, apply), b.Width, b.Height);
         }
 
-        public static Bitmap OpenMorphologyFilter13(Bitmap b, int matrixSize, bool applyBlue, bool applyGreen, bool applyRed)
+        public static Bitmap OpenMorphologyFilter(Bitmap b, int matrixSize, bool applyBlue, bool applyGreen, bool applyRed)
         {
             bool[] apply = { applyBlue, applyGreen, applyRed };
-            byte[] px = Morph(ExtBitmap5.GetPixels(b), b.Width, b.Height, matrixSize, MorphologyType.Erosion, apply);
-            return ExtBitmap5.ToBitmap(Morph(px, b.Width, b.Height, matrixSize, MorphologyType.Dilation, apply), b.Width, b.Height);
+            byte[] px = Morph(Convolution.GetPixels(b), b.Width, b.Height, matrixSize, MorphologyType.Erosion, apply);
+            return Convolution.ToBitmap(Morph(px, b.Width, b.Height, matrixSize, MorphologyType.Dilation, apply), b.Width, b.Height);
         }
 
-        public static Bitmap CloseMorphologyFilter13(Bitmap b, int matrixSize, bool applyBlue, bool applyGreen, bool applyRed)
+        public static Bitmap CloseMorphologyFilter(Bitmap b, int matrixSize, bool applyBlue, bool applyGreen, bool applyRed)
         {
             bool[] apply = { applyBlue, applyGreen, applyRed };
-            byte[] px = Morph(ExtBitmap5.GetPixels(b), b.Width, b.Height, matrixSize, MorphologyType.Dilation, apply);
-            return ExtBitmap5.ToBitmap(Morph(px, b.Width, b.Height, matrixSize, MorphologyType.Erosion, apply), b.Width, b.Height);
+            byte[] px = Morph(Convolution.GetPixels(b), b.Width, b.Height, matrixSize, MorphologyType.Dilation, apply);
+            return Convolution.ToBitmap(Morph(px, b.Width, b.Height, matrixSize, MorphologyType.Erosion, apply), b.Width, b.Height);
         }
 
         // A square's maximum (minimum) is the maximum of the row maxima, so the square is done as

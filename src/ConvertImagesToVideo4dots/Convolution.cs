@@ -9,7 +9,7 @@ namespace ConvertImagesToVideo4dots
     /// Kernel filtering. Convolve is the one convolution routine of every kernel-based effect; the
     /// pixel helpers beside it move a picture to and from 32 bpp bytes (blue, green, red, alpha).
     /// </summary>
-    public static class ExtBitmap5
+    public static class Convolution
     {
         public static Bitmap ConvolutionFilter<T>(Bitmap b, T filter) where T : ConvolutionFilterBase
         {

@@ -11,7 +11,7 @@ namespace ConvertImagesToVideo4dots
     /// its factor on black; Sharpen adds gradient times factor to the picture at edges;
     /// SharpenGradient puts gradient times factor in place of the picture at edges.
     /// </summary>
-    public static class ExtBitmap19
+    public static class GradientEdgeFilters
     {
         public enum EdgeFilterType
         {
@@ -33,9 +33,9 @@ namespace ConvertImagesToVideo4dots
             double[,] kx = level == DerivativeLevel.FirstDerivative
                 ? new double[,] { { 0, 0, 0 }, { -1, 0, 1 }, { 0, 0, 0 } }
                 : new double[,] { { 0, 0, 0 }, { 1, -2, 1 }, { 0, 0, 0 } };
-            byte[] px = ExtBitmap5.GetPixels(b);
-            double[] gx = ExtBitmap5.Convolve(px, b.Width, b.Height, kx, 1, 0);
-            double[] gy = ExtBitmap5.Convolve(px, b.Width, b.Height, ExtBitmap22.Rotate90(kx), 1, 0);
+            byte[] px = Convolution.GetPixels(b);
+            double[] gx = Convolution.Convolve(px, b.Width, b.Height, kx, 1, 0);
+            double[] gy = Convolution.Convolve(px, b.Width, b.Height, CompassEdgeFilters.Rotate90(kx), 1, 0);
             double[] factors = { blueFactor, greenFactor, redFactor };
             double[] result = new double[px.Length];
             for (int p = 0; p < px.Length; p += 4)
@@ -53,7 +53,7 @@ namespace ConvertImagesToVideo4dots
                     else result[p + c] = px[p + c];
                 }
             }
-            return ExtBitmap5.ToBitmap(ExtBitmap5.ToBytes(result, px), b.Width, b.Height);
+            return Convolution.ToBitmap(Convolution.ToBytes(result, px), b.Width, b.Height);
         }
     }
 }

@@ -7,7 +7,7 @@ namespace ConvertImagesToVideo4dots
     /// horizontal line through the pixel, At45Degrees of the rising diagonal (bottom left to top
     /// right), At135Degrees of the falling one.
     /// </summary>
-    public static class ExtBitmap17
+    public static class BlurFilters
     {
         public enum BlurType
         {
@@ -43,8 +43,8 @@ namespace ConvertImagesToVideo4dots
                     if (on) { k[row, col] = 1; count++; }
                 }
             }
-            byte[] px = ExtBitmap5.GetPixels(b);
-            return ExtBitmap5.ToBitmap(ExtBitmap5.ToBytes(ExtBitmap5.Convolve(px, b.Width, b.Height, k, 1.0 / count, 0), px), b.Width, b.Height);
+            byte[] px = Convolution.GetPixels(b);
+            return Convolution.ToBitmap(Convolution.ToBytes(Convolution.Convolve(px, b.Width, b.Height, k, 1.0 / count, 0), px), b.Width, b.Height);
         }
     }
 }
