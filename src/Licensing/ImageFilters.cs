@@ -446,7 +446,7 @@ namespace Licensing
             }
             finally
             {
-                if (graphics != null) ((IDisposable)graphics).Dispose();
+                if (graphics != null) graphics.Dispose();
             }
 
             // x and y advance one pixel at a time, so blocks overlap and later blocks average
@@ -543,7 +543,7 @@ namespace Licensing
             }
             finally
             {
-                if (graphics != null) ((IDisposable)graphics).Dispose();
+                if (graphics != null) graphics.Dispose();
             }
 
             // Attributes are disposed only after the draw that uses them.
@@ -619,7 +619,7 @@ namespace Licensing
             }
             finally
             {
-                if (graphics != null) ((IDisposable)graphics).Dispose();
+                if (graphics != null) graphics.Dispose();
             }
 
             attributes.Dispose();
@@ -741,7 +741,7 @@ namespace Licensing
                 for (int y = 0; y < height; y++)
                 {
                     // Rows start Stride bytes apart, which may include padding beyond rowBytes.
-                    byte* row = scan0 + (int)y * data.Stride;
+                    byte* row = scan0 + y * data.Stride;
 
                     for (int x = 0; x < rowBytes; x = x + bytesPerPixel)
                     {
@@ -784,9 +784,9 @@ namespace Licensing
                         //... return back
                         HSLColor.RGB rgb = converted;
 
-                        row[x + 0] = (byte)rgb.B;
-                        row[x + 1] = (byte)rgb.G;
-                        row[x + 2] = (byte)rgb.R;
+                        row[x + 0] = rgb.B;
+                        row[x + 1] = rgb.G;
+                        row[x + 2] = rgb.R;
                     }
                 }
             }
