@@ -752,19 +752,15 @@ namespace Licensing
 
                         System.Drawing.Color pixel = System.Drawing.Color.FromArgb(red, green, blue);
 
-                        System.Drawing.Color colour = pixel;
-                        float pixelHue = colour.GetHue();
-                        float currentHue = pixelHue;
+                        float currentHue = pixel.GetHue();
                         // Saturation and value of HSV, which HSVToRGB below takes; GetSaturation and
                         // GetBrightness give those of HSL, which would darken and shift the colour.
                         int maximum = System.Math.Max(red, System.Math.Max(green, blue));
-                        float pixelSaturation = maximum == 0 ? 0f : 1f - System.Math.Min(red, System.Math.Min(green, blue)) / (float)maximum;
-                        float currentSaturation = pixelSaturation;
+                        float currentSaturation = maximum == 0 ? 0f : 1f - System.Math.Min(red, System.Math.Min(green, blue)) / (float)maximum;
                         float currentBrightness = maximum / 255f;
 
                         // Hue is clamped, not wrapped, so 350 plus 20 gives 360 rather than 10.
-                        float clampedHue = System.Math.Max(0.0f, System.Math.Min(currentHue + hue, 360));
-                        float newHue = clampedHue;
+                        float newHue = System.Math.Max(0.0f, System.Math.Min(currentHue + hue, 360));
 
                         // saturation / 100 is added to the 0..1 saturation, so 50 adds 0.5, and
                         // the total is clamped to 1.
@@ -775,15 +771,12 @@ namespace Licensing
                         // to 0..1 by the next line.
                         float raisedBrightness = System.Math.Min(currentBrightness + valueFraction, 1.0f);
 
-                        float clampedBrightness = System.Math.Max(minimum, raisedBrightness);
-                        float newValue = clampedBrightness;
+                        float newValue = System.Math.Max(minimum, raisedBrightness);
 
                         HSLColor.HSV hsv = new HSLColor.HSV { H = newHue, S = newSaturation, V = newValue };
-                        HSLColor.RGB converted = HSLColor.HSVToRGB(hsv);
+                        HSLColor.RGB rgb = HSLColor.HSVToRGB(hsv);
 
                         //... return back
-                        HSLColor.RGB rgb = converted;
-
                         row[x + 0] = rgb.B;
                         row[x + 1] = rgb.G;
                         row[x + 2] = rgb.R;
