@@ -24,7 +24,7 @@ namespace ConvertImagesToVideo4dots {
         Bitmap img = dialogEffect ? null : (Bitmap)frmMain.Instance.MainImageArgs._Bmp.Clone();
         // Holds the current iteration's filter result and is disposed at the top of the next
         // iteration, so only one result is alive at a time.
-        Bitmap idRenamed = null;
+        Bitmap filtered = null;
 
         // LastAppliedToAll records the mode of this click; a dialog effect sets it once its dialog
         // is confirmed. This method only ever sets AppliedToAll to true and never clears it.
@@ -41,191 +41,191 @@ namespace ConvertImagesToVideo4dots {
         for (int i = 0; !dialogEffect && i < frmMain.Instance.fplVideoImages.Controls.Count; i++) {
           ucVideoImage v = ((ucVideoImage)(frmMain.Instance.fplVideoImages.Controls[i]));
 
-          if (idRenamed != null) {
+          if (filtered != null) {
             // The only result still alive here is the edited picture's, whose clone already went
             // to img. The forced collection after Dispose is repeated after every large bitmap
             // below.
-            idRenamed.Dispose(); idRenamed = null; GC.WaitForPendingFinalizers(); GC.Collect();
+            filtered.Dispose(); filtered = null; GC.WaitForPendingFinalizers(); GC.Collect();
           }
 
           // Single mode filters a clone of the main image, and so does apply-all for the edited
           // picture. Apply-all filters each other thumbnail's own TempEditImage, so the effect
           // stacks on that picture's earlier edits.
-          if (Instance.chkApplyAll.Checked == false || v == ucVideoImage.EditingVideoImage) idRenamed = (Bitmap)img.Clone();
-          else idRenamed = (Bitmap)v.TempEditImage.Clone();
+          if (Instance.chkApplyAll.Checked == false || v == ucVideoImage.EditingVideoImage) filtered = (Bitmap)img.Clone();
+          else filtered = (Bitmap)v.TempEditImage.Clone();
           // The filters that return a new bitmap leave this copy behind; it is disposed after them.
-          Bitmap filterInput = idRenamed;
+          Bitmap filterInput = filtered;
 
-          // BitmapFilter calls change idRenamed in place. The other filter classes and ColorSpace
+          // BitmapFilter calls change filtered in place. The other filter classes and ColorSpace
           // return a new bitmap that replaces the reference. A name matching no branch, including
           // the dialog items handled after the loop, leaves the copy unchanged.
-          if (MenuName == (string)"smoothToolStripMenuItem") BitmapFilter.Smooth(idRenamed, 1);
-          else if (MenuName == (string)"meanRemovalToolStripMenuItem") BitmapFilter.MeanRemoval(idRenamed, 9);
-          else if (MenuName == (string)"quickEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectQuick(idRenamed);
-          else if (MenuName == (string)"horizontalEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectHorizontal(idRenamed);
-          else if (MenuName == (string)"verticalEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectVertical(idRenamed);
-          else if (MenuName == (string)"homogenityEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectHomogenity(idRenamed, 0);
+          if (MenuName == (string)"smoothToolStripMenuItem") BitmapFilter.Smooth(filtered, 1);
+          else if (MenuName == (string)"meanRemovalToolStripMenuItem") BitmapFilter.MeanRemoval(filtered, 9);
+          else if (MenuName == (string)"quickEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectQuick(filtered);
+          else if (MenuName == (string)"horizontalEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectHorizontal(filtered);
+          else if (MenuName == (string)"verticalEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectVertical(filtered);
+          else if (MenuName == (string)"homogenityEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectHomogenity(filtered, 0);
           //Group2
-          else if (MenuName == (string)"differenceEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectDifference(idRenamed, 0);
-          else if (MenuName == (string)"smoothEdgesToolStripMenuItem") BitmapFilter.EdgeEnhance(idRenamed, 0);
-          else if (MenuName == (string)"randomJitterToolStripMenuItem") BitmapFilter.RandomJitter(idRenamed, 5);
-          else if (MenuName == (string)"swirlAntiClockwiseToolStripMenuItem") BitmapFilter.Swirl(idRenamed, 0.04, false);
-          else if (MenuName == (string)"swirlClockwiseToolStripMenuItem") BitmapFilter.Swirl(idRenamed, 0.04, true);
-          else if (MenuName == (string)"sphereCounterClockwiseToolStripMenuItem") BitmapFilter.Sphere(idRenamed, false);
-          else if (MenuName == (string)"sphereClockwiseToolStripMenuItem") BitmapFilter.Sphere(idRenamed, true);
-          else if (MenuName == (string)"timeWarpLeftToolStripMenuItem") BitmapFilter.TimeWarp(idRenamed, 15, false);
-          else if (MenuName == (string)"timeWarpRightToolStripMenuItem") BitmapFilter.TimeWarp(idRenamed, 15, true);
-          else if (MenuName == (string)"moireToolStripMenuItem") { BitmapFilter.Moire(idRenamed, 3.0); }
-          else if (MenuName == (string)"clockwiseToolStripMenuItem") BitmapFilter.Water(idRenamed, 15, false);
-          else if (MenuName == (string)"counterClockwiseToolStripMenuItem") BitmapFilter.Water(idRenamed, 15, true);
-          else if (MenuName == (string)"xToolStripMenuItem11") BitmapFilter.Pixelate(idRenamed, 15, false);
-          else if (MenuName == (string)"yToolStripMenuItem") BitmapFilter.Pixelate(idRenamed, 15, true);
+          else if (MenuName == (string)"differenceEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectDifference(filtered, 0);
+          else if (MenuName == (string)"smoothEdgesToolStripMenuItem") BitmapFilter.EdgeEnhance(filtered, 0);
+          else if (MenuName == (string)"randomJitterToolStripMenuItem") BitmapFilter.RandomJitter(filtered, 5);
+          else if (MenuName == (string)"swirlAntiClockwiseToolStripMenuItem") BitmapFilter.Swirl(filtered, 0.04, false);
+          else if (MenuName == (string)"swirlClockwiseToolStripMenuItem") BitmapFilter.Swirl(filtered, 0.04, true);
+          else if (MenuName == (string)"sphereCounterClockwiseToolStripMenuItem") BitmapFilter.Sphere(filtered, false);
+          else if (MenuName == (string)"sphereClockwiseToolStripMenuItem") BitmapFilter.Sphere(filtered, true);
+          else if (MenuName == (string)"timeWarpLeftToolStripMenuItem") BitmapFilter.TimeWarp(filtered, 15, false);
+          else if (MenuName == (string)"timeWarpRightToolStripMenuItem") BitmapFilter.TimeWarp(filtered, 15, true);
+          else if (MenuName == (string)"moireToolStripMenuItem") { BitmapFilter.Moire(filtered, 3.0); }
+          else if (MenuName == (string)"clockwiseToolStripMenuItem") BitmapFilter.Water(filtered, 15, false);
+          else if (MenuName == (string)"counterClockwiseToolStripMenuItem") BitmapFilter.Water(filtered, 15, true);
+          else if (MenuName == (string)"xToolStripMenuItem11") BitmapFilter.Pixelate(filtered, 15, false);
+          else if (MenuName == (string)"yToolStripMenuItem") BitmapFilter.Pixelate(filtered, 15, true);
           //Group3
           else if (MenuName == (string)"averageToolStripMenuItem") {
             // ConvolutionFilter returns a new bitmap, and every branch of this shape follows the
             // same pattern with a different kernel type.
             var filter = new Blur3x3Filter();
-            idRenamed = Convolution.ConvolutionFilter<Blur3x3Filter>(idRenamed, filter);
+            filtered = Convolution.ConvolutionFilter<Blur3x3Filter>(filtered, filter);
           }
           else if (MenuName == (string)"averageToolStripMenuItem1") {
             var filter = new Blur5x5Filter();
-            idRenamed = Convolution.ConvolutionFilter<Blur5x5Filter>(idRenamed, filter);
+            filtered = Convolution.ConvolutionFilter<Blur5x5Filter>(filtered, filter);
           }
           else if (MenuName == (string)"gaussian13x3ToolStripMenuItem") {
             var filter = new Gaussian3x3BlurFilter();
-            idRenamed = Convolution.ConvolutionFilter<Gaussian3x3BlurFilter>(idRenamed, filter);
+            filtered = Convolution.ConvolutionFilter<Gaussian3x3BlurFilter>(filtered, filter);
           }
           else if (MenuName == (string)"gaussian5x5ToolStripMenuItem") {
             var filter = new Gaussian5x5BlurFilter();
-            idRenamed = Convolution.ConvolutionFilter<Gaussian5x5BlurFilter>(idRenamed, filter);
+            filtered = Convolution.ConvolutionFilter<Gaussian5x5BlurFilter>(filtered, filter);
           }
           else if (MenuName == (string)"softenToolStripMenuItem") {
             var filter = new SoftenFilter();
-            idRenamed = Convolution.ConvolutionFilter<SoftenFilter>(idRenamed, filter);
+            filtered = Convolution.ConvolutionFilter<SoftenFilter>(filtered, filter);
           }
           else if (MenuName == (string)"motionBlurToolStripMenuItem") {
             var filter = new MotionBlurFilter();
-            idRenamed = Convolution.ConvolutionFilter<MotionBlurFilter>(idRenamed, filter);
+            filtered = Convolution.ConvolutionFilter<MotionBlurFilter>(filtered, filter);
           }
           else if (MenuName == (string)"diagonalLeftToRightToolStripMenuItem") {
             var filter = new MotionBlurLeftToRightFilter();
-            idRenamed = Convolution.ConvolutionFilter<MotionBlurLeftToRightFilter>(idRenamed, filter);
+            filtered = Convolution.ConvolutionFilter<MotionBlurLeftToRightFilter>(filtered, filter);
           }
           else if (MenuName == (string)"diagonalRightToLeftToolStripMenuItem") {
             var filter = new MotionBlurRightToLeftFilter();
-            idRenamed = Convolution.ConvolutionFilter<MotionBlurRightToLeftFilter>(idRenamed, filter);
+            filtered = Convolution.ConvolutionFilter<MotionBlurRightToLeftFilter>(filtered, filter);
           }
           else if (MenuName == (string)"sharpenToolStripMenuItem") {
             var filter = new SharpenFilter();
-            idRenamed = Convolution.ConvolutionFilter<SharpenFilter>(idRenamed, filter);
+            filtered = Convolution.ConvolutionFilter<SharpenFilter>(filtered, filter);
           }
           else if (MenuName == (string)"defaultToolStripMenuItem") {
             var filter = new Sharpen3x3Filter();
-            idRenamed = Convolution.ConvolutionFilter<Sharpen3x3Filter>(idRenamed, filter);
+            filtered = Convolution.ConvolutionFilter<Sharpen3x3Filter>(filtered, filter);
           }
           else if (MenuName == (string)"factor3ToolStripMenuItem") {
             var filter = new Sharpen3x3FactorFilter();
-            idRenamed = Convolution.ConvolutionFilter<Sharpen3x3FactorFilter>(idRenamed, filter);
+            filtered = Convolution.ConvolutionFilter<Sharpen3x3FactorFilter>(filtered, filter);
           }
           else if (MenuName == (string)"sharpen5x5ToolStripMenuItem") {
             var filter = new Sharpen5x5Filter();
-            idRenamed = Convolution.ConvolutionFilter<Sharpen5x5Filter>(idRenamed, filter);
+            filtered = Convolution.ConvolutionFilter<Sharpen5x5Filter>(filtered, filter);
           }
           else if (MenuName == (string)"intenseSharpenToolStripMenuItem") {
             var filter = new IntenseSharpenFilter();
-            idRenamed = Convolution.ConvolutionFilter<IntenseSharpenFilter>(idRenamed, filter);
+            filtered = Convolution.ConvolutionFilter<IntenseSharpenFilter>(filtered, filter);
           }
           else if (MenuName == (string)"diagonalLeftToolStripMenuItem") {
             var filter = new EmbossFilter();
-            idRenamed = Convolution.ConvolutionFilter<EmbossFilter>(idRenamed, filter);
+            filtered = Convolution.ConvolutionFilter<EmbossFilter>(filtered, filter);
           }
           else if (MenuName == (string)"default45ToolStripMenuItem") {
             var filter = new Emboss45DegreeFilter();
-            idRenamed = Convolution.ConvolutionFilter<Emboss45DegreeFilter>(idRenamed, filter);
+            filtered = Convolution.ConvolutionFilter<Emboss45DegreeFilter>(filtered, filter);
           }
           else if (MenuName == (string)"diagonalLeftToRight45ToolStripMenuItem") {
             var filter = new EmbossTopLeftBottomRightFilter();
-            idRenamed = Convolution.ConvolutionFilter<EmbossTopLeftBottomRightFilter>(idRenamed, filter);
+            filtered = Convolution.ConvolutionFilter<EmbossTopLeftBottomRightFilter>(filtered, filter);
           }
           else if (MenuName == (string)"intenseToolStripMenuItem") {
             var filter = new IntenseEmbossFilter();
-            idRenamed = Convolution.ConvolutionFilter<IntenseEmbossFilter>(idRenamed, filter);
+            filtered = Convolution.ConvolutionFilter<IntenseEmbossFilter>(filtered, filter);
           }
           //Group3=Noise Removal
-          else if (MenuName == (string)"mean115x5ToolStripMenuItem") idRenamed = MedianFilters.MedianFilter(idRenamed, 11);
-          else if (MenuName == (string)"mean135x5ToolStripMenuItem") idRenamed = MedianFilters.MedianFilter(idRenamed, 13);
-          else if (MenuName == (string)"median33ToolStripMenuItem") idRenamed = MedianFilters.MedianFilter(idRenamed, 3);
-          else if (MenuName == (string)"median55ToolStripMenuItem") idRenamed = MedianFilters.MedianFilter(idRenamed, 5);
-          else if (MenuName == (string)"median77ToolStripMenuItem") idRenamed = MedianFilters.MedianFilter(idRenamed, 7);
-          else if (MenuName == (string)"median99ToolStripMenuItem") idRenamed = MedianFilters.MedianFilter(idRenamed, 9);
-          else if (MenuName == (string)"motionBlur5x5ToolStripMenuItem") idRenamed = BlurFilters.ImageBlurFilter(idRenamed, BlurFilters.BlurType.MotionBlur5x5);
-          else if (MenuName == (string)"at135DegreesToolStripMenuItem") idRenamed = BlurFilters.ImageBlurFilter(idRenamed, BlurFilters.BlurType.MotionBlur5x5At135Degrees);
-          else if (MenuName == (string)"at45DegreesToolStripMenuItem") idRenamed = BlurFilters.ImageBlurFilter(idRenamed, BlurFilters.BlurType.MotionBlur5x5At45Degrees);
-          else if (MenuName == (string)"motionBlur7x7ToolStripMenuItem") idRenamed = BlurFilters.ImageBlurFilter(idRenamed, BlurFilters.BlurType.MotionBlur7x7);
-          else if (MenuName == (string)"at45DegreesToolStripMenuItem1") idRenamed = BlurFilters.ImageBlurFilter(idRenamed, BlurFilters.BlurType.MotionBlur7x7At45Degrees);
-          else if (MenuName == (string)"motionBlur9x9ToolStripMenuItem") idRenamed = BlurFilters.ImageBlurFilter(idRenamed, BlurFilters.BlurType.MotionBlur9x9);
-          else if (MenuName == (string)"at135DegreesToolStripMenuItem2") idRenamed = BlurFilters.ImageBlurFilter(idRenamed, BlurFilters.BlurType.MotionBlur9x9At135Degrees);
-          else if (MenuName == (string)"at45DegreesToolStripMenuItem2") idRenamed = BlurFilters.ImageBlurFilter(idRenamed, BlurFilters.BlurType.MotionBlur9x9At45Degrees);
-          else if (MenuName == (string)"mean3x3ToolStripMenuItem") idRenamed = BlurFilters.ImageBlurFilter(idRenamed, BlurFilters.BlurType.Mean3x3);
-          else if (MenuName == (string)"mean5x5ToolStripMenuItem") idRenamed = BlurFilters.ImageBlurFilter(idRenamed, BlurFilters.BlurType.Mean5x5);
-          else if (MenuName == (string)"mean7x7ToolStripMenuItem") idRenamed = BlurFilters.ImageBlurFilter(idRenamed, BlurFilters.BlurType.Mean7x7);
-          else if (MenuName == (string)"mean9x9ToolStripMenuItem") idRenamed = BlurFilters.ImageBlurFilter(idRenamed, BlurFilters.BlurType.Mean9x9);
-          else if (MenuName == (string)"laplacian3x3ToolStripMenuItem") idRenamed = EdgeDetectionFilters.Laplacian3x3Filter(idRenamed, true);
-          else if (MenuName == (string)"laplacian3x3ofGaussian3x3FilteredImageToolStripMenuItem") idRenamed = EdgeDetectionFilters.Laplacian3x3OfGaussian3x3Filter(idRenamed);
-          else if (MenuName == (string)"laplacian3x3ofGaussian5x5FilteredImageToolStripMenuItem") idRenamed = EdgeDetectionFilters.Laplacian3x3OfGaussian5x5Filter1(idRenamed);
-          else if (MenuName == (string)"otherWayAroundToolStripMenuItem") idRenamed = EdgeDetectionFilters.Laplacian3x3OfGaussian5x5Filter2(idRenamed);
-          else if (MenuName == (string)"laplacian3x3ToolStripMenuItem1") idRenamed = EdgeDetectionFilters.Laplacian3x3Filter(idRenamed, false);
-          else if (MenuName == (string)"laplacian5x5ToolStripMenuItem") idRenamed = EdgeDetectionFilters.Laplacian5x5Filter(idRenamed, true);
-          else if (MenuName == (string)"laplacian5x5OfGaussian3x3FilteredImageToolStripMenuItem") idRenamed = EdgeDetectionFilters.Laplacian5x5OfGaussian3x3Filter(idRenamed);
-          else if (MenuName == (string)"laplacian5x5OfGaussian5x5FilteredImageToolStripMenuItem") idRenamed = EdgeDetectionFilters.Laplacian5x5OfGaussian5x5Filter1(idRenamed);
-          else if (MenuName == (string)"otherWayAroundToolStripMenuItem1") idRenamed = EdgeDetectionFilters.Laplacian5x5OfGaussian5x5Filter2(idRenamed);
-          else if (MenuName == (string)"laplacian5x5ToolStripMenuItem1") idRenamed = EdgeDetectionFilters.Laplacian5x5Filter(idRenamed, false);
-          else if (MenuName == (string)"laplacianOfGaussianToolStripMenuItem") idRenamed = EdgeDetectionFilters.LaplacianOfGaussianFilter(idRenamed);
-          else if (MenuName == (string)"omnidirectionToolStripMenuItem") idRenamed = EdgeDetectionFilters.Sobel3x3Filter(idRenamed, true);
-          else if (MenuName == (string)"directTransversalToolStripMenuItem") idRenamed = EdgeDetectionFilters.Sobel3x3Filter(idRenamed, false);
-          else if (MenuName == (string)"omnidirectionToolStripMenuItem1") idRenamed = EdgeDetectionFilters.KirschFilter(idRenamed, true);
-          else if (MenuName == (string)"directTransversalToolStripMenuItem1") idRenamed = EdgeDetectionFilters.KirschFilter(idRenamed, false);
-          else if (MenuName == (string)"omnidirectionToolStripMenuItem2") idRenamed = EdgeDetectionFilters.PrewittFilter(idRenamed, true);
-          else if (MenuName == (string)"directTransversalToolStripMenuItem2") idRenamed = EdgeDetectionFilters.PrewittFilter(idRenamed, false);
+          else if (MenuName == (string)"mean115x5ToolStripMenuItem") filtered = MedianFilters.MedianFilter(filtered, 11);
+          else if (MenuName == (string)"mean135x5ToolStripMenuItem") filtered = MedianFilters.MedianFilter(filtered, 13);
+          else if (MenuName == (string)"median33ToolStripMenuItem") filtered = MedianFilters.MedianFilter(filtered, 3);
+          else if (MenuName == (string)"median55ToolStripMenuItem") filtered = MedianFilters.MedianFilter(filtered, 5);
+          else if (MenuName == (string)"median77ToolStripMenuItem") filtered = MedianFilters.MedianFilter(filtered, 7);
+          else if (MenuName == (string)"median99ToolStripMenuItem") filtered = MedianFilters.MedianFilter(filtered, 9);
+          else if (MenuName == (string)"motionBlur5x5ToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.MotionBlur5x5);
+          else if (MenuName == (string)"at135DegreesToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.MotionBlur5x5At135Degrees);
+          else if (MenuName == (string)"at45DegreesToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.MotionBlur5x5At45Degrees);
+          else if (MenuName == (string)"motionBlur7x7ToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.MotionBlur7x7);
+          else if (MenuName == (string)"at45DegreesToolStripMenuItem1") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.MotionBlur7x7At45Degrees);
+          else if (MenuName == (string)"motionBlur9x9ToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.MotionBlur9x9);
+          else if (MenuName == (string)"at135DegreesToolStripMenuItem2") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.MotionBlur9x9At135Degrees);
+          else if (MenuName == (string)"at45DegreesToolStripMenuItem2") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.MotionBlur9x9At45Degrees);
+          else if (MenuName == (string)"mean3x3ToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.Mean3x3);
+          else if (MenuName == (string)"mean5x5ToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.Mean5x5);
+          else if (MenuName == (string)"mean7x7ToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.Mean7x7);
+          else if (MenuName == (string)"mean9x9ToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.Mean9x9);
+          else if (MenuName == (string)"laplacian3x3ToolStripMenuItem") filtered = EdgeDetectionFilters.Laplacian3x3Filter(filtered, true);
+          else if (MenuName == (string)"laplacian3x3ofGaussian3x3FilteredImageToolStripMenuItem") filtered = EdgeDetectionFilters.Laplacian3x3OfGaussian3x3Filter(filtered);
+          else if (MenuName == (string)"laplacian3x3ofGaussian5x5FilteredImageToolStripMenuItem") filtered = EdgeDetectionFilters.Laplacian3x3OfGaussian5x5Filter1(filtered);
+          else if (MenuName == (string)"otherWayAroundToolStripMenuItem") filtered = EdgeDetectionFilters.Laplacian3x3OfGaussian5x5Filter2(filtered);
+          else if (MenuName == (string)"laplacian3x3ToolStripMenuItem1") filtered = EdgeDetectionFilters.Laplacian3x3Filter(filtered, false);
+          else if (MenuName == (string)"laplacian5x5ToolStripMenuItem") filtered = EdgeDetectionFilters.Laplacian5x5Filter(filtered, true);
+          else if (MenuName == (string)"laplacian5x5OfGaussian3x3FilteredImageToolStripMenuItem") filtered = EdgeDetectionFilters.Laplacian5x5OfGaussian3x3Filter(filtered);
+          else if (MenuName == (string)"laplacian5x5OfGaussian5x5FilteredImageToolStripMenuItem") filtered = EdgeDetectionFilters.Laplacian5x5OfGaussian5x5Filter1(filtered);
+          else if (MenuName == (string)"otherWayAroundToolStripMenuItem1") filtered = EdgeDetectionFilters.Laplacian5x5OfGaussian5x5Filter2(filtered);
+          else if (MenuName == (string)"laplacian5x5ToolStripMenuItem1") filtered = EdgeDetectionFilters.Laplacian5x5Filter(filtered, false);
+          else if (MenuName == (string)"laplacianOfGaussianToolStripMenuItem") filtered = EdgeDetectionFilters.LaplacianOfGaussianFilter(filtered);
+          else if (MenuName == (string)"omnidirectionToolStripMenuItem") filtered = EdgeDetectionFilters.Sobel3x3Filter(filtered, true);
+          else if (MenuName == (string)"directTransversalToolStripMenuItem") filtered = EdgeDetectionFilters.Sobel3x3Filter(filtered, false);
+          else if (MenuName == (string)"omnidirectionToolStripMenuItem1") filtered = EdgeDetectionFilters.KirschFilter(filtered, true);
+          else if (MenuName == (string)"directTransversalToolStripMenuItem1") filtered = EdgeDetectionFilters.KirschFilter(filtered, false);
+          else if (MenuName == (string)"omnidirectionToolStripMenuItem2") filtered = EdgeDetectionFilters.PrewittFilter(filtered, true);
+          else if (MenuName == (string)"directTransversalToolStripMenuItem2") filtered = EdgeDetectionFilters.PrewittFilter(filtered, false);
           else if (MenuName == (string)"eDF145degreSymmetricalStandardDeviationSpatialFilterKernelToolStripMenuItem") {
             var filter = new EdgeDetection45DegreeFilter();
-            idRenamed = Convolution.ConvolutionFilter<EdgeDetection45DegreeFilter>(idRenamed, filter);
+            filtered = Convolution.ConvolutionFilter<EdgeDetection45DegreeFilter>(filtered, filter);
           }
           else if (MenuName == (string)"eDFLeftToRightEmbossToolStripMenuItem") {
             var filter = new EdgeDetectionTopLeftBottomRightFilter();
-            idRenamed = Convolution.ConvolutionFilter<EdgeDetectionTopLeftBottomRightFilter>(idRenamed, filter);
+            filtered = Convolution.ConvolutionFilter<EdgeDetectionTopLeftBottomRightFilter>(filtered, filter);
           }
           //Group4=Image Colour Filtering
-          else if (MenuName == (string)"sepiaToolStripMenuItem") idRenamed = ColorSpace.Sepia(idRenamed);
+          else if (MenuName == (string)"sepiaToolStripMenuItem") filtered = ColorSpace.Sepia(filtered);
           else if (MenuName == (string)"invertToolStripMenuItem") {
-            idRenamed = ColorSpace.Negative(idRenamed);
+            filtered = ColorSpace.Negative(filtered);
           }
           else if (MenuName == (string)"monochromeToolStripMenuItem") {
-            idRenamed = ColorSpace.Grayscale(idRenamed);
+            filtered = ColorSpace.Grayscale(filtered);
           }
           //Group5=8 Bit Mask Based Filtering
-          else if (MenuName == (string)"prewitt3x3x4ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Prewitt3x3x4);
-          else if (MenuName == (string)"prewitt3x3x8ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Prewitt3x3x8);
-          else if (MenuName == (string)"prewitt5x5x4ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Prewitt5x5x4);
-          else if (MenuName == (string)"sobel3x3x4ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Sobel3x3x4);
-          else if (MenuName == (string)"sobel3x3x8ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Sobel3x3x8);
-          else if (MenuName == (string)"sobel5x5x4ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Sobel5x5x4);
-          else if (MenuName == (string)"scharr3x3x4ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Scharr3x3x4);
-          else if (MenuName == (string)"scharr3x3x8ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Scharr3x3x8);
-          else if (MenuName == (string)"scharr5x5x4ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Scharr5x5x4);
-          else if (MenuName == (string)"kirsch3x3x4ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Kirsch3x3x4);
-          else if (MenuName == (string)"kirsch3x3x8ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Kirsch3x3x8);
-          else if (MenuName == (string)"isotropic3x3x4ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Isotropic3x3x4);
-          else if (MenuName == (string)"isotropic3x3x8ToolStripMenuItem") idRenamed = CompassEdgeFilters.CompassEdgeDetectionFilter(idRenamed, CompassEdgeFilters.CompassEdgeDetectionType.Isotropic3x3x8);
-          if (idRenamed != filterInput) filterInput.Dispose();
+          else if (MenuName == (string)"prewitt3x3x4ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Prewitt3x3x4);
+          else if (MenuName == (string)"prewitt3x3x8ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Prewitt3x3x8);
+          else if (MenuName == (string)"prewitt5x5x4ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Prewitt5x5x4);
+          else if (MenuName == (string)"sobel3x3x4ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Sobel3x3x4);
+          else if (MenuName == (string)"sobel3x3x8ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Sobel3x3x8);
+          else if (MenuName == (string)"sobel5x5x4ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Sobel5x5x4);
+          else if (MenuName == (string)"scharr3x3x4ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Scharr3x3x4);
+          else if (MenuName == (string)"scharr3x3x8ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Scharr3x3x8);
+          else if (MenuName == (string)"scharr5x5x4ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Scharr5x5x4);
+          else if (MenuName == (string)"kirsch3x3x4ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Kirsch3x3x4);
+          else if (MenuName == (string)"kirsch3x3x8ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Kirsch3x3x8);
+          else if (MenuName == (string)"isotropic3x3x4ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Isotropic3x3x4);
+          else if (MenuName == (string)"isotropic3x3x8ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Isotropic3x3x8);
+          if (filtered != filterInput) filterInput.Dispose();
 
-          // Single mode stops here. img takes a copy of the result, and idRenamed stays alive
+          // Single mode stops here. img takes a copy of the result, and filtered stays alive
           // until it is disposed after the loop.
-          if (Instance.chkApplyAll.Checked == false) { img.Dispose(); img = (Bitmap)idRenamed.Clone(); break; }
+          if (Instance.chkApplyAll.Checked == false) { img.Dispose(); img = (Bitmap)filtered.Clone(); break; }
 
           // The picture open in the editor is not written back to its thumbnail here. Its result
           // goes to img and is loaded into the main view after the loop.
-          if (v.ImageFilepath == ucVideoImage.EditingImageFilepath) { img.Dispose(); img = (Bitmap)idRenamed.Clone(); }
+          if (v.ImageFilepath == ucVideoImage.EditingImageFilepath) { img.Dispose(); img = (Bitmap)filtered.Clone(); }
           else if (v.ImageFilepath != ucVideoImage.EditingImageFilepath) {
             // The undo copy must be taken from TempEditImage before that image is disposed just
             // below, otherwise undo would hold a disposed bitmap or the new result.
@@ -234,12 +234,12 @@ namespace ConvertImagesToVideo4dots {
 
             //Set Temp Edit Image = New Edit Image
             if (v.TempEditImage != null) { v.TempEditImage.Dispose(); v.TempEditImage = null; GC.WaitForPendingFinalizers(); GC.Collect(); }
-            // The thumbnail gets its own clone, because idRenamed is disposed on the next line.
-            v.TempEditImage = (Bitmap)idRenamed.Clone();
+            // The thumbnail gets its own clone, because filtered is disposed on the next line.
+            v.TempEditImage = (Bitmap)filtered.Clone();
 
-            // Disposing here leaves idRenamed null, so the check at the top of the next iteration
+            // Disposing here leaves filtered null, so the check at the top of the next iteration
             // skips it.
-            idRenamed.Dispose(); idRenamed = null; GC.WaitForPendingFinalizers(); GC.Collect();
+            filtered.Dispose(); filtered = null; GC.WaitForPendingFinalizers(); GC.Collect();
           }
         }
 
@@ -411,18 +411,18 @@ namespace ConvertImagesToVideo4dots {
 
         // In single mode this is the filtered result already copied into img. In apply-all mode it
         // is the edited picture's result, if that picture came last; otherwise it is null.
-        if (idRenamed != null) { idRenamed.Dispose(); idRenamed = null; GC.WaitForPendingFinalizers(); GC.Collect(); }
+        if (filtered != null) { filtered.Dispose(); filtered = null; GC.WaitForPendingFinalizers(); GC.Collect(); }
 
-        // img is copied before it is disposed on the next line, so idRenamed becomes the only
+        // img is copied before it is disposed on the next line, so filtered becomes the only
         // holder of the final picture.
-        idRenamed = (Bitmap)img.Clone();
+        filtered = (Bitmap)img.Clone();
 
         img.Dispose(); img = null; GC.WaitForPendingFinalizers(); GC.Collect();
 
-        // The selection overlay is drawn from idRenamed, which is disposed right after, so only
+        // The selection overlay is drawn from filtered, which is disposed right after, so only
         // tempBmp is handed to LoadNewImage.
-        Bitmap tempBmp = frmMain.Instance.MainImageArgs.DrawSelectionOnImage(idRenamed);
-        idRenamed.Dispose(); idRenamed = null; GC.WaitForPendingFinalizers(); GC.Collect();
+        Bitmap tempBmp = frmMain.Instance.MainImageArgs.DrawSelectionOnImage(filtered);
+        filtered.Dispose(); filtered = null; GC.WaitForPendingFinalizers(); GC.Collect();
 
         frmMain.Instance.LoadNewImage(tempBmp);
         // Forces picMain to repaint with the newly loaded image.
