@@ -275,23 +275,23 @@ namespace ConvertImagesToVideo4dots {
           {
             // Restores the wait cursor for the filtering that runs after the dialog closes.
             this.Cursor = Cursors.WaitCursor;
-            Bitmap renamePostNormalization = (Bitmap)frmMain.Instance.MainImageArgs.Bmp.Clone();
-            Bitmap renamePostNormalization1 = null;
+            Bitmap source = (Bitmap)frmMain.Instance.MainImageArgs.Bmp.Clone();
+            Bitmap result = null;
             // "Macro" passes the unfiltered clone through. Any text not listed here leaves the
             // result null, and that null is what gets passed to LoadNewImage.
-            if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Macro") renamePostNormalization1 = renamePostNormalization;
-            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type1") renamePostNormalization1 = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type1(renamePostNormalization, false, false,0);
-            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type2") renamePostNormalization1 = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type2(renamePostNormalization, false, false, 0);
-            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type3") renamePostNormalization1 = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type1(renamePostNormalization, true, true, 0);
-            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type4") renamePostNormalization1 = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type2(renamePostNormalization, true, true, 0);
-            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type5") renamePostNormalization1 = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type1(renamePostNormalization, true, false, 128);
-            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type6") renamePostNormalization1 = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type2(renamePostNormalization, true, false, 96);
+            if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Macro") result = source;
+            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type1") result = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type1(source, false, false,0);
+            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type2") result = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type2(source, false, false, 0);
+            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type3") result = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type1(source, true, true, 0);
+            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type4") result = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type2(source, true, true, 0);
+            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type5") result = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type1(source, true, false, 128);
+            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type6") result = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type2(source, true, false, 96);
 
             // Reset before loading. The finally resets it again after the return.
             this.Cursor = null;
-            if (renamePostNormalization1 != renamePostNormalization) renamePostNormalization.Dispose();
+            if (result != source) source.Dispose();
             LastAppliedToAll = false;
-            frmMain.Instance.LoadNewImage(renamePostNormalization1);
+            frmMain.Instance.LoadNewImage(result);
           }
           return;
         }
@@ -372,12 +372,12 @@ namespace ConvertImagesToVideo4dots {
           if (frm3.ShowDialog() == System.Windows.Forms.DialogResult.OK)
           {
             this.Cursor = Cursors.WaitCursor;
-            Bitmap renamePostNormalization = (Bitmap)frmMain.Instance.MainImageArgs.Bmp.Clone();
-            Bitmap renamePostNormalization1 = null;
+            Bitmap source = (Bitmap)frmMain.Instance.MainImageArgs.Bmp.Clone();
+            Bitmap result = null;
 
             // "Macro" again passes the clone through unchanged. Any other text must parse as an
             // integer filter size.
-            if (frm3.cmbFilterSize.SelectedItem.ToString() == (string)"Macro") renamePostNormalization1 = renamePostNormalization;
+            if (frm3.cmbFilterSize.SelectedItem.ToString() == (string)"Macro") result = source;
             else
             {
               int filterSize = 0;
@@ -387,16 +387,16 @@ namespace ConvertImagesToVideo4dots {
               {
                 // The channel flags go in blue, green, red order, matching the chkB, chkG, chkR
                 // arguments.
-                if (frm3.rdDilate.Checked == true) renamePostNormalization1 = MorphologyFilters.DilateAndErodeFilter(renamePostNormalization, filterSize, MorphologyFilters.MorphologyType.Dilation, frm3.chkB.Checked, frm3.chkG.Checked, frm3.chkR.Checked);
-                else if (frm3.rdErode.Checked == true) renamePostNormalization1 = MorphologyFilters.DilateAndErodeFilter(renamePostNormalization, filterSize, MorphologyFilters.MorphologyType.Erosion, frm3.chkB.Checked, frm3.chkG.Checked, frm3.chkR.Checked);
-                else if (frm3.rdOpen.Checked == true) renamePostNormalization1 = MorphologyFilters.OpenMorphologyFilter(renamePostNormalization, filterSize, frm3.chkB.Checked, frm3.chkG.Checked, frm3.chkR.Checked);
-                else if (frm3.rdClosed.Checked == true) renamePostNormalization1 = MorphologyFilters.CloseMorphologyFilter(renamePostNormalization, filterSize, frm3.chkB.Checked, frm3.chkG.Checked, frm3.chkR.Checked);
+                if (frm3.rdDilate.Checked == true) result = MorphologyFilters.DilateAndErodeFilter(source, filterSize, MorphologyFilters.MorphologyType.Dilation, frm3.chkB.Checked, frm3.chkG.Checked, frm3.chkR.Checked);
+                else if (frm3.rdErode.Checked == true) result = MorphologyFilters.DilateAndErodeFilter(source, filterSize, MorphologyFilters.MorphologyType.Erosion, frm3.chkB.Checked, frm3.chkG.Checked, frm3.chkR.Checked);
+                else if (frm3.rdOpen.Checked == true) result = MorphologyFilters.OpenMorphologyFilter(source, filterSize, frm3.chkB.Checked, frm3.chkG.Checked, frm3.chkR.Checked);
+                else if (frm3.rdClosed.Checked == true) result = MorphologyFilters.CloseMorphologyFilter(source, filterSize, frm3.chkB.Checked, frm3.chkG.Checked, frm3.chkR.Checked);
               }
             }
             this.Cursor = null;
-            if (renamePostNormalization1 != renamePostNormalization) renamePostNormalization.Dispose();
+            if (result != source) source.Dispose();
             LastAppliedToAll = false;
-            frmMain.Instance.LoadNewImage(renamePostNormalization1);
+            frmMain.Instance.LoadNewImage(result);
           }
           return;
         }
