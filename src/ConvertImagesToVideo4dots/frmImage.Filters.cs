@@ -59,27 +59,27 @@ namespace ConvertImagesToVideo4dots {
           // BitmapFilter calls change filtered in place. The other filter classes and ColorSpace
           // return a new bitmap that replaces the reference. A name matching no branch, including
           // the dialog items handled after the loop, leaves the copy unchanged.
-          if (MenuName == (string)"smoothToolStripMenuItem") BitmapFilter.Smooth(filtered, 1);
-          else if (MenuName == (string)"meanRemovalToolStripMenuItem") BitmapFilter.MeanRemoval(filtered, 9);
-          else if (MenuName == (string)"quickEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectQuick(filtered);
-          else if (MenuName == (string)"horizontalEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectHorizontal(filtered);
-          else if (MenuName == (string)"verticalEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectVertical(filtered);
-          else if (MenuName == (string)"homogenityEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectHomogenity(filtered, 0);
+          if (MenuName == "smoothToolStripMenuItem") BitmapFilter.Smooth(filtered, 1);
+          else if (MenuName == "meanRemovalToolStripMenuItem") BitmapFilter.MeanRemoval(filtered, 9);
+          else if (MenuName == "quickEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectQuick(filtered);
+          else if (MenuName == "horizontalEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectHorizontal(filtered);
+          else if (MenuName == "verticalEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectVertical(filtered);
+          else if (MenuName == "homogenityEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectHomogenity(filtered, 0);
           //Group2
-          else if (MenuName == (string)"differenceEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectDifference(filtered, 0);
-          else if (MenuName == (string)"smoothEdgesToolStripMenuItem") BitmapFilter.EdgeEnhance(filtered, 0);
-          else if (MenuName == (string)"randomJitterToolStripMenuItem") BitmapFilter.RandomJitter(filtered, 5);
-          else if (MenuName == (string)"swirlAntiClockwiseToolStripMenuItem") BitmapFilter.Swirl(filtered, 0.04, false);
-          else if (MenuName == (string)"swirlClockwiseToolStripMenuItem") BitmapFilter.Swirl(filtered, 0.04, true);
-          else if (MenuName == (string)"sphereCounterClockwiseToolStripMenuItem") BitmapFilter.Sphere(filtered, false);
-          else if (MenuName == (string)"sphereClockwiseToolStripMenuItem") BitmapFilter.Sphere(filtered, true);
-          else if (MenuName == (string)"timeWarpLeftToolStripMenuItem") BitmapFilter.TimeWarp(filtered, 15, false);
-          else if (MenuName == (string)"timeWarpRightToolStripMenuItem") BitmapFilter.TimeWarp(filtered, 15, true);
-          else if (MenuName == (string)"moireToolStripMenuItem") { BitmapFilter.Moire(filtered, 3.0); }
-          else if (MenuName == (string)"clockwiseToolStripMenuItem") BitmapFilter.Water(filtered, 15, false);
-          else if (MenuName == (string)"counterClockwiseToolStripMenuItem") BitmapFilter.Water(filtered, 15, true);
-          else if (MenuName == (string)"xToolStripMenuItem11") BitmapFilter.Pixelate(filtered, 15, false);
-          else if (MenuName == (string)"yToolStripMenuItem") BitmapFilter.Pixelate(filtered, 15, true);
+          else if (MenuName == "differenceEdgeDetectionToolStripMenuItem") BitmapFilter.EdgeDetectDifference(filtered, 0);
+          else if (MenuName == "smoothEdgesToolStripMenuItem") BitmapFilter.EdgeEnhance(filtered, 0);
+          else if (MenuName == "randomJitterToolStripMenuItem") BitmapFilter.RandomJitter(filtered, 5);
+          else if (MenuName == "swirlAntiClockwiseToolStripMenuItem") BitmapFilter.Swirl(filtered, 0.04, false);
+          else if (MenuName == "swirlClockwiseToolStripMenuItem") BitmapFilter.Swirl(filtered, 0.04, true);
+          else if (MenuName == "sphereCounterClockwiseToolStripMenuItem") BitmapFilter.Sphere(filtered, false);
+          else if (MenuName == "sphereClockwiseToolStripMenuItem") BitmapFilter.Sphere(filtered, true);
+          else if (MenuName == "timeWarpLeftToolStripMenuItem") BitmapFilter.TimeWarp(filtered, 15, false);
+          else if (MenuName == "timeWarpRightToolStripMenuItem") BitmapFilter.TimeWarp(filtered, 15, true);
+          else if (MenuName == "moireToolStripMenuItem") { BitmapFilter.Moire(filtered, 3.0); }
+          else if (MenuName == "clockwiseToolStripMenuItem") BitmapFilter.Water(filtered, 15, false);
+          else if (MenuName == "counterClockwiseToolStripMenuItem") BitmapFilter.Water(filtered, 15, true);
+          else if (MenuName == "xToolStripMenuItem11") BitmapFilter.Pixelate(filtered, 15, false);
+          else if (MenuName == "yToolStripMenuItem") BitmapFilter.Pixelate(filtered, 15, true);
           //Group3
           else if (MenuName == (string)"averageToolStripMenuItem") {
             // ConvolutionFilter returns a new bitmap, and every branch of this shape follows the
@@ -152,41 +152,41 @@ namespace ConvertImagesToVideo4dots {
             filtered = Convolution.ConvolutionFilter<IntenseEmbossFilter>(filtered, filter);
           }
           //Group3=Noise Removal
-          else if (MenuName == (string)"mean115x5ToolStripMenuItem") filtered = MedianFilters.MedianFilter(filtered, 11);
-          else if (MenuName == (string)"mean135x5ToolStripMenuItem") filtered = MedianFilters.MedianFilter(filtered, 13);
-          else if (MenuName == (string)"median33ToolStripMenuItem") filtered = MedianFilters.MedianFilter(filtered, 3);
-          else if (MenuName == (string)"median55ToolStripMenuItem") filtered = MedianFilters.MedianFilter(filtered, 5);
-          else if (MenuName == (string)"median77ToolStripMenuItem") filtered = MedianFilters.MedianFilter(filtered, 7);
-          else if (MenuName == (string)"median99ToolStripMenuItem") filtered = MedianFilters.MedianFilter(filtered, 9);
-          else if (MenuName == (string)"motionBlur5x5ToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.MotionBlur5x5);
-          else if (MenuName == (string)"at135DegreesToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.MotionBlur5x5At135Degrees);
-          else if (MenuName == (string)"at45DegreesToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.MotionBlur5x5At45Degrees);
-          else if (MenuName == (string)"motionBlur7x7ToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.MotionBlur7x7);
-          else if (MenuName == (string)"at45DegreesToolStripMenuItem1") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.MotionBlur7x7At45Degrees);
-          else if (MenuName == (string)"motionBlur9x9ToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.MotionBlur9x9);
-          else if (MenuName == (string)"at135DegreesToolStripMenuItem2") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.MotionBlur9x9At135Degrees);
-          else if (MenuName == (string)"at45DegreesToolStripMenuItem2") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.MotionBlur9x9At45Degrees);
-          else if (MenuName == (string)"mean3x3ToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.Mean3x3);
-          else if (MenuName == (string)"mean5x5ToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.Mean5x5);
-          else if (MenuName == (string)"mean7x7ToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.Mean7x7);
-          else if (MenuName == (string)"mean9x9ToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.Mean9x9);
-          else if (MenuName == (string)"laplacian3x3ToolStripMenuItem") filtered = EdgeDetectionFilters.Laplacian3x3Filter(filtered, true);
-          else if (MenuName == (string)"laplacian3x3ofGaussian3x3FilteredImageToolStripMenuItem") filtered = EdgeDetectionFilters.Laplacian3x3OfGaussian3x3Filter(filtered);
-          else if (MenuName == (string)"laplacian3x3ofGaussian5x5FilteredImageToolStripMenuItem") filtered = EdgeDetectionFilters.Laplacian3x3OfGaussian5x5Filter1(filtered);
-          else if (MenuName == (string)"otherWayAroundToolStripMenuItem") filtered = EdgeDetectionFilters.Laplacian3x3OfGaussian5x5Filter2(filtered);
-          else if (MenuName == (string)"laplacian3x3ToolStripMenuItem1") filtered = EdgeDetectionFilters.Laplacian3x3Filter(filtered, false);
-          else if (MenuName == (string)"laplacian5x5ToolStripMenuItem") filtered = EdgeDetectionFilters.Laplacian5x5Filter(filtered, true);
-          else if (MenuName == (string)"laplacian5x5OfGaussian3x3FilteredImageToolStripMenuItem") filtered = EdgeDetectionFilters.Laplacian5x5OfGaussian3x3Filter(filtered);
-          else if (MenuName == (string)"laplacian5x5OfGaussian5x5FilteredImageToolStripMenuItem") filtered = EdgeDetectionFilters.Laplacian5x5OfGaussian5x5Filter1(filtered);
-          else if (MenuName == (string)"otherWayAroundToolStripMenuItem1") filtered = EdgeDetectionFilters.Laplacian5x5OfGaussian5x5Filter2(filtered);
-          else if (MenuName == (string)"laplacian5x5ToolStripMenuItem1") filtered = EdgeDetectionFilters.Laplacian5x5Filter(filtered, false);
-          else if (MenuName == (string)"laplacianOfGaussianToolStripMenuItem") filtered = EdgeDetectionFilters.LaplacianOfGaussianFilter(filtered);
-          else if (MenuName == (string)"omnidirectionToolStripMenuItem") filtered = EdgeDetectionFilters.Sobel3x3Filter(filtered, true);
-          else if (MenuName == (string)"directTransversalToolStripMenuItem") filtered = EdgeDetectionFilters.Sobel3x3Filter(filtered, false);
-          else if (MenuName == (string)"omnidirectionToolStripMenuItem1") filtered = EdgeDetectionFilters.KirschFilter(filtered, true);
-          else if (MenuName == (string)"directTransversalToolStripMenuItem1") filtered = EdgeDetectionFilters.KirschFilter(filtered, false);
-          else if (MenuName == (string)"omnidirectionToolStripMenuItem2") filtered = EdgeDetectionFilters.PrewittFilter(filtered, true);
-          else if (MenuName == (string)"directTransversalToolStripMenuItem2") filtered = EdgeDetectionFilters.PrewittFilter(filtered, false);
+          else if (MenuName == "mean115x5ToolStripMenuItem") filtered = MedianFilters.MedianFilter(filtered, 11);
+          else if (MenuName == "mean135x5ToolStripMenuItem") filtered = MedianFilters.MedianFilter(filtered, 13);
+          else if (MenuName == "median33ToolStripMenuItem") filtered = MedianFilters.MedianFilter(filtered, 3);
+          else if (MenuName == "median55ToolStripMenuItem") filtered = MedianFilters.MedianFilter(filtered, 5);
+          else if (MenuName == "median77ToolStripMenuItem") filtered = MedianFilters.MedianFilter(filtered, 7);
+          else if (MenuName == "median99ToolStripMenuItem") filtered = MedianFilters.MedianFilter(filtered, 9);
+          else if (MenuName == "motionBlur5x5ToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.MotionBlur5x5);
+          else if (MenuName == "at135DegreesToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.MotionBlur5x5At135Degrees);
+          else if (MenuName == "at45DegreesToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.MotionBlur5x5At45Degrees);
+          else if (MenuName == "motionBlur7x7ToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.MotionBlur7x7);
+          else if (MenuName == "at45DegreesToolStripMenuItem1") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.MotionBlur7x7At45Degrees);
+          else if (MenuName == "motionBlur9x9ToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.MotionBlur9x9);
+          else if (MenuName == "at135DegreesToolStripMenuItem2") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.MotionBlur9x9At135Degrees);
+          else if (MenuName == "at45DegreesToolStripMenuItem2") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.MotionBlur9x9At45Degrees);
+          else if (MenuName == "mean3x3ToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.Mean3x3);
+          else if (MenuName == "mean5x5ToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.Mean5x5);
+          else if (MenuName == "mean7x7ToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.Mean7x7);
+          else if (MenuName == "mean9x9ToolStripMenuItem") filtered = BlurFilters.ImageBlurFilter(filtered, BlurFilters.BlurType.Mean9x9);
+          else if (MenuName == "laplacian3x3ToolStripMenuItem") filtered = EdgeDetectionFilters.Laplacian3x3Filter(filtered, true);
+          else if (MenuName == "laplacian3x3ofGaussian3x3FilteredImageToolStripMenuItem") filtered = EdgeDetectionFilters.Laplacian3x3OfGaussian3x3Filter(filtered);
+          else if (MenuName == "laplacian3x3ofGaussian5x5FilteredImageToolStripMenuItem") filtered = EdgeDetectionFilters.Laplacian3x3OfGaussian5x5Filter1(filtered);
+          else if (MenuName == "otherWayAroundToolStripMenuItem") filtered = EdgeDetectionFilters.Laplacian3x3OfGaussian5x5Filter2(filtered);
+          else if (MenuName == "laplacian3x3ToolStripMenuItem1") filtered = EdgeDetectionFilters.Laplacian3x3Filter(filtered, false);
+          else if (MenuName == "laplacian5x5ToolStripMenuItem") filtered = EdgeDetectionFilters.Laplacian5x5Filter(filtered, true);
+          else if (MenuName == "laplacian5x5OfGaussian3x3FilteredImageToolStripMenuItem") filtered = EdgeDetectionFilters.Laplacian5x5OfGaussian3x3Filter(filtered);
+          else if (MenuName == "laplacian5x5OfGaussian5x5FilteredImageToolStripMenuItem") filtered = EdgeDetectionFilters.Laplacian5x5OfGaussian5x5Filter1(filtered);
+          else if (MenuName == "otherWayAroundToolStripMenuItem1") filtered = EdgeDetectionFilters.Laplacian5x5OfGaussian5x5Filter2(filtered);
+          else if (MenuName == "laplacian5x5ToolStripMenuItem1") filtered = EdgeDetectionFilters.Laplacian5x5Filter(filtered, false);
+          else if (MenuName == "laplacianOfGaussianToolStripMenuItem") filtered = EdgeDetectionFilters.LaplacianOfGaussianFilter(filtered);
+          else if (MenuName == "omnidirectionToolStripMenuItem") filtered = EdgeDetectionFilters.Sobel3x3Filter(filtered, true);
+          else if (MenuName == "directTransversalToolStripMenuItem") filtered = EdgeDetectionFilters.Sobel3x3Filter(filtered, false);
+          else if (MenuName == "omnidirectionToolStripMenuItem1") filtered = EdgeDetectionFilters.KirschFilter(filtered, true);
+          else if (MenuName == "directTransversalToolStripMenuItem1") filtered = EdgeDetectionFilters.KirschFilter(filtered, false);
+          else if (MenuName == "omnidirectionToolStripMenuItem2") filtered = EdgeDetectionFilters.PrewittFilter(filtered, true);
+          else if (MenuName == "directTransversalToolStripMenuItem2") filtered = EdgeDetectionFilters.PrewittFilter(filtered, false);
           else if (MenuName == (string)"eDF145degreSymmetricalStandardDeviationSpatialFilterKernelToolStripMenuItem") {
             var filter = new EdgeDetection45DegreeFilter();
             filtered = Convolution.ConvolutionFilter<EdgeDetection45DegreeFilter>(filtered, filter);
@@ -196,7 +196,7 @@ namespace ConvertImagesToVideo4dots {
             filtered = Convolution.ConvolutionFilter<EdgeDetectionTopLeftBottomRightFilter>(filtered, filter);
           }
           //Group4=Image Colour Filtering
-          else if (MenuName == (string)"sepiaToolStripMenuItem") filtered = ColorSpace.Sepia(filtered);
+          else if (MenuName == "sepiaToolStripMenuItem") filtered = ColorSpace.Sepia(filtered);
           else if (MenuName == (string)"invertToolStripMenuItem") {
             filtered = ColorSpace.Negative(filtered);
           }
@@ -204,19 +204,19 @@ namespace ConvertImagesToVideo4dots {
             filtered = ColorSpace.Grayscale(filtered);
           }
           //Group5=8 Bit Mask Based Filtering
-          else if (MenuName == (string)"prewitt3x3x4ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Prewitt3x3x4);
-          else if (MenuName == (string)"prewitt3x3x8ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Prewitt3x3x8);
-          else if (MenuName == (string)"prewitt5x5x4ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Prewitt5x5x4);
-          else if (MenuName == (string)"sobel3x3x4ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Sobel3x3x4);
-          else if (MenuName == (string)"sobel3x3x8ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Sobel3x3x8);
-          else if (MenuName == (string)"sobel5x5x4ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Sobel5x5x4);
-          else if (MenuName == (string)"scharr3x3x4ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Scharr3x3x4);
-          else if (MenuName == (string)"scharr3x3x8ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Scharr3x3x8);
-          else if (MenuName == (string)"scharr5x5x4ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Scharr5x5x4);
-          else if (MenuName == (string)"kirsch3x3x4ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Kirsch3x3x4);
-          else if (MenuName == (string)"kirsch3x3x8ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Kirsch3x3x8);
-          else if (MenuName == (string)"isotropic3x3x4ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Isotropic3x3x4);
-          else if (MenuName == (string)"isotropic3x3x8ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Isotropic3x3x8);
+          else if (MenuName == "prewitt3x3x4ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Prewitt3x3x4);
+          else if (MenuName == "prewitt3x3x8ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Prewitt3x3x8);
+          else if (MenuName == "prewitt5x5x4ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Prewitt5x5x4);
+          else if (MenuName == "sobel3x3x4ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Sobel3x3x4);
+          else if (MenuName == "sobel3x3x8ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Sobel3x3x8);
+          else if (MenuName == "sobel5x5x4ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Sobel5x5x4);
+          else if (MenuName == "scharr3x3x4ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Scharr3x3x4);
+          else if (MenuName == "scharr3x3x8ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Scharr3x3x8);
+          else if (MenuName == "scharr5x5x4ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Scharr5x5x4);
+          else if (MenuName == "kirsch3x3x4ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Kirsch3x3x4);
+          else if (MenuName == "kirsch3x3x8ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Kirsch3x3x8);
+          else if (MenuName == "isotropic3x3x4ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Isotropic3x3x4);
+          else if (MenuName == "isotropic3x3x8ToolStripMenuItem") filtered = CompassEdgeFilters.CompassEdgeDetectionFilter(filtered, CompassEdgeFilters.CompassEdgeDetectionType.Isotropic3x3x8);
           if (filtered != filterInput) filterInput.Dispose();
 
           // Single mode stops here. img takes a copy of the result, and filtered stays alive
@@ -279,13 +279,13 @@ namespace ConvertImagesToVideo4dots {
             Bitmap result = null;
             // "Macro" passes the unfiltered clone through. Any text not listed here leaves the
             // result null, and that null is what gets passed to LoadNewImage.
-            if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Macro") result = source;
-            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type1") result = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type1(source, false, false,0);
-            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type2") result = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type2(source, false, false, 0);
-            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type3") result = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type1(source, true, true, 0);
-            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type4") result = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type2(source, true, true, 0);
-            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type5") result = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type1(source, true, false, 128);
-            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == (string)"Type6") result = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type2(source, true, false, 96);
+            if (frm11.cmbEdgeDetection.SelectedItem.ToString() == "Macro") result = source;
+            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == "Type1") result = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type1(source, false, false,0);
+            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == "Type2") result = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type2(source, false, false, 0);
+            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == "Type3") result = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type1(source, true, true, 0);
+            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == "Type4") result = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type2(source, true, true, 0);
+            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == "Type5") result = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type1(source, true, false, 128);
+            else if (frm11.cmbEdgeDetection.SelectedItem.ToString() == "Type6") result = DifferenceOfGaussiansFilters.DifferenceOfGaussians3x5Type2(source, true, false, 96);
 
             // Reset before loading. The finally resets it again after the return.
             this.Cursor = null;
@@ -377,7 +377,7 @@ namespace ConvertImagesToVideo4dots {
 
             // "Macro" again passes the clone through unchanged. Any other text must parse as an
             // integer filter size.
-            if (frm3.cmbFilterSize.SelectedItem.ToString() == (string)"Macro") result = source;
+            if (frm3.cmbFilterSize.SelectedItem.ToString() == "Macro") result = source;
             else
             {
               int filterSize = 0;
