@@ -41,7 +41,7 @@ namespace ConvertImagesToVideo4dots
             this.effectsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.colorMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.textMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.fontMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.filterMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.rotateMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.flipMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.resizeMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -290,7 +290,7 @@ namespace ConvertImagesToVideo4dots
             this.mainMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.imageMenuItem,
             this.fileMenuItem,
-            this.fontMenu,
+            this.filterMenu,
             this.rotateMenuItem,
             this.exitMenuItem});
             this.mainMenu.Location = new System.Drawing.Point(0, 0);
@@ -383,11 +383,11 @@ namespace ConvertImagesToVideo4dots
             this.textMenuItem.Text = "Select text/Strikethrough the selected text or reverse";
             this.textMenuItem.Click += new System.EventHandler(this.OnSelectAreaClick);
             // 
-            // fontMenu
+            // filterMenu
             // 
-            this.fontMenu.Name = "fontMenu";
-            this.fontMenu.Size = new System.Drawing.Size(50, 20);
-            this.fontMenu.Text = "Fonts";
+            this.filterMenu.Name = "fontMenu";
+            this.filterMenu.Size = new System.Drawing.Size(50, 20);
+            this.filterMenu.Text = "Fonts";
             // 
             // rotateMenuItem
             // 

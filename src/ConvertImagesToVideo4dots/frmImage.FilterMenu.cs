@@ -16,14 +16,14 @@ namespace ConvertImagesToVideo4dots
                 ToolStripMenuItem topItem = new ToolStripMenuItem();
                 if (topEntries[topIndex] == "---")
                 {
-                    this.fontMenu.DropDownItems.Add(new ToolStripSeparator());
+                    this.filterMenu.DropDownItems.Add(new ToolStripSeparator());
                 }
                 else if (topEntries[topIndex].IndexOf("|") < 0)
                 {
                     int topTilde = topEntries[topIndex].IndexOf("~");
                     topItem.Text = topTilde < 0 ? topEntries[topIndex] : topEntries[topIndex].Substring(0, topTilde);
                     topItem.Name = topEntries[topIndex].Substring(topTilde + 1);
-                    this.fontMenu.DropDownItems.Add(topItem);
+                    this.filterMenu.DropDownItems.Add(topItem);
                 }
                 else
                 {
@@ -32,7 +32,7 @@ namespace ConvertImagesToVideo4dots
                     int topTilde = topHeader.IndexOf("~");
                     topItem.Text = topTilde < 0 ? topHeader : topHeader.Substring(0, topTilde);
                     topItem.Name = topHeader.Substring(topTilde + 1);
-                    this.fontMenu.DropDownItems.Add(topItem);
+                    this.filterMenu.DropDownItems.Add(topItem);
 
                     string subDefinition = topEntries[topIndex].Substring(topPipe);
                     string[] subEntries = subDefinition.Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries);
@@ -72,9 +72,9 @@ namespace ConvertImagesToVideo4dots
                 }
             }
 
-            for (int topIndex = 0; topIndex < this.fontMenu.DropDownItems.Count; topIndex++)
+            for (int topIndex = 0; topIndex < this.filterMenu.DropDownItems.Count; topIndex++)
             {
-                ToolStripMenuItem topItem = this.fontMenu.DropDownItems[topIndex] as ToolStripMenuItem;
+                ToolStripMenuItem topItem = this.filterMenu.DropDownItems[topIndex] as ToolStripMenuItem;
                 if (topItem == null)
                 {
                     continue;

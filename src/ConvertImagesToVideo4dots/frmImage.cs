@@ -19,7 +19,7 @@ namespace ConvertImagesToVideo4dots
 		private System.Windows.Forms.ToolStripMenuItem colorMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem textMenuItem;
 		public System.Windows.Forms.PictureBox picMain;
-		private System.Windows.Forms.ToolStripMenuItem fontMenu;
+		private System.Windows.Forms.ToolStripMenuItem filterMenu;
 		private System.Windows.Forms.ToolStripMenuItem imageMenuItem;
 		public System.Windows.Forms.ToolStripMenuItem undoToolStripMenuItem;
 		public System.Windows.Forms.ToolStripMenuItem redoToolStripMenuItem;

@@ -57,7 +57,7 @@ namespace ConvertImagesToVideo4dots.Tests
         // An item of the effects menu the editor builds when it loads.
         private static ToolStripMenuItem EffectItem(frmImage ed, string name)
         {
-            return Field<ToolStripMenuItem>(ed, "fontMenu").DropDownItems.OfType<ToolStripMenuItem>()
+            return Field<ToolStripMenuItem>(ed, "filterMenu").DropDownItems.OfType<ToolStripMenuItem>()
                 .SelectMany(group => group.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Name == name);
         }
 
