@@ -463,7 +463,7 @@ namespace ConvertImagesToVideo4dots
             | System.Windows.Forms.Keys.O)));
             this.aboutMenuItem.Size = new System.Drawing.Size(234, 22);
             this.aboutMenuItem.Text = "Select text/Reset tag color";
-            this.aboutMenuItem.Click += new System.EventHandler(this.OnPictureMouseDown);
+            this.aboutMenuItem.Click += new System.EventHandler(this.OnCropClick);
             // 
             // languageMenuItem
             // 

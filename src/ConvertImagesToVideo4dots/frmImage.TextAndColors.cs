@@ -139,7 +139,7 @@ namespace ConvertImagesToVideo4dots
         }
 
 
-        private void OnPictureMouseDown(object sender, EventArgs e)
+        private void OnCropClick(object sender, EventArgs e)
         {
             // Once this is set, mouse moves take the crop branch, and colour picking and text
             // hovering are no longer reached.

@@ -226,7 +226,7 @@ namespace ConvertImagesToVideo4dots.Tests
             ed.chkApplyAll.Checked = true;
             Invoke(ed, "Rotate90Clockwise", null, EventArgs.Empty);
             Invoke(ed, "UndoAllImages", null, EventArgs.Empty);
-            Invoke(ed, "OnPictureMouseDown", null, EventArgs.Empty);      // crop, this picture alone
+            Invoke(ed, "OnCropClick", null, EventArgs.Empty);      // crop, this picture alone
             Drag(ed, 5, 5, 25, 20);
             Invoke(ed, "UndoAllImages", null, EventArgs.Empty);
 
@@ -247,7 +247,7 @@ namespace ConvertImagesToVideo4dots.Tests
             f.MainImageArgs.PaintedLeft = 50; f.MainImageArgs.PaintedTop = 10;
             f.MainImageArgs.PaintedWidth = 20; f.MainImageArgs.PaintedHeight = 15;
 
-            Invoke(ed, "OnPictureMouseDown", null, EventArgs.Empty);      // the crop menu item
+            Invoke(ed, "OnCropClick", null, EventArgs.Empty);      // the crop menu item
             Invoke(ed, "HandlePictureMouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, 65, 20, 0));
             Invoke(ed, "OnPictureMouseMove", null, new MouseEventArgs(MouseButtons.Left, 1, 55, 12, 0));
             Invoke(ed, "HandlePictureMouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 55, 12, 0));
@@ -266,10 +266,10 @@ namespace ConvertImagesToVideo4dots.Tests
             f.MainImageArgs.PaintedWidth = 80; f.MainImageArgs.PaintedHeight = 60;     // twice the size
             MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, 70, 30, 0);
 
-            Invoke(ed, "OnPictureMouseDown", null, EventArgs.Empty);      // crop
+            Invoke(ed, "OnCropClick", null, EventArgs.Empty);      // crop
             Invoke(ed, "HandlePictureMouseDown", null, click);
             Invoke(ed, "HandlePictureMouseUp", null, click);
-            Invoke(ed, "OnPictureMouseDown", null, EventArgs.Empty);
+            Invoke(ed, "OnCropClick", null, EventArgs.Empty);
             Drag(ed, 70, 30, 71, 50);                                     // half a picture pixel wide
             Invoke(ed, "OnSelectAreaClick", null, EventArgs.Empty);       // red eye
             Invoke(ed, "HandlePictureMouseDown", null, click);
