@@ -9,7 +9,7 @@ namespace ConvertImagesToVideo4dots
     public partial class frmImage : CustomForm
     {
         /// <summary>
-        /// OnFormLoad is wired to Activated, so it reruns on every activation.
+        /// OnFormActivated is wired to Activated, so it reruns on every activation.
         /// </summary>
         private void InitializeComponent()
         {
@@ -604,7 +604,7 @@ namespace ConvertImagesToVideo4dots
             this.MainMenuStrip = this.mainMenu;
             this.Name = "frmImage";
             this.Text = "Ralrivan.com Overlays and Text for belbeNex Slideshow Creator v2.7";
-            this.Activated += new System.EventHandler(this.OnFormLoad);
+            this.Activated += new System.EventHandler(this.OnFormActivated);
             this.Load += new System.EventHandler(this.InitializeFontOptions);
             this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.OnTextKeyPress);
             this.overlayPanel.ResumeLayout(false);

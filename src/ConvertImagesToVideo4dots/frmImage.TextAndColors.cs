@@ -577,7 +577,7 @@ namespace ConvertImagesToVideo4dots
 
         }
 
-        private void OnFormLoad(object sender, EventArgs e)
+        private void OnFormActivated(object sender, EventArgs e)
         {
             // Without an accept or cancel button, pressing Enter or Esc while typing text does not
             // close the form.
