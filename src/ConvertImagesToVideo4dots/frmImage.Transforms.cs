@@ -716,7 +716,7 @@ namespace ConvertImagesToVideo4dots
                 }
                 finally
                 {
-                    if (G != null) ((IDisposable)G).Dispose();
+                    if (G != null) G.Dispose();
                 }
 
                 // An edit of this picture alone, as with red eye.
