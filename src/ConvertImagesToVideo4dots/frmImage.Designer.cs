@@ -9,7 +9,7 @@ namespace ConvertImagesToVideo4dots
     public partial class frmImage : CustomForm
     {
         /// <summary>
-        /// OnFormLoad is wired to Activated, so it reruns on every activation.
+        /// OnFormActivated is wired to Activated, so it reruns on every activation.
         /// </summary>
         private void InitializeComponent()
         {
@@ -41,7 +41,7 @@ namespace ConvertImagesToVideo4dots
             this.effectsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.colorMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.textMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.fontMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.filterMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.rotateMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.flipMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.resizeMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -290,7 +290,7 @@ namespace ConvertImagesToVideo4dots
             this.mainMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.imageMenuItem,
             this.fileMenuItem,
-            this.fontMenu,
+            this.filterMenu,
             this.rotateMenuItem,
             this.exitMenuItem});
             this.mainMenu.Location = new System.Drawing.Point(0, 0);
@@ -383,11 +383,11 @@ namespace ConvertImagesToVideo4dots
             this.textMenuItem.Text = "Select text/Strikethrough the selected text or reverse";
             this.textMenuItem.Click += new System.EventHandler(this.OnSelectAreaClick);
             // 
-            // fontMenu
+            // filterMenu
             // 
-            this.fontMenu.Name = "fontMenu";
-            this.fontMenu.Size = new System.Drawing.Size(50, 20);
-            this.fontMenu.Text = "Fonts";
+            this.filterMenu.Name = "fontMenu";
+            this.filterMenu.Size = new System.Drawing.Size(50, 20);
+            this.filterMenu.Text = "Fonts";
             // 
             // rotateMenuItem
             // 
@@ -463,7 +463,7 @@ namespace ConvertImagesToVideo4dots
             | System.Windows.Forms.Keys.O)));
             this.aboutMenuItem.Size = new System.Drawing.Size(234, 22);
             this.aboutMenuItem.Text = "Select text/Reset tag color";
-            this.aboutMenuItem.Click += new System.EventHandler(this.OnPictureMouseDown);
+            this.aboutMenuItem.Click += new System.EventHandler(this.OnCropClick);
             // 
             // languageMenuItem
             // 
@@ -604,7 +604,7 @@ namespace ConvertImagesToVideo4dots
             this.MainMenuStrip = this.mainMenu;
             this.Name = "frmImage";
             this.Text = "Ralrivan.com Overlays and Text for belbeNex Slideshow Creator v2.7";
-            this.Activated += new System.EventHandler(this.OnFormLoad);
+            this.Activated += new System.EventHandler(this.OnFormActivated);
             this.Load += new System.EventHandler(this.InitializeFontOptions);
             this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.OnTextKeyPress);
             this.overlayPanel.ResumeLayout(false);
