@@ -150,10 +150,10 @@ namespace ConvertImagesToVideo4dots
             {
                 // The output folder and overwrite choice are captured on the UI thread for the
                 // worker to use.
-                this.currentFilePath = this.cmbOutputDir.Text;
-                // isStopping holds the Overwrite choice. When it is false, an existing output name
+                this.outputDir = this.cmbOutputDir.Text;
+                // overwriteExisting holds the Overwrite choice. When it is false, an existing output name
                 // is not reused.
-                this.isStopping = this.chkOverwrite.Checked;
+                this.overwriteExisting = this.chkOverwrite.Checked;
                 this.FirstOutputDocument = "";
 
                 // The worker reads these values from Settings, not from the controls, so they must
@@ -284,7 +284,7 @@ namespace ConvertImagesToVideo4dots
             // The output location and default name are derived from the first image.
             string firstFile = ((ucVideoImage)this.fplVideoImages.Controls[0]).InitialImageFilepath;
             string outFile = "";
-            if (this.currentFilePath.Trim() == StringDecoder.Decode(StringTable.Get(48641)))
+            if (this.outputDir.Trim() == StringDecoder.Decode(StringTable.Get(48641)))
             {
                 string dir = Path.GetDirectoryName(firstFile);                
                 outFile = Path.Combine(dir, Path.GetFileNameWithoutExtension(firstFile) + "-output" + Path.GetExtension(firstFile));
@@ -292,22 +292,22 @@ namespace ConvertImagesToVideo4dots
             else
             {
                 //if the output directory is a subfolder of the source folder
-                if (this.currentFilePath.StartsWith(StringDecoder.Decode(StringTable.Get(50315)) + ":"))
+                if (this.outputDir.StartsWith(StringDecoder.Decode(StringTable.Get(50315)) + ":"))
                 {
                     int index = (StringDecoder.Decode(StringTable.Get(50315)) + ":").Length;
-                    string subPath = this.currentFilePath.Substring(index);
+                    string subPath = this.outputDir.Substring(index);
                     outFile = Path.Combine(Path.GetDirectoryName(firstFile) + "\\" + subPath, Path.GetFileName(firstFile));
                 }
                 else
                 {
                     //if the output directory is the default one
-                    if (this.currentFilePath.Trim() == StringDecoder.Decode(StringTable.Get(50334)))
+                    if (this.outputDir.Trim() == StringDecoder.Decode(StringTable.Get(50334)))
                     {
                         outFile = firstFile;
                     }
                     else
                     {
-                        outFile = Path.Combine(this.currentFilePath, Path.GetFileName(firstFile));
+                        outFile = Path.Combine(this.outputDir, Path.GetFileName(firstFile));
                     }
                 }
             }
@@ -335,7 +335,7 @@ namespace ConvertImagesToVideo4dots
             // When the Overwrite box was unchecked and the name is taken, a counter is tried from
             // 1 upward until a free name is found. The counter is added at the end of the name, e.g.
             // "10.15.30 (2)".
-            if (File.Exists(outFile) && !this.isStopping)
+            if (File.Exists(outFile) && !this.overwriteExisting)
             {
                 
                 int k = 1;

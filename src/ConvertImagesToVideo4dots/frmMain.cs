@@ -183,9 +183,9 @@ namespace ConvertImagesToVideo4dots
 		#endregion Initialization
 
 		public string Err="";
-        private string currentFilePath = "";
+        private string outputDir = "";
         private bool isCancelling = false;
-        private bool isStopping = false;
+        private bool overwriteExisting = false;
         public string FirstOutputDocument = "";
         public int[] stageCounters = new int[5];
         public Process psFFMpeg = null;
