@@ -44,17 +44,17 @@ namespace ConvertImagesToVideo4dots
             this.tsdbImportList = new System.Windows.Forms.ToolStripSplitButton();
             this.tsdbAddFolder = new System.Windows.Forms.ToolStripSplitButton();
             this.toolbarSeparator2 = new System.Windows.Forms.ToolStripSeparator();
-            this.toolbarSaveButton = new System.Windows.Forms.ToolStripButton();
-            this.toolbarStopButton = new System.Windows.Forms.ToolStripButton();
+            this.toolbarClearButton = new System.Windows.Forms.ToolStripButton();
+            this.toolbarRemoveButton = new System.Windows.Forms.ToolStripButton();
             this.toolbarSeparator3 = new System.Windows.Forms.ToolStripSeparator();
             this.tsdbAddFile = new System.Windows.Forms.ToolStripSplitButton();
             this.backgroundWorker = new System.ComponentModel.BackgroundWorker();
             this.openFileDialog = new System.Windows.Forms.OpenFileDialog();
             this.folderDialog = new System.Windows.Forms.FolderBrowserDialog();
             this.toolStrip = new System.Windows.Forms.ToolStrip();
-            this.toolbarAddButton = new System.Windows.Forms.ToolStripButton();
-            this.toolbarRemoveButton = new System.Windows.Forms.ToolStripButton();
-            this.toolbarSettingsButton = new System.Windows.Forms.ToolStripButton();
+            this.toolbarMoveUpButton = new System.Windows.Forms.ToolStripButton();
+            this.toolbarMoveDownButton = new System.Windows.Forms.ToolStripButton();
+            this.toolbarNarrateButton = new System.Windows.Forms.ToolStripButton();
             this.menuStrip = new System.Windows.Forms.MenuStrip();
             this.fileMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.fileMenuOpen = new System.Windows.Forms.ToolStripMenuItem();
@@ -261,19 +261,19 @@ namespace ConvertImagesToVideo4dots
             this.toolbarSeparator2.Name = "tsList";
             resources.ApplyResources(this.toolbarSeparator2, "tsList");
             // 
-            // toolbarSaveButton
+            // toolbarClearButton
             // 
-            resources.ApplyResources(this.toolbarSaveButton, "tsbSaveList");
-            this.toolbarSaveButton.Image = global::Licensing.ImageResources.brush2;
-            this.toolbarSaveButton.Name = "tsbSaveList";
-            this.toolbarSaveButton.Click += new System.EventHandler(this.OnClearAllClick);
+            resources.ApplyResources(this.toolbarClearButton, "tsbSaveList");
+            this.toolbarClearButton.Image = global::Licensing.ImageResources.brush2;
+            this.toolbarClearButton.Name = "tsbSaveList";
+            this.toolbarClearButton.Click += new System.EventHandler(this.OnClearAllClick);
             // 
-            // toolbarStopButton
+            // toolbarRemoveButton
             // 
-            resources.ApplyResources(this.toolbarStopButton, "tsbOpenFile");
-            this.toolbarStopButton.Image = global::Licensing.ImageResources.delete1;
-            this.toolbarStopButton.Name = "tsbOpenFile";
-            this.toolbarStopButton.Click += new System.EventHandler(this.OnRemoveSelectedClick);
+            resources.ApplyResources(this.toolbarRemoveButton, "tsbOpenFile");
+            this.toolbarRemoveButton.Image = global::Licensing.ImageResources.delete1;
+            this.toolbarRemoveButton.Name = "tsbOpenFile";
+            this.toolbarRemoveButton.Click += new System.EventHandler(this.OnRemoveSelectedClick);
             // 
             // toolbarSeparator3
             // 
@@ -305,39 +305,39 @@ namespace ConvertImagesToVideo4dots
             resources.ApplyResources(this.toolStrip, "tsMain");
             this.toolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.tsdbAddFile,
-            this.toolbarStopButton,
-            this.toolbarSaveButton,
+            this.toolbarRemoveButton,
+            this.toolbarClearButton,
             this.toolbarSeparator2,
             this.tsdbAddFolder,
             this.tsdbImportList,
             this.toolbarSeparator1,
-            this.toolbarAddButton,
-            this.toolbarRemoveButton,
+            this.toolbarMoveUpButton,
+            this.toolbarMoveDownButton,
             this.toolbarSeparator3,
-            this.toolbarSettingsButton,
+            this.toolbarNarrateButton,
             this.toolbarPlayButton});
             this.toolStrip.Name = "tsMain";
             // 
-            // toolbarAddButton
+            // toolbarMoveUpButton
             // 
-            resources.ApplyResources(this.toolbarAddButton, "tsbMoveUp");
-            this.toolbarAddButton.Image = global::Licensing.ImageResources.arrow_up_green1;
-            this.toolbarAddButton.Name = "tsbMoveUp";
-            this.toolbarAddButton.Click += new System.EventHandler(this.tsbMoveUp_Click);
+            resources.ApplyResources(this.toolbarMoveUpButton, "tsbMoveUp");
+            this.toolbarMoveUpButton.Image = global::Licensing.ImageResources.arrow_up_green1;
+            this.toolbarMoveUpButton.Name = "tsbMoveUp";
+            this.toolbarMoveUpButton.Click += new System.EventHandler(this.tsbMoveUp_Click);
             // 
-            // toolbarRemoveButton
+            // toolbarMoveDownButton
             // 
-            resources.ApplyResources(this.toolbarRemoveButton, "tsbMoveDown");
-            this.toolbarRemoveButton.Image = global::Licensing.ImageResources.arrow_down_green1;
-            this.toolbarRemoveButton.Name = "tsbMoveDown";
-            this.toolbarRemoveButton.Click += new System.EventHandler(this.tsbMoveDown_Click);
+            resources.ApplyResources(this.toolbarMoveDownButton, "tsbMoveDown");
+            this.toolbarMoveDownButton.Image = global::Licensing.ImageResources.arrow_down_green1;
+            this.toolbarMoveDownButton.Name = "tsbMoveDown";
+            this.toolbarMoveDownButton.Click += new System.EventHandler(this.tsbMoveDown_Click);
             // 
-            // toolbarSettingsButton
+            // toolbarNarrateButton
             // 
-            resources.ApplyResources(this.toolbarSettingsButton, "tsbCheckForUpdates");
-            this.toolbarSettingsButton.Image = global::Licensing.ImageResources.nav_plain_blue;
-            this.toolbarSettingsButton.Name = "tsbCheckForUpdates";
-            this.toolbarSettingsButton.Click += new System.EventHandler(this.tsbCheckForUpdates_Click);
+            resources.ApplyResources(this.toolbarNarrateButton, "tsbCheckForUpdates");
+            this.toolbarNarrateButton.Image = global::Licensing.ImageResources.nav_plain_blue;
+            this.toolbarNarrateButton.Name = "tsbCheckForUpdates";
+            this.toolbarNarrateButton.Click += new System.EventHandler(this.tsbCheckForUpdates_Click);
             // 
             // menuStrip
             // 

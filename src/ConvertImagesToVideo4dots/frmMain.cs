@@ -31,8 +31,8 @@ namespace ConvertImagesToVideo4dots
         public ToolStripSplitButton tsdbImportList;
         public ToolStripSplitButton tsdbAddFolder;
         private ToolStripSeparator toolbarSeparator2;
-        private ToolStripButton toolbarSaveButton;
-        private ToolStripButton toolbarStopButton;
+        private ToolStripButton toolbarClearButton;
+        private ToolStripButton toolbarRemoveButton;
         private ToolStripSeparator toolbarSeparator3;
         public ToolStripSplitButton tsdbAddFile;
         private System.ComponentModel.BackgroundWorker backgroundWorker;
@@ -91,8 +91,8 @@ namespace ConvertImagesToVideo4dots
         private Button browseOutputButton;
         private Button createVideoButton;
         public FlowLayoutPanel fplVideoImages;
-        private ToolStripButton toolbarAddButton;
-        private ToolStripButton toolbarRemoveButton;
+        private ToolStripButton toolbarMoveUpButton;
+        private ToolStripButton toolbarMoveDownButton;
         private ToolStripMenuItem videoMenu;
         private ToolStripMenuItem videoMenuCreate;
         private ToolStripMenuItem videoMenuPreview;
@@ -112,7 +112,7 @@ namespace ConvertImagesToVideo4dots
         public System.Windows.Forms.CheckBox chkExtendVideoAudio;
         private ComboBox audioSourceCombo;
         private Label audioLabel;
-        private ToolStripButton toolbarSettingsButton;
+        private ToolStripButton toolbarNarrateButton;
         private ToolStripMenuItem toolsMenuPreferences;
         private Label pathLabel;
         private TextBox pathTextBox;
