@@ -337,7 +337,7 @@ namespace ConvertImagesToVideo4dots
             resources.ApplyResources(this.toolbarNarrateButton, "tsbCheckForUpdates");
             this.toolbarNarrateButton.Image = global::Licensing.ImageResources.nav_plain_blue;
             this.toolbarNarrateButton.Name = "tsbCheckForUpdates";
-            this.toolbarNarrateButton.Click += new System.EventHandler(this.tsbCheckForUpdates_Click);
+            this.toolbarNarrateButton.Click += new System.EventHandler(this.OnNarrateClick);
             // 
             // menuStrip
             // 
@@ -502,7 +502,7 @@ namespace ConvertImagesToVideo4dots
             this.toolsMenuPreferences.Image = global::Licensing.ImageResources.nav_plain_blue;
             this.toolsMenuPreferences.Name = global::Licensing.StringTable.Get(52550);
             resources.ApplyResources(this.toolsMenuPreferences, global::Licensing.StringTable.Get(52550));
-            this.toolsMenuPreferences.Click += new System.EventHandler(this.tsbCheckForUpdates_Click);
+            this.toolsMenuPreferences.Click += new System.EventHandler(this.OnNarrateClick);
             // 
             // optionsMenu
             // 

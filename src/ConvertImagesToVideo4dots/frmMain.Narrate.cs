@@ -7,7 +7,7 @@ namespace ConvertImagesToVideo4dots
         /// <summary>
         /// The toolbar button and the menu item with the record icon open the narration recorder.
         /// </summary>
-        private void tsbCheckForUpdates_Click(object sender, EventArgs e)
+        private void OnNarrateClick(object sender, EventArgs e)
         {
             // Disposed here: under Mono an owned dialog left to the finalizer fails at exit.
             using (frmNarrate frm = new frmNarrate())

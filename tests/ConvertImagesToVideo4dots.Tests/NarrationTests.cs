@@ -118,7 +118,7 @@ namespace ConvertImagesToVideo4dots.Tests
             };
             driver.Start();
 
-            Invoke(f, "tsbCheckForUpdates_Click", null, EventArgs.Empty);   // the toolbar's record button
+            Invoke(f, "OnNarrateClick", null, EventArgs.Empty);   // the toolbar's record button
 
             Assert.Null(error);
             Assert.Equal("00:10.0", total);                                 // 2, then 1 + 4, then 1 + 2
