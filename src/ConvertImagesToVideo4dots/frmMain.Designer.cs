@@ -473,7 +473,7 @@ namespace ConvertImagesToVideo4dots
             // 
             this.imageMenuProperties.Name = global::Licensing.StringTable.Get(52322);
             resources.ApplyResources(this.imageMenuProperties, global::Licensing.StringTable.Get(52322));
-            this.imageMenuProperties.Click += new System.EventHandler(this.OnImageMenuPropertiesClick);
+            this.imageMenuProperties.Click += new System.EventHandler(this.OnLanguageClick);
             // 
             // exitMenuItem
             // 

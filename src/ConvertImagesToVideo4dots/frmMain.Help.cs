@@ -109,7 +109,7 @@ namespace ConvertImagesToVideo4dots
         {
         }
 
-        private void OnImageMenuPropertiesClick(object sender, EventArgs e)
+        private void OnLanguageClick(object sender, EventArgs e)
         {
             frmLanguage language = new frmLanguage();
             language.ShowDialog(this);
