@@ -114,7 +114,7 @@ namespace ConvertImagesToVideo4dots
             this.imageAlignLabel = new System.Windows.Forms.Label();
             this.cmbSizeMode = new System.Windows.Forms.ComboBox();
             this.sizeModeLabel = new System.Windows.Forms.Label();
-            this.resetEffectsButton = new System.Windows.Forms.Button();
+            this.applyToAllSlidesButton = new System.Windows.Forms.Button();
             this.rotateLabel = new System.Windows.Forms.Label();
             this.chkLookBackgroundMusic = new System.Windows.Forms.CheckBox();
             this.backgroundMusicLabel = new System.Windows.Forms.Label();
@@ -711,7 +711,7 @@ namespace ConvertImagesToVideo4dots
             this.backgroundMusicGroup.Controls.Add(this.imageAlignLabel);
             this.backgroundMusicGroup.Controls.Add(this.cmbSizeMode);
             this.backgroundMusicGroup.Controls.Add(this.sizeModeLabel);
-            this.backgroundMusicGroup.Controls.Add(this.resetEffectsButton);
+            this.backgroundMusicGroup.Controls.Add(this.applyToAllSlidesButton);
             this.backgroundMusicGroup.Controls.Add(this.rotateLabel);
             this.backgroundMusicGroup.Controls.Add(this.chkLookBackgroundMusic);
             this.backgroundMusicGroup.Controls.Add(this.backgroundMusicLabel);
@@ -818,13 +818,13 @@ namespace ConvertImagesToVideo4dots
             this.sizeModeLabel.ForeColor = System.Drawing.Color.DarkBlue;
             this.sizeModeLabel.Name = "label28";
             // 
-            // resetEffectsButton
+            // applyToAllSlidesButton
             // 
-            resources.ApplyResources(this.resetEffectsButton, "button4");
-            this.resetEffectsButton.ForeColor = System.Drawing.Color.Black;
-            this.resetEffectsButton.Name = "button4";
-            this.resetEffectsButton.UseVisualStyleBackColor = true;
-            this.resetEffectsButton.Click += new System.EventHandler(this.btnImportSlideDecorations_Click);
+            resources.ApplyResources(this.applyToAllSlidesButton, "button4");
+            this.applyToAllSlidesButton.ForeColor = System.Drawing.Color.Black;
+            this.applyToAllSlidesButton.Name = "button4";
+            this.applyToAllSlidesButton.UseVisualStyleBackColor = true;
+            this.applyToAllSlidesButton.Click += new System.EventHandler(this.btnApplyToAllSlides_Click);
             // 
             // rotateLabel
             // 

@@ -287,7 +287,7 @@ namespace ConvertImagesToVideo4dots
         /// Gives every tile the stay duration and transition of the video options, so the slides'
         /// own values no longer differ from them.
         /// </summary>
-        private void btnImportSlideDecorations_Click(object sender, EventArgs e)
+        private void btnApplyToAllSlides_Click(object sender, EventArgs e)
         {
             for (int i = 0; i < fplVideoImages.Controls.Count; i++)
             {

@@ -103,7 +103,7 @@ namespace ConvertImagesToVideo4dots
         private Label imageAlignLabel;
         public System.Windows.Forms.ComboBox cmbSizeMode;
         private Label sizeModeLabel;
-        private Button resetEffectsButton;
+        private Button applyToAllSlidesButton;
         private Label rotateLabel;
         public System.Windows.Forms.CheckBox chkRotateEXIF;
         public NumericUpDown nudEffectDuration;
