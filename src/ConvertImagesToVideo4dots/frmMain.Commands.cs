@@ -104,7 +104,7 @@ namespace ConvertImagesToVideo4dots
 
             Properties.Settings.Default.EffectDuration = nudEffectDuration.Value;
             Properties.Settings.Default.ExtendVideoAudio = chkExtendVideoAudio.Checked;
-            Properties.Settings.Default.BackgroundMusicVolume = audioSourceCombo.Text;
+            Properties.Settings.Default.BackgroundMusicVolume = musicVolumeCombo.Text;
             Properties.Settings.Default.OutputFilename = pathTextBox.Text;
             Properties.Settings.Default.Save();
         }
@@ -166,7 +166,7 @@ namespace ConvertImagesToVideo4dots
                 Properties.Settings.Default.SizeMode = cmbSizeMode.SelectedIndex;
                 Properties.Settings.Default.EffectDuration = nudEffectDuration.Value;
                 Properties.Settings.Default.ExtendVideoAudio = chkExtendVideoAudio.Checked;
-                Properties.Settings.Default.BackgroundMusicVolume = audioSourceCombo.Text;
+                Properties.Settings.Default.BackgroundMusicVolume = musicVolumeCombo.Text;
                 Properties.Settings.Default.OutputFilename = pathTextBox.Text;
 
                 frmProgress progForm = new frmProgress();

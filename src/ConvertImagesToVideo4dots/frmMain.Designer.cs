@@ -103,7 +103,7 @@ namespace ConvertImagesToVideo4dots
             this.pathTextBox = new System.Windows.Forms.TextBox();
             this.errorLabel = new System.Windows.Forms.Label();
             this.backgroundMusicGroup = new System.Windows.Forms.GroupBox();
-            this.audioSourceCombo = new System.Windows.Forms.ComboBox();
+            this.musicVolumeCombo = new System.Windows.Forms.ComboBox();
             this.audioLabel = new System.Windows.Forms.Label();
             this.chkExtendVideoAudio = new System.Windows.Forms.CheckBox();
             this.nudEffectDuration = new System.Windows.Forms.NumericUpDown();
@@ -700,7 +700,7 @@ namespace ConvertImagesToVideo4dots
             // backgroundMusicGroup
             // 
             this.backgroundMusicGroup.BackColor = System.Drawing.Color.Transparent;
-            this.backgroundMusicGroup.Controls.Add(this.audioSourceCombo);
+            this.backgroundMusicGroup.Controls.Add(this.musicVolumeCombo);
             this.backgroundMusicGroup.Controls.Add(this.audioLabel);
             this.backgroundMusicGroup.Controls.Add(this.chkExtendVideoAudio);
             this.backgroundMusicGroup.Controls.Add(this.nudEffectDuration);
@@ -726,11 +726,11 @@ namespace ConvertImagesToVideo4dots
             this.backgroundMusicGroup.Name = "gbChange";
             this.backgroundMusicGroup.TabStop = false;
             // 
-            // audioSourceCombo
+            // musicVolumeCombo
             // 
-            this.audioSourceCombo.FormattingEnabled = true;
-            resources.ApplyResources(this.audioSourceCombo, "comboBox1");
-            this.audioSourceCombo.Name = "comboBox1";
+            this.musicVolumeCombo.FormattingEnabled = true;
+            resources.ApplyResources(this.musicVolumeCombo, "comboBox1");
+            this.musicVolumeCombo.Name = "comboBox1";
             // 
             // audioLabel
             // 

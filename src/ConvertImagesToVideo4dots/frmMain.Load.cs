@@ -26,7 +26,7 @@ namespace ConvertImagesToVideo4dots
                 StringDecoder.Translate("Stretch") });
             for (int i = 100; i > 0; i -= 10)
             {
-                audioSourceCombo.Items.Add(i + "%");
+                musicVolumeCombo.Items.Add(i + "%");
             }
             // The output folder keywords ConvertWorkerDoWork compares with.
             cmbOutputDir.Items.Add(StringDecoder.Decode(StringTable.Get(48641)));
@@ -48,7 +48,7 @@ namespace ConvertImagesToVideo4dots
             chkRotateEXIF.Checked = Properties.Settings.Default.RotateImageEXIF;
             nudEffectDuration.Value = Properties.Settings.Default.EffectDuration;
             chkExtendVideoAudio.Checked = Properties.Settings.Default.ExtendVideoAudio;
-            audioSourceCombo.Text = Properties.Settings.Default.BackgroundMusicVolume;
+            musicVolumeCombo.Text = Properties.Settings.Default.BackgroundMusicVolume;
             pathTextBox.Text = Properties.Settings.Default.OutputFilename;
 
             RecentItems.LoadRecentFiles();

@@ -110,7 +110,7 @@ namespace ConvertImagesToVideo4dots
         private Label extendAudioLabel;
         private Label effectLabel;
         public System.Windows.Forms.CheckBox chkExtendVideoAudio;
-        private ComboBox audioSourceCombo;
+        private ComboBox musicVolumeCombo;
         private Label audioLabel;
         private ToolStripButton toolbarNarrateButton;
         private ToolStripMenuItem toolsMenuPreferences;
