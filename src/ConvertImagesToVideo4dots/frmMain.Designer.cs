@@ -73,7 +73,7 @@ namespace ConvertImagesToVideo4dots
             this.exploreOnFinishMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.imageMenuCrop = new System.Windows.Forms.ToolStripMenuItem();
             this.imageMenuProperties = new System.Windows.Forms.ToolStripMenuItem();
-            this.exitMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.preferencesMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.viewMenuZoomOut = new System.Windows.Forms.ToolStripMenuItem();
             this.viewMenuReset = new System.Windows.Forms.ToolStripMenuItem();
             this.toolsMenuPreferences = new System.Windows.Forms.ToolStripMenuItem();
@@ -448,7 +448,7 @@ namespace ConvertImagesToVideo4dots
             this.exploreOnFinishMenuItem,
             this.imageMenuCrop,
             this.imageMenuProperties,
-            this.exitMenuItem});
+            this.preferencesMenuItem});
             this.toolsMenuClear.Name = global::Licensing.StringTable.Get(52050);
             resources.ApplyResources(this.toolsMenuClear, global::Licensing.StringTable.Get(52050));
             // 
@@ -475,12 +475,12 @@ namespace ConvertImagesToVideo4dots
             resources.ApplyResources(this.imageMenuProperties, global::Licensing.StringTable.Get(52322));
             this.imageMenuProperties.Click += new System.EventHandler(this.OnLanguageClick);
             // 
-            // exitMenuItem
+            // preferencesMenuItem
             // 
-            this.exitMenuItem.Image = global::Licensing.ImageResources.preferences;
-            this.exitMenuItem.Name = global::Licensing.StringTable.Get(52385);
-            resources.ApplyResources(this.exitMenuItem, global::Licensing.StringTable.Get(52385));
-            this.exitMenuItem.Click += new System.EventHandler(this.OnPreferencesClick);
+            this.preferencesMenuItem.Image = global::Licensing.ImageResources.preferences;
+            this.preferencesMenuItem.Name = global::Licensing.StringTable.Get(52385);
+            resources.ApplyResources(this.preferencesMenuItem, global::Licensing.StringTable.Get(52385));
+            this.preferencesMenuItem.Click += new System.EventHandler(this.OnPreferencesClick);
             // 
             // viewMenuZoomOut
             // 

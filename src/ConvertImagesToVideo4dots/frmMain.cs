@@ -74,7 +74,7 @@ namespace ConvertImagesToVideo4dots
         private TabControl mainTabs;
         private TabPage videoTab;
         private TabPage optionsTab;
-        private ToolStripMenuItem exitMenuItem;
+        private ToolStripMenuItem preferencesMenuItem;
         private GroupBox backgroundMusicGroup;
         public System.Windows.Forms.CheckBox chkLookBackgroundMusic;
         private Label backgroundMusicLabel;
