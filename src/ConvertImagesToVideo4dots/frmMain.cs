@@ -125,9 +125,9 @@ namespace ConvertImagesToVideo4dots
 			InitializeComponent();
 
 			Instance=this;
-			for(int trips=0;trips<stageCounters.Length;trips++)
+			for(int i=0;i<stageCounters.Length;i++)
 			{ 	
-				stageCounters[trips]=0;
+				stageCounters[i]=0;
 			}
 		}	
 		#region Initialization
@@ -252,10 +252,10 @@ namespace ConvertImagesToVideo4dots
                	try
 				{
 	                this.Cursor=Cursors.WaitCursor;
-	                for(int trips=0;trips<openFileDialog.FileNames.Length;trips++)
+	                for(int i=0;i<openFileDialog.FileNames.Length;i++)
 	                {                          
-	                    bool bOk=AddFile(openFileDialog.FileNames[trips]);
-	                    RecentItems.SaveRecentFile(openFileDialog.FileNames[trips]);
+	                    bool bOk=AddFile(openFileDialog.FileNames[i]);
+	                    RecentItems.SaveRecentFile(openFileDialog.FileNames[i]);
 	                }
 				}                
                 finally
@@ -303,9 +303,9 @@ namespace ConvertImagesToVideo4dots
                 ucVideoImage uc = c as ucVideoImage;
                 if (uc.Selected) { lstDelete.Add(uc); }
             }
-            for (int trips = 0; trips < lstDelete.Count; trips++)
+            for (int i = 0; i < lstDelete.Count; i++)
             {
-                fplVideoImages.Controls.Remove(lstDelete[trips]);
+                fplVideoImages.Controls.Remove(lstDelete[i]);
             }       
             DoOnItemAddOrRemove();
             AutoRefreshStatus=true;                            
