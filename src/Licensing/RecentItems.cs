@@ -58,7 +58,7 @@ namespace Licensing
         {
             string recent = Settings.Default.AddFilesRecent;
             string[] items = recent.Split(new string[] { StringTable.Get(33950) }, StringSplitOptions.RemoveEmptyEntries);
-            List<string> list = SplitToList(items);
+            List<string> list = CopyToList(items);
 
             // Moving an existing entry to the front keeps the list free of duplicates. Matching is
             // exact and case-sensitive.
@@ -90,7 +90,7 @@ namespace Licensing
         {
             string recent = Settings.Default.ImportListRecent;
             string[] items = recent.Split(new string[] { StringTable.Get(33950) }, StringSplitOptions.RemoveEmptyEntries);
-            List<string> list = SplitToList(items);
+            List<string> list = CopyToList(items);
 
             if (list.IndexOf(item) >= 0)
             {
@@ -114,7 +114,7 @@ namespace Licensing
         {
             string recent = Settings.Default.AddFolderRecent;
             string[] items = recent.Split(new string[] { StringTable.Get(33950) }, StringSplitOptions.RemoveEmptyEntries);
-            List<string> list = SplitToList(items);
+            List<string> list = CopyToList(items);
 
             if (list.IndexOf(item) >= 0)
             {
@@ -137,7 +137,7 @@ namespace Licensing
         /// <summary>
         /// Copies the array into a new list in the same order. An empty array gives an empty list.
         /// </summary>
-        public static List<string> SplitToList(string[] items)
+        public static List<string> CopyToList(string[] items)
         {
             List<string> list = new List<string>();
             for (int i = 0; i < items.Length; i++)
