@@ -12,7 +12,7 @@ namespace ConvertImagesToVideo4dots
 		Bottom,
 	}
 
-	public enum CaptionOrizontalAlign
+	public enum CaptionHorizontalAlign
 	{
 		Left,
 		Center,
