@@ -14,7 +14,7 @@ namespace ConvertImagesToVideo4dots
         /// <summary>
         /// The address a "/mailto:" start argument writes to.
         /// </summary>
-        public static string mirror = "";
+        public static string MailAddress = "";
 
         public static string Version = Application.ProductVersion;
 

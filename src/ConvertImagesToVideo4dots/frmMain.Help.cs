@@ -47,7 +47,7 @@ namespace ConvertImagesToVideo4dots
         private void ShareByEmailClicked(object sender, EventArgs e)
         {
             // The same mail message the start's "/mailto:" argument opens.
-            Process.Start("mailto:" + HttpUtility.UrlEncode(AppState.mirror));
+            Process.Start("mailto:" + HttpUtility.UrlEncode(AppState.MailAddress));
         }
 
         private void BuyNowClicked(object sender, EventArgs e)

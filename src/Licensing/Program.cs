@@ -42,7 +42,7 @@ namespace Licensing
             // check runs.
             if (args.Length > 0 && args[0].StartsWith("/mailto:"))
             {
-                Process.Start("mailto:" + HttpUtility.UrlEncode(AppState.mirror));
+                Process.Start("mailto:" + HttpUtility.UrlEncode(AppState.MailAddress));
                 return;
             }
 

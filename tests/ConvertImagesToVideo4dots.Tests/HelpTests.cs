@@ -21,7 +21,7 @@ namespace ConvertImagesToVideo4dots.Tests
             string dir = Path.Combine(Path.GetTempPath(), "help-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             string marker = Path.Combine(dir, "opened");
-            string program = Path.Combine(dir, "mailto:" + HttpUtility.UrlEncode(AppState.mirror));
+            string program = Path.Combine(dir, "mailto:" + HttpUtility.UrlEncode(AppState.MailAddress));
             File.WriteAllText(program, "#!/bin/sh\ntouch '" + marker + "'\n");
             System.Diagnostics.Process.Start("chmod", "+x \"" + program + "\"").WaitForExit();
             string path = Environment.GetEnvironmentVariable("PATH");
