@@ -26,7 +26,7 @@ namespace ConvertImagesToVideo4dots
         private void ShowAboutClicked(object sender, EventArgs e)
         {
             frmAbout about = new frmAbout();
-            DialogResult r = about.ShowDialog();
+            about.ShowDialog();
         }
 
         private void OpenFeedbackClicked(object sender, EventArgs e)
@@ -319,7 +319,7 @@ namespace ConvertImagesToVideo4dots
             //output folder
             if (!Directory.Exists(AppState.CurrentFolder))
             {
-                DirectoryInfo di = Directory.CreateDirectory(AppState.CurrentFolder);
+                Directory.CreateDirectory(AppState.CurrentFolder);
             }
             //output file name
             Licensing.Constants c = new Licensing.Constants();
@@ -490,7 +490,7 @@ namespace ConvertImagesToVideo4dots
                 // strictly one after another, and the async reads can only begin after Start.
                 CreateFFMpegProcess();
                 psFFMpeg.StartInfo.Arguments = args[i];
-                bool started = psFFMpeg.Start();
+                psFFMpeg.Start();
                 psFFMpeg.BeginErrorReadLine();
                 psFFMpeg.BeginOutputReadLine();
                 psFFMpeg.WaitForExit();

@@ -254,7 +254,7 @@ namespace ConvertImagesToVideo4dots
 	                this.Cursor=Cursors.WaitCursor;
 	                for(int i=0;i<openFileDialog.FileNames.Length;i++)
 	                {                          
-	                    bool bOk=AddFile(openFileDialog.FileNames[i]);
+	                    AddFile(openFileDialog.FileNames[i]);
 	                    RecentItems.SaveRecentFile(openFileDialog.FileNames[i]);
 	                }
 				}                
@@ -278,7 +278,7 @@ namespace ConvertImagesToVideo4dots
 	            this.Cursor=System.Windows.Forms.Cursors.WaitCursor;
 	            // Cleared before the add so only messages from this click are shown.
 	            SilentAddErr="";
-	            bool bOk=AddFile(e.ClickedItem.Text);
+	            AddFile(e.ClickedItem.Text);
 	            RecentItems.SaveRecentFile(e.ClickedItem.Text);
 			}
 	        finally
@@ -438,7 +438,7 @@ namespace ConvertImagesToVideo4dots
                         // and the import moves on to the next line.
                         if (System.IO.File.Exists(sFile))
                         {
-                            bool bc = AddFile(sFile, PNGText);
+                            AddFile(sFile, PNGText);
                         }
                         else if (Directory.Exists(sFile))
                         {
