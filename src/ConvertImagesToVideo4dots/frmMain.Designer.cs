@@ -44,17 +44,17 @@ namespace ConvertImagesToVideo4dots
             this.tsdbImportList = new System.Windows.Forms.ToolStripSplitButton();
             this.tsdbAddFolder = new System.Windows.Forms.ToolStripSplitButton();
             this.toolbarSeparator2 = new System.Windows.Forms.ToolStripSeparator();
-            this.toolbarSaveButton = new System.Windows.Forms.ToolStripButton();
-            this.toolbarStopButton = new System.Windows.Forms.ToolStripButton();
+            this.toolbarClearButton = new System.Windows.Forms.ToolStripButton();
+            this.toolbarRemoveButton = new System.Windows.Forms.ToolStripButton();
             this.toolbarSeparator3 = new System.Windows.Forms.ToolStripSeparator();
             this.tsdbAddFile = new System.Windows.Forms.ToolStripSplitButton();
             this.backgroundWorker = new System.ComponentModel.BackgroundWorker();
             this.openFileDialog = new System.Windows.Forms.OpenFileDialog();
             this.folderDialog = new System.Windows.Forms.FolderBrowserDialog();
             this.toolStrip = new System.Windows.Forms.ToolStrip();
-            this.toolbarAddButton = new System.Windows.Forms.ToolStripButton();
-            this.toolbarRemoveButton = new System.Windows.Forms.ToolStripButton();
-            this.toolbarSettingsButton = new System.Windows.Forms.ToolStripButton();
+            this.toolbarMoveUpButton = new System.Windows.Forms.ToolStripButton();
+            this.toolbarMoveDownButton = new System.Windows.Forms.ToolStripButton();
+            this.toolbarNarrateButton = new System.Windows.Forms.ToolStripButton();
             this.menuStrip = new System.Windows.Forms.MenuStrip();
             this.fileMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.fileMenuOpen = new System.Windows.Forms.ToolStripMenuItem();
@@ -73,7 +73,7 @@ namespace ConvertImagesToVideo4dots
             this.exploreOnFinishMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.imageMenuCrop = new System.Windows.Forms.ToolStripMenuItem();
             this.imageMenuProperties = new System.Windows.Forms.ToolStripMenuItem();
-            this.exitMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.preferencesMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.viewMenuZoomOut = new System.Windows.Forms.ToolStripMenuItem();
             this.viewMenuReset = new System.Windows.Forms.ToolStripMenuItem();
             this.toolsMenuPreferences = new System.Windows.Forms.ToolStripMenuItem();
@@ -103,7 +103,7 @@ namespace ConvertImagesToVideo4dots
             this.pathTextBox = new System.Windows.Forms.TextBox();
             this.errorLabel = new System.Windows.Forms.Label();
             this.backgroundMusicGroup = new System.Windows.Forms.GroupBox();
-            this.audioSourceCombo = new System.Windows.Forms.ComboBox();
+            this.musicVolumeCombo = new System.Windows.Forms.ComboBox();
             this.audioLabel = new System.Windows.Forms.Label();
             this.chkExtendVideoAudio = new System.Windows.Forms.CheckBox();
             this.nudEffectDuration = new System.Windows.Forms.NumericUpDown();
@@ -114,7 +114,7 @@ namespace ConvertImagesToVideo4dots
             this.imageAlignLabel = new System.Windows.Forms.Label();
             this.cmbSizeMode = new System.Windows.Forms.ComboBox();
             this.sizeModeLabel = new System.Windows.Forms.Label();
-            this.resetEffectsButton = new System.Windows.Forms.Button();
+            this.applyToAllSlidesButton = new System.Windows.Forms.Button();
             this.rotateLabel = new System.Windows.Forms.Label();
             this.chkLookBackgroundMusic = new System.Windows.Forms.CheckBox();
             this.backgroundMusicLabel = new System.Windows.Forms.Label();
@@ -261,19 +261,19 @@ namespace ConvertImagesToVideo4dots
             this.toolbarSeparator2.Name = "tsList";
             resources.ApplyResources(this.toolbarSeparator2, "tsList");
             // 
-            // toolbarSaveButton
+            // toolbarClearButton
             // 
-            resources.ApplyResources(this.toolbarSaveButton, "tsbSaveList");
-            this.toolbarSaveButton.Image = global::Licensing.ImageResources.brush2;
-            this.toolbarSaveButton.Name = "tsbSaveList";
-            this.toolbarSaveButton.Click += new System.EventHandler(this.OnClearAllClick);
+            resources.ApplyResources(this.toolbarClearButton, "tsbSaveList");
+            this.toolbarClearButton.Image = global::Licensing.ImageResources.brush2;
+            this.toolbarClearButton.Name = "tsbSaveList";
+            this.toolbarClearButton.Click += new System.EventHandler(this.OnClearAllClick);
             // 
-            // toolbarStopButton
+            // toolbarRemoveButton
             // 
-            resources.ApplyResources(this.toolbarStopButton, "tsbOpenFile");
-            this.toolbarStopButton.Image = global::Licensing.ImageResources.delete1;
-            this.toolbarStopButton.Name = "tsbOpenFile";
-            this.toolbarStopButton.Click += new System.EventHandler(this.OnRemoveSelectedClick);
+            resources.ApplyResources(this.toolbarRemoveButton, "tsbOpenFile");
+            this.toolbarRemoveButton.Image = global::Licensing.ImageResources.delete1;
+            this.toolbarRemoveButton.Name = "tsbOpenFile";
+            this.toolbarRemoveButton.Click += new System.EventHandler(this.OnRemoveSelectedClick);
             // 
             // toolbarSeparator3
             // 
@@ -305,39 +305,39 @@ namespace ConvertImagesToVideo4dots
             resources.ApplyResources(this.toolStrip, "tsMain");
             this.toolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.tsdbAddFile,
-            this.toolbarStopButton,
-            this.toolbarSaveButton,
+            this.toolbarRemoveButton,
+            this.toolbarClearButton,
             this.toolbarSeparator2,
             this.tsdbAddFolder,
             this.tsdbImportList,
             this.toolbarSeparator1,
-            this.toolbarAddButton,
-            this.toolbarRemoveButton,
+            this.toolbarMoveUpButton,
+            this.toolbarMoveDownButton,
             this.toolbarSeparator3,
-            this.toolbarSettingsButton,
+            this.toolbarNarrateButton,
             this.toolbarPlayButton});
             this.toolStrip.Name = "tsMain";
             // 
-            // toolbarAddButton
+            // toolbarMoveUpButton
             // 
-            resources.ApplyResources(this.toolbarAddButton, "tsbMoveUp");
-            this.toolbarAddButton.Image = global::Licensing.ImageResources.arrow_up_green1;
-            this.toolbarAddButton.Name = "tsbMoveUp";
-            this.toolbarAddButton.Click += new System.EventHandler(this.tsbMoveUp_Click);
+            resources.ApplyResources(this.toolbarMoveUpButton, "tsbMoveUp");
+            this.toolbarMoveUpButton.Image = global::Licensing.ImageResources.arrow_up_green1;
+            this.toolbarMoveUpButton.Name = "tsbMoveUp";
+            this.toolbarMoveUpButton.Click += new System.EventHandler(this.tsbMoveUp_Click);
             // 
-            // toolbarRemoveButton
+            // toolbarMoveDownButton
             // 
-            resources.ApplyResources(this.toolbarRemoveButton, "tsbMoveDown");
-            this.toolbarRemoveButton.Image = global::Licensing.ImageResources.arrow_down_green1;
-            this.toolbarRemoveButton.Name = "tsbMoveDown";
-            this.toolbarRemoveButton.Click += new System.EventHandler(this.tsbMoveDown_Click);
+            resources.ApplyResources(this.toolbarMoveDownButton, "tsbMoveDown");
+            this.toolbarMoveDownButton.Image = global::Licensing.ImageResources.arrow_down_green1;
+            this.toolbarMoveDownButton.Name = "tsbMoveDown";
+            this.toolbarMoveDownButton.Click += new System.EventHandler(this.tsbMoveDown_Click);
             // 
-            // toolbarSettingsButton
+            // toolbarNarrateButton
             // 
-            resources.ApplyResources(this.toolbarSettingsButton, "tsbCheckForUpdates");
-            this.toolbarSettingsButton.Image = global::Licensing.ImageResources.nav_plain_blue;
-            this.toolbarSettingsButton.Name = "tsbCheckForUpdates";
-            this.toolbarSettingsButton.Click += new System.EventHandler(this.tsbCheckForUpdates_Click);
+            resources.ApplyResources(this.toolbarNarrateButton, "tsbCheckForUpdates");
+            this.toolbarNarrateButton.Image = global::Licensing.ImageResources.nav_plain_blue;
+            this.toolbarNarrateButton.Name = "tsbCheckForUpdates";
+            this.toolbarNarrateButton.Click += new System.EventHandler(this.OnNarrateClick);
             // 
             // menuStrip
             // 
@@ -448,7 +448,7 @@ namespace ConvertImagesToVideo4dots
             this.exploreOnFinishMenuItem,
             this.imageMenuCrop,
             this.imageMenuProperties,
-            this.exitMenuItem});
+            this.preferencesMenuItem});
             this.toolsMenuClear.Name = global::Licensing.StringTable.Get(52050);
             resources.ApplyResources(this.toolsMenuClear, global::Licensing.StringTable.Get(52050));
             // 
@@ -473,14 +473,14 @@ namespace ConvertImagesToVideo4dots
             // 
             this.imageMenuProperties.Name = global::Licensing.StringTable.Get(52322);
             resources.ApplyResources(this.imageMenuProperties, global::Licensing.StringTable.Get(52322));
-            this.imageMenuProperties.Click += new System.EventHandler(this.OnImageMenuPropertiesClick);
+            this.imageMenuProperties.Click += new System.EventHandler(this.OnLanguageClick);
             // 
-            // exitMenuItem
+            // preferencesMenuItem
             // 
-            this.exitMenuItem.Image = global::Licensing.ImageResources.preferences;
-            this.exitMenuItem.Name = global::Licensing.StringTable.Get(52385);
-            resources.ApplyResources(this.exitMenuItem, global::Licensing.StringTable.Get(52385));
-            this.exitMenuItem.Click += new System.EventHandler(this.OnPreferencesClick);
+            this.preferencesMenuItem.Image = global::Licensing.ImageResources.preferences;
+            this.preferencesMenuItem.Name = global::Licensing.StringTable.Get(52385);
+            resources.ApplyResources(this.preferencesMenuItem, global::Licensing.StringTable.Get(52385));
+            this.preferencesMenuItem.Click += new System.EventHandler(this.OnPreferencesClick);
             // 
             // viewMenuZoomOut
             // 
@@ -502,7 +502,7 @@ namespace ConvertImagesToVideo4dots
             this.toolsMenuPreferences.Image = global::Licensing.ImageResources.nav_plain_blue;
             this.toolsMenuPreferences.Name = global::Licensing.StringTable.Get(52550);
             resources.ApplyResources(this.toolsMenuPreferences, global::Licensing.StringTable.Get(52550));
-            this.toolsMenuPreferences.Click += new System.EventHandler(this.tsbCheckForUpdates_Click);
+            this.toolsMenuPreferences.Click += new System.EventHandler(this.OnNarrateClick);
             // 
             // optionsMenu
             // 
@@ -700,7 +700,7 @@ namespace ConvertImagesToVideo4dots
             // backgroundMusicGroup
             // 
             this.backgroundMusicGroup.BackColor = System.Drawing.Color.Transparent;
-            this.backgroundMusicGroup.Controls.Add(this.audioSourceCombo);
+            this.backgroundMusicGroup.Controls.Add(this.musicVolumeCombo);
             this.backgroundMusicGroup.Controls.Add(this.audioLabel);
             this.backgroundMusicGroup.Controls.Add(this.chkExtendVideoAudio);
             this.backgroundMusicGroup.Controls.Add(this.nudEffectDuration);
@@ -711,7 +711,7 @@ namespace ConvertImagesToVideo4dots
             this.backgroundMusicGroup.Controls.Add(this.imageAlignLabel);
             this.backgroundMusicGroup.Controls.Add(this.cmbSizeMode);
             this.backgroundMusicGroup.Controls.Add(this.sizeModeLabel);
-            this.backgroundMusicGroup.Controls.Add(this.resetEffectsButton);
+            this.backgroundMusicGroup.Controls.Add(this.applyToAllSlidesButton);
             this.backgroundMusicGroup.Controls.Add(this.rotateLabel);
             this.backgroundMusicGroup.Controls.Add(this.chkLookBackgroundMusic);
             this.backgroundMusicGroup.Controls.Add(this.backgroundMusicLabel);
@@ -726,11 +726,11 @@ namespace ConvertImagesToVideo4dots
             this.backgroundMusicGroup.Name = "gbChange";
             this.backgroundMusicGroup.TabStop = false;
             // 
-            // audioSourceCombo
+            // musicVolumeCombo
             // 
-            this.audioSourceCombo.FormattingEnabled = true;
-            resources.ApplyResources(this.audioSourceCombo, "comboBox1");
-            this.audioSourceCombo.Name = "comboBox1";
+            this.musicVolumeCombo.FormattingEnabled = true;
+            resources.ApplyResources(this.musicVolumeCombo, "comboBox1");
+            this.musicVolumeCombo.Name = "comboBox1";
             // 
             // audioLabel
             // 
@@ -818,13 +818,13 @@ namespace ConvertImagesToVideo4dots
             this.sizeModeLabel.ForeColor = System.Drawing.Color.DarkBlue;
             this.sizeModeLabel.Name = "label28";
             // 
-            // resetEffectsButton
+            // applyToAllSlidesButton
             // 
-            resources.ApplyResources(this.resetEffectsButton, "button4");
-            this.resetEffectsButton.ForeColor = System.Drawing.Color.Black;
-            this.resetEffectsButton.Name = "button4";
-            this.resetEffectsButton.UseVisualStyleBackColor = true;
-            this.resetEffectsButton.Click += new System.EventHandler(this.btnImportSlideDecorations_Click);
+            resources.ApplyResources(this.applyToAllSlidesButton, "button4");
+            this.applyToAllSlidesButton.ForeColor = System.Drawing.Color.Black;
+            this.applyToAllSlidesButton.Name = "button4";
+            this.applyToAllSlidesButton.UseVisualStyleBackColor = true;
+            this.applyToAllSlidesButton.Click += new System.EventHandler(this.btnApplyToAllSlides_Click);
             // 
             // rotateLabel
             // 

@@ -31,8 +31,8 @@ namespace ConvertImagesToVideo4dots
         public ToolStripSplitButton tsdbImportList;
         public ToolStripSplitButton tsdbAddFolder;
         private ToolStripSeparator toolbarSeparator2;
-        private ToolStripButton toolbarSaveButton;
-        private ToolStripButton toolbarStopButton;
+        private ToolStripButton toolbarClearButton;
+        private ToolStripButton toolbarRemoveButton;
         private ToolStripSeparator toolbarSeparator3;
         public ToolStripSplitButton tsdbAddFile;
         private System.ComponentModel.BackgroundWorker backgroundWorker;
@@ -74,7 +74,7 @@ namespace ConvertImagesToVideo4dots
         private TabControl mainTabs;
         private TabPage videoTab;
         private TabPage optionsTab;
-        private ToolStripMenuItem exitMenuItem;
+        private ToolStripMenuItem preferencesMenuItem;
         private GroupBox backgroundMusicGroup;
         public System.Windows.Forms.CheckBox chkLookBackgroundMusic;
         private Label backgroundMusicLabel;
@@ -91,8 +91,8 @@ namespace ConvertImagesToVideo4dots
         private Button browseOutputButton;
         private Button createVideoButton;
         public FlowLayoutPanel fplVideoImages;
-        private ToolStripButton toolbarAddButton;
-        private ToolStripButton toolbarRemoveButton;
+        private ToolStripButton toolbarMoveUpButton;
+        private ToolStripButton toolbarMoveDownButton;
         private ToolStripMenuItem videoMenu;
         private ToolStripMenuItem videoMenuCreate;
         private ToolStripMenuItem videoMenuPreview;
@@ -103,16 +103,16 @@ namespace ConvertImagesToVideo4dots
         private Label imageAlignLabel;
         public System.Windows.Forms.ComboBox cmbSizeMode;
         private Label sizeModeLabel;
-        private Button resetEffectsButton;
+        private Button applyToAllSlidesButton;
         private Label rotateLabel;
         public System.Windows.Forms.CheckBox chkRotateEXIF;
         public NumericUpDown nudEffectDuration;
         private Label extendAudioLabel;
         private Label effectLabel;
         public System.Windows.Forms.CheckBox chkExtendVideoAudio;
-        private ComboBox audioSourceCombo;
+        private ComboBox musicVolumeCombo;
         private Label audioLabel;
-        private ToolStripButton toolbarSettingsButton;
+        private ToolStripButton toolbarNarrateButton;
         private ToolStripMenuItem toolsMenuPreferences;
         private Label pathLabel;
         private TextBox pathTextBox;
@@ -125,9 +125,9 @@ namespace ConvertImagesToVideo4dots
 			InitializeComponent();
 
 			Instance=this;
-			for(int trips=0;trips<stageCounters.Length;trips++)
+			for(int i=0;i<stageCounters.Length;i++)
 			{ 	
-				stageCounters[trips]=0;
+				stageCounters[i]=0;
 			}
 		}	
 		#region Initialization
@@ -183,9 +183,9 @@ namespace ConvertImagesToVideo4dots
 		#endregion Initialization
 
 		public string Err="";
-        private string currentFilePath = "";
+        private string outputDir = "";
         private bool isCancelling = false;
-        private bool isStopping = false;
+        private bool overwriteExisting = false;
         public string FirstOutputDocument = "";
         public int[] stageCounters = new int[5];
         public Process psFFMpeg = null;
@@ -252,10 +252,10 @@ namespace ConvertImagesToVideo4dots
                	try
 				{
 	                this.Cursor=Cursors.WaitCursor;
-	                for(int trips=0;trips<openFileDialog.FileNames.Length;trips++)
+	                for(int i=0;i<openFileDialog.FileNames.Length;i++)
 	                {                          
-	                    bool bOk=AddFile(openFileDialog.FileNames[trips]);
-	                    RecentItems.SaveRecentFile(openFileDialog.FileNames[trips]);
+	                    AddFile(openFileDialog.FileNames[i]);
+	                    RecentItems.SaveRecentFile(openFileDialog.FileNames[i]);
 	                }
 				}                
                 finally
@@ -278,7 +278,7 @@ namespace ConvertImagesToVideo4dots
 	            this.Cursor=System.Windows.Forms.Cursors.WaitCursor;
 	            // Cleared before the add so only messages from this click are shown.
 	            SilentAddErr="";
-	            bool bOk=AddFile(e.ClickedItem.Text);
+	            AddFile(e.ClickedItem.Text);
 	            RecentItems.SaveRecentFile(e.ClickedItem.Text);
 			}
 	        finally
@@ -303,9 +303,9 @@ namespace ConvertImagesToVideo4dots
                 ucVideoImage uc = c as ucVideoImage;
                 if (uc.Selected) { lstDelete.Add(uc); }
             }
-            for (int trips = 0; trips < lstDelete.Count; trips++)
+            for (int i = 0; i < lstDelete.Count; i++)
             {
-                fplVideoImages.Controls.Remove(lstDelete[trips]);
+                fplVideoImages.Controls.Remove(lstDelete[i]);
             }       
             DoOnItemAddOrRemove();
             AutoRefreshStatus=true;                            
@@ -438,7 +438,7 @@ namespace ConvertImagesToVideo4dots
                         // and the import moves on to the next line.
                         if (System.IO.File.Exists(sFile))
                         {
-                            bool bc = AddFile(sFile, PNGText);
+                            AddFile(sFile, PNGText);
                         }
                         else if (Directory.Exists(sFile))
                         {
