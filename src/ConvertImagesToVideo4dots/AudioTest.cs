@@ -10,7 +10,7 @@ namespace ConvertImagesToVideo4dots
     /// <summary>
     /// Recording and playback for frmNarrate: records from the chosen device through winmm's MCI
     /// (alias "recsound") while the background music and the slide audio play through
-    /// MsgPlayEngine.instance_waveOut.
+    /// MsgPlayEngine.Instance.
     /// </summary>
     internal static class AudioTest
     {
@@ -31,9 +31,9 @@ namespace ConvertImagesToVideo4dots
         {
             get
             {
-                if (MsgPlayEngine.instance_waveOut == null)
-                    MsgPlayEngine.instance_waveOut = new MsgPlayEngine();
-                return MsgPlayEngine.instance_waveOut;
+                if (MsgPlayEngine.Instance == null)
+                    MsgPlayEngine.Instance = new MsgPlayEngine();
+                return MsgPlayEngine.Instance;
             }
         }
 

@@ -13,7 +13,7 @@ namespace ConvertImagesToVideo4dots
         /// <summary>
         /// The output AudioTest plays through, once it has played something; otherwise null.
         /// </summary>
-        public static MsgPlayEngine instance_waveOut = null;
+        public static MsgPlayEngine Instance = null;
 
         [DllImport("winmm.dll", EntryPoint = "mciSendString", CharSet = CharSet.Ansi)]
         public static extern int mciSendString(string command, StringBuilder returnValue, int returnLength, IntPtr winHandle);

@@ -30,7 +30,7 @@ namespace Licensing
                 if (process != null)
                     process.Kill();
 
-                var waveOut = MsgPlayEngine.instance_waveOut;
+                var waveOut = MsgPlayEngine.Instance;
                 if (waveOut != null)
                     waveOut.Stop();
             };
