@@ -14,7 +14,7 @@ namespace ConvertImagesToVideo4dots
     /// </summary>
     internal static class AudioTest
     {
-        public static string cmbSelectedRecordingDevice = "";
+        public static string RecordingDevice = "";
         public static string RecordingFilepath = "";
         public static string RecordingFile = "";
 
@@ -44,7 +44,7 @@ namespace ConvertImagesToVideo4dots
             WaveInDevices devices = new WaveInDevices();
             for (int n = 0; n < devices.Count; n++)
             {
-                if (devices[n] == cmbSelectedRecordingDevice)
+                if (devices[n] == RecordingDevice)
                     Send("set recsound input " + n);
             }
             Send("record recsound");
@@ -54,7 +54,7 @@ namespace ConvertImagesToVideo4dots
         /// <summary>
         /// Ends the recording and writes what was recorded to filepath.
         /// </summary>
-        public static void PlayLengthOfAudio(string filepath)
+        public static void SaveRecording(string filepath)
         {
             Send("stop recsound");
             Send("save recsound \"" + filepath + "\"");
@@ -136,7 +136,7 @@ namespace ConvertImagesToVideo4dots
         /// <summary>
         /// Opens RecordingFile for playback.
         /// </summary>
-        public static void SetCaptionTextBetweenImages()
+        public static void OpenRecording()
         {
             Output.Open("recording", RecordingFile);
         }

@@ -208,7 +208,7 @@ namespace ConvertImagesToVideo4dots
 
             if (tsbRecord.Tag == "FromStop")
             {
-                AudioTest.cmbSelectedRecordingDevice = cmbMicrophone.Text;
+                AudioTest.RecordingDevice = cmbMicrophone.Text;
                 AudioTest.RecordAudioStart();
                 AudioTest.PlayAllMusic();
                 
@@ -262,7 +262,7 @@ namespace ConvertImagesToVideo4dots
                 tsbPause.Enabled = false;
                 tsbRecord.Image = ImageResources.nav_plain_blue;
                 tsbRecord.Tag = "FromStop";
-                AudioTest.PlayLengthOfAudio(txtAudioFilepath.Text);
+                AudioTest.SaveRecording(txtAudioFilepath.Text);
                 AudioTest.StopPlayback();
                 AudioTest.RecordAudioClose();
 
@@ -278,7 +278,7 @@ namespace ConvertImagesToVideo4dots
             AudioTest.RecordingFilepath = txtAudioFilepath.Text;
             
             AudioTest.RecordingFile = string.Format("{0}", AudioTest.RecordingFilepath);
-            AudioTest.SetCaptionTextBetweenImages();
+            AudioTest.OpenRecording();
             AudioTest.PlayRecording();
             iTimerCount = 0;
                 
