@@ -162,7 +162,7 @@ namespace ConvertImagesToVideo4dots
             frmMain.Instance.SlideExceptions.Add(sesTop);
             #endregion
 
-            Constants sss = new Constants();
+            Constants commands = new Constants();
             List<string> lstNewImageFilenames = new List<string>();
             for (int n = 0; n < frmMain.Instance.fplVideoImages.Controls.Count; n++)
             {
@@ -176,21 +176,21 @@ namespace ConvertImagesToVideo4dots
             }
 
 
-            sss.BuildVideoCommands("", "", lstNewImageFilenames, 
+            commands.BuildVideoCommands("", "", lstNewImageFilenames, 
                                                                         frmOutputFormat.GetExtension(),
                                                                         frmOutputFormat.GetVideoArgs(),
                                                                         frmOutputFormat.GetAudioArgs(),
                                                                         Settings.Default.BackgroundMusic, 
                                                                         Settings.Default.LoopBackgroundMusic);
 
-            lblSumSeconds.Text = sss.Total.ToString("0.#").Replace(",", ".");
-            dTotalSeconds = sss.Total;
-            slideTimes = sss.Amounts;
+            lblSumSeconds.Text = commands.Total.ToString("0.#").Replace(",", ".");
+            dTotalSeconds = commands.Total;
+            slideTimes = commands.Amounts;
 
-            decimal sss_dEntireTime_Integral = decimal.Truncate(dTotalSeconds);
-            decimal Miliseconds_remained = (dTotalSeconds - sss_dEntireTime_Integral) * 1000;
+            decimal wholeSeconds = decimal.Truncate(dTotalSeconds);
+            decimal Miliseconds_remained = (dTotalSeconds - wholeSeconds) * 1000;
             int Miliseconds = (int)decimal.Truncate(Miliseconds_remained);
-            TimeSpan t = new TimeSpan(0, 0, 0, (int)sss_dEntireTime_Integral, Miliseconds);
+            TimeSpan t = new TimeSpan(0, 0, 0, (int)wholeSeconds, Miliseconds);
             string text = "";
             if (t.Hours > 0)
                 text += t.Hours.ToString("00") + ":";
