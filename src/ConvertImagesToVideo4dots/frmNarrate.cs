@@ -104,7 +104,7 @@ namespace ConvertImagesToVideo4dots
             }
         }
 
-        private void lblFilename_Click(object sender, EventArgs e)
+        private void lblSumSeconds_Click(object sender, EventArgs e)
         {
         }
 
@@ -562,7 +562,7 @@ namespace ConvertImagesToVideo4dots
             this.lblSumSeconds.Size = new System.Drawing.Size(44, 16);
             this.lblSumSeconds.TabIndex = 71;
             this.lblSumSeconds.Text = "00:00";
-            this.lblSumSeconds.Click += new System.EventHandler(this.lblFilename_Click);
+            this.lblSumSeconds.Click += new System.EventHandler(this.lblSumSeconds_Click);
             // 
             // label1
             // 
