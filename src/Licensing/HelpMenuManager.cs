@@ -238,8 +238,8 @@ namespace Licensing {
 			// topic 0 gets links 0 to 2 and topic 1 starts at index 4. Once topicLinks runs out,
 			// any remaining titles still get a menu item but no links.
 			for (int b = 0;  b < topicTitles.Count;  b++) {
-				ToolStripMenuItem na = new ToolStripMenuItem (topicTitles [b]);
-				helpMenuItem.DropDownItems.Add (na);
+				ToolStripMenuItem topicItem = new ToolStripMenuItem (topicTitles [b]);
+				helpMenuItem.DropDownItems.Add (topicItem);
 
 				// Walks the link lists from where the previous topic stopped. a and c always
 				// advance together, so c is the shared index into topicLinks and linkTargets.
@@ -248,14 +248,14 @@ namespace Licensing {
 					// string != operator compares by value, so any entry with the same text counts
 					// as the marker.
 					if (topicLinks [a] != StringTable.Get (745)) {
-						ToolStripMenuItem ToolStripMenuItem1 = new ToolStripMenuItem (topicLinks [a]);
-						int CurrentMenuItem = na.DropDownItems.Add (ToolStripMenuItem1);
+						ToolStripMenuItem linkItem = new ToolStripMenuItem (topicLinks [a]);
+						int CurrentMenuItem = topicItem.DropDownItems.Add (linkItem);
 						// Relies on linkTargets running parallel to topicLinks, marker entries
 						// included. Adding or removing an entry in only one list shifts every
 						// later link onto the wrong target. If linkTargets is shorter, this throws
 						// ArgumentOutOfRangeException.
-						ToolStripMenuItem1.Tag = linkTargets [c];
-						ToolStripMenuItem1.Click += HelpLink_Click;
+						linkItem.Tag = linkTargets [c];
+						linkItem.Click += HelpLink_Click;
 						c = c + 1;
 					} else {
 						// The marker still uses up one index in both lists, so the next topic
