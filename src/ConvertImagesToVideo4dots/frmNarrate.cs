@@ -118,7 +118,7 @@ namespace ConvertImagesToVideo4dots
             WaveInDevices Microphones = new WaveInDevices();
             for (int n = 0; n < Microphones.Count; n++)
             {
-                int k = this.cmbMicrophone.Items.Add(Microphones[n]);
+                this.cmbMicrophone.Items.Add(Microphones[n]);
             }
             if (this.cmbMicrophone.Items.Count > 0)
                 this.cmbMicrophone.SelectedIndex = 0;

@@ -249,7 +249,7 @@ namespace Licensing {
 					// as the marker.
 					if (topicLinks [a] != StringTable.Get (745)) {
 						ToolStripMenuItem linkItem = new ToolStripMenuItem (topicLinks [a]);
-						int CurrentMenuItem = topicItem.DropDownItems.Add (linkItem);
+						topicItem.DropDownItems.Add (linkItem);
 						// Relies on linkTargets running parallel to topicLinks, marker entries
 						// included. Adding or removing an entry in only one list shifts every
 						// later link onto the wrong target. If linkTargets is shorter, this throws
