@@ -395,7 +395,7 @@ namespace ConvertImagesToVideo4dots
 
                         string name = System.IO.Path.GetFileName(Images[p]);
                         canvas.DrawString(name, uc.txtFilepath.Font, Brushes.Black,
-                                    new RectangleF((float)i * (float)sect, height + 2, Math.Min(size.Width, (float)new_w2), size.Height));
+                                    new RectangleF(i * sect, height + 2, Math.Min(size.Width, (float)new_w2), size.Height));
                         canvas.DrawString("#" + (p + 1).ToString(), uc.lblNumber.Font, Brushes.Blue, new PointF(i * sect, 0));
 
                         i++;
@@ -420,7 +420,7 @@ namespace ConvertImagesToVideo4dots
 
             e.Graphics.DrawImage(OldBitmap, 0, 0);
 
-            decimal block = (decimal)((last_pn - first_pn + 1) * sect);
+            decimal block = (last_pn - first_pn + 1) * sect;
             decimal sum = last_t2 - first_t1;
             decimal elapsed = d - first_t1;
             decimal pos = (elapsed * block) / sum;
