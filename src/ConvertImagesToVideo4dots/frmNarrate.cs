@@ -104,7 +104,7 @@ namespace ConvertImagesToVideo4dots
             }
         }
 
-        private void lblFilename_Click(object sender, EventArgs e)
+        private void lblSumSeconds_Click(object sender, EventArgs e)
         {
         }
 
@@ -118,7 +118,7 @@ namespace ConvertImagesToVideo4dots
             WaveInDevices Microphones = new WaveInDevices();
             for (int n = 0; n < Microphones.Count; n++)
             {
-                int k = this.cmbMicrophone.Items.Add(Microphones[n]);
+                this.cmbMicrophone.Items.Add(Microphones[n]);
             }
             if (this.cmbMicrophone.Items.Count > 0)
                 this.cmbMicrophone.SelectedIndex = 0;
@@ -162,7 +162,7 @@ namespace ConvertImagesToVideo4dots
             frmMain.Instance.SlideExceptions.Add(sesTop);
             #endregion
 
-            Constants sss = new Constants();
+            Constants commands = new Constants();
             List<string> lstNewImageFilenames = new List<string>();
             for (int n = 0; n < frmMain.Instance.fplVideoImages.Controls.Count; n++)
             {
@@ -176,21 +176,21 @@ namespace ConvertImagesToVideo4dots
             }
 
 
-            sss.BuildVideoCommands("", "", lstNewImageFilenames, 
+            commands.BuildVideoCommands("", "", lstNewImageFilenames, 
                                                                         frmOutputFormat.GetExtension(),
                                                                         frmOutputFormat.GetVideoArgs(),
                                                                         frmOutputFormat.GetAudioArgs(),
                                                                         Settings.Default.BackgroundMusic, 
                                                                         Settings.Default.LoopBackgroundMusic);
 
-            lblSumSeconds.Text = sss.Total.ToString("0.#").Replace(",", ".");
-            dTotalSeconds = sss.Total;
-            slideTimes = sss.Amounts;
+            lblSumSeconds.Text = commands.Total.ToString("0.#").Replace(",", ".");
+            dTotalSeconds = commands.Total;
+            slideTimes = commands.Amounts;
 
-            decimal sss_dEntireTime_Integral = decimal.Truncate(dTotalSeconds);
-            decimal Miliseconds_remained = (dTotalSeconds - sss_dEntireTime_Integral) * 1000;
+            decimal wholeSeconds = decimal.Truncate(dTotalSeconds);
+            decimal Miliseconds_remained = (dTotalSeconds - wholeSeconds) * 1000;
             int Miliseconds = (int)decimal.Truncate(Miliseconds_remained);
-            TimeSpan t = new TimeSpan(0, 0, 0, (int)sss_dEntireTime_Integral, Miliseconds);
+            TimeSpan t = new TimeSpan(0, 0, 0, (int)wholeSeconds, Miliseconds);
             string text = "";
             if (t.Hours > 0)
                 text += t.Hours.ToString("00") + ":";
@@ -208,7 +208,7 @@ namespace ConvertImagesToVideo4dots
 
             if (tsbRecord.Tag == "FromStop")
             {
-                AudioTest.cmbSelectedRecordingDevice = cmbMicrophone.Text;
+                AudioTest.RecordingDevice = cmbMicrophone.Text;
                 AudioTest.RecordAudioStart();
                 AudioTest.PlayAllMusic();
                 
@@ -262,7 +262,7 @@ namespace ConvertImagesToVideo4dots
                 tsbPause.Enabled = false;
                 tsbRecord.Image = ImageResources.nav_plain_blue;
                 tsbRecord.Tag = "FromStop";
-                AudioTest.PlayLengthOfAudio(txtAudioFilepath.Text);
+                AudioTest.SaveRecording(txtAudioFilepath.Text);
                 AudioTest.StopPlayback();
                 AudioTest.RecordAudioClose();
 
@@ -278,7 +278,7 @@ namespace ConvertImagesToVideo4dots
             AudioTest.RecordingFilepath = txtAudioFilepath.Text;
             
             AudioTest.RecordingFile = string.Format("{0}", AudioTest.RecordingFilepath);
-            AudioTest.SetCaptionTextBetweenImages();
+            AudioTest.OpenRecording();
             AudioTest.PlayRecording();
             iTimerCount = 0;
                 
@@ -395,7 +395,7 @@ namespace ConvertImagesToVideo4dots
 
                         string name = System.IO.Path.GetFileName(Images[p]);
                         canvas.DrawString(name, uc.txtFilepath.Font, Brushes.Black,
-                                    new RectangleF((float)i * (float)sect, height + 2, Math.Min(size.Width, (float)new_w2), size.Height));
+                                    new RectangleF(i * sect, height + 2, Math.Min(size.Width, (float)new_w2), size.Height));
                         canvas.DrawString("#" + (p + 1).ToString(), uc.lblNumber.Font, Brushes.Blue, new PointF(i * sect, 0));
 
                         i++;
@@ -420,7 +420,7 @@ namespace ConvertImagesToVideo4dots
 
             e.Graphics.DrawImage(OldBitmap, 0, 0);
 
-            decimal block = (decimal)((last_pn - first_pn + 1) * sect);
+            decimal block = (last_pn - first_pn + 1) * sect;
             decimal sum = last_t2 - first_t1;
             decimal elapsed = d - first_t1;
             decimal pos = (elapsed * block) / sum;
@@ -562,7 +562,7 @@ namespace ConvertImagesToVideo4dots
             this.lblSumSeconds.Size = new System.Drawing.Size(44, 16);
             this.lblSumSeconds.TabIndex = 71;
             this.lblSumSeconds.Text = "00:00";
-            this.lblSumSeconds.Click += new System.EventHandler(this.lblFilename_Click);
+            this.lblSumSeconds.Click += new System.EventHandler(this.lblSumSeconds_Click);
             // 
             // label1
             // 

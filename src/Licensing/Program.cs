@@ -25,12 +25,12 @@ namespace Licensing
             // Otherwise they would keep running after the application ends.
             AppDomain.CurrentDomain.ProcessExit += (s, e) =>
             {
-                var process = ffmpegAutostart.instance_t1;
+                var process = ffmpegAutostart.RunningProcess;
 
                 if (process != null)
                     process.Kill();
 
-                var waveOut = MsgPlayEngine.instance_waveOut;
+                var waveOut = MsgPlayEngine.Instance;
                 if (waveOut != null)
                     waveOut.Stop();
             };
