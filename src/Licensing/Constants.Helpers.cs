@@ -62,14 +62,14 @@ namespace Licensing
                     if (ConvertImagesToVideo4dots.frmMain.Instance.SlideExceptions[i].ImageTransitionExceptions[j].SlideNumber == slideNumber)
                     {
                         // If several entries match the slide, the last one wins.
-                        options.IsEnabled = true;
-                        options.Index = ConvertImagesToVideo4dots.frmMain.Instance.SlideExceptions[i].ImageTransitionExceptions[j].ImageTransition;
+                        options.HasTransition = true;
+                        options.Transition = ConvertImagesToVideo4dots.frmMain.Instance.SlideExceptions[i].ImageTransitionExceptions[j].ImageTransition;
                     }
                 for (int j = 0; j < ConvertImagesToVideo4dots.frmMain.Instance.SlideExceptions[i].StayDurationExceptions.Count; j++)
                     if (ConvertImagesToVideo4dots.frmMain.Instance.SlideExceptions[i].StayDurationExceptions[j].SlideNumber == slideNumber)
                     {
-                        options.IsVerbose = true;
-                        options.Amount = ConvertImagesToVideo4dots.frmMain.Instance.SlideExceptions[i].StayDurationExceptions[j].StayDuration;
+                        options.HasStayDuration = true;
+                        options.StayDuration = ConvertImagesToVideo4dots.frmMain.Instance.SlideExceptions[i].StayDurationExceptions[j].StayDuration;
                     }
 
                 return options;

@@ -63,9 +63,9 @@ namespace Licensing
             // The first still uses override index -1. Pair overrides use the pair index, starting
             // at 0.
             var firstOverride = GetSlideOverride(-1);
-            if (firstOverride != null && firstOverride.IsVerbose)
+            if (firstOverride != null && firstOverride.HasStayDuration)
             {
-                Settings.Default.StayDuration = firstOverride.Amount;
+                Settings.Default.StayDuration = firstOverride.StayDuration;
             }
 
             var stayDuration = Settings.Default.StayDuration;
@@ -99,19 +99,19 @@ namespace Licensing
                 // previous pair would still be in effect.
                 Settings.Default.ImageTransition = savedTransition;
                 Settings.Default.StayDuration = savedStayDuration;
-                // IsEnabled replaces the transition, and IsVerbose replaces the stay duration.
+                // HasTransition replaces the transition, and HasStayDuration replaces the stay duration.
                 // Each can be set without the other.
                 var slideOverride = GetSlideOverride(pair);
                 if (slideOverride != null)
                 {
-                    if (slideOverride.IsEnabled)
+                    if (slideOverride.HasTransition)
                     {
-                        Settings.Default.ImageTransition = slideOverride.Index;
+                        Settings.Default.ImageTransition = slideOverride.Transition;
                     }
 
-                    if (slideOverride.IsVerbose)
+                    if (slideOverride.HasStayDuration)
                     {
-                        Settings.Default.StayDuration = slideOverride.Amount;
+                        Settings.Default.StayDuration = slideOverride.StayDuration;
                     }
                 }
 

@@ -1,14 +1,14 @@
 namespace Licensing
 {
     /// <summary>
-    /// The defaults are disabled, not verbose, Index -1 and Amount zero.
+    /// The defaults are no transition, no stay duration, Transition -1 and StayDuration zero.
     /// </summary>
     internal class ConversionOptions
     {
-        public bool IsEnabled = false;
-        public int Index = -1;
-        public bool IsVerbose = false;
-        public decimal Amount = new decimal(0);
+        public bool HasTransition = false;
+        public int Transition = -1;
+        public bool HasStayDuration = false;
+        public decimal StayDuration = new decimal(0);
 
         public ConversionOptions()
         {
