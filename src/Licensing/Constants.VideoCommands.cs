@@ -31,7 +31,7 @@ namespace Licensing
             OutputFormatArgs videoFormat,
             OutputFormatArgs audioFormat,
             string backgroundMusicFilepath,
-            bool flag)
+            bool loopBackgroundMusic)
         {
             var videoArgs = videoFormat.MainArgs;
             var audioArgs = audioFormat.MainArgs;
