@@ -8,7 +8,7 @@ namespace ConvertImagesToVideo4dots
     public class SlideExceptionSlide
     {
         public List<SlideExceptionStayDuration> StayDurationExceptions = new List<SlideExceptionStayDuration>();
-        public List<SlideExceptionImageTranstion> ImageTransitionExceptions = new List<SlideExceptionImageTranstion>();
+        public List<SlideExceptionImageTransition> ImageTransitionExceptions = new List<SlideExceptionImageTransition>();
     }
 
     public class SlideExceptionStayDuration
@@ -17,7 +17,7 @@ namespace ConvertImagesToVideo4dots
         public decimal StayDuration;
     }
 
-    public class SlideExceptionImageTranstion
+    public class SlideExceptionImageTransition
     {
         public int SlideNumber;
         public int ImageTransition;

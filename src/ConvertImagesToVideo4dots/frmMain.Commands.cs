@@ -189,7 +189,7 @@ namespace ConvertImagesToVideo4dots
                     }
                     if (vi.chkImageTransition.Checked)
                     {
-                        SlideExceptionImageTranstion sit = new SlideExceptionImageTranstion();
+                        SlideExceptionImageTransition sit = new SlideExceptionImageTransition();
                         sit.SlideNumber = i;
                         sit.ImageTransition = vi.cmbImageTransition.SelectedIndex;
                         s.ImageTransitionExceptions.Add(sit);

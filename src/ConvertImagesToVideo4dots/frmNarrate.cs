@@ -152,7 +152,7 @@ namespace ConvertImagesToVideo4dots
                 }
                 if (uc.chkImageTransition.Checked)
                 {
-                    SlideExceptionImageTranstion sesImageTransfer = new SlideExceptionImageTranstion();
+                    SlideExceptionImageTransition sesImageTransfer = new SlideExceptionImageTransition();
                     // The transition from this slide, numbered as StartConversionClicked numbers it.
                     sesImageTransfer.SlideNumber = n;
                     sesImageTransfer.ImageTransition = uc.cmbImageTransition.SelectedIndex;
