@@ -8,7 +8,7 @@ namespace VideoGenerator
         /// <summary>
         /// The encoder process the main window runs, while it runs; otherwise null.
         /// </summary>
-        public static Process instance_t1
+        public static Process instance_process
         {
             get
             {

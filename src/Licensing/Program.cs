@@ -25,7 +25,7 @@ namespace Licensing
             // Otherwise they would keep running after the application ends.
             AppDomain.CurrentDomain.ProcessExit += (s, e) =>
             {
-                var process = ffmpegAutostart.instance_t1;
+                var process = ffmpegAutostart.instance_process;
 
                 if (process != null)
                     process.Kill();
