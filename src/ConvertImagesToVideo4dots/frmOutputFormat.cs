@@ -768,7 +768,7 @@ namespace ConvertImagesToVideo4dots
 				{
 					string volume = Properties.Settings.Default.OFVolume.Replace(StringTable.Get(15337), "");
 					decimal volumePercent = decimal.Parse(volume.Replace(StringTable.Get(48172), StringTable.Get(54351)), new System.Globalization.CultureInfo(StringTable.Get(46365)));
-					decimal hundred = new Decimal((int)100);
+					decimal hundred = new Decimal(100);
 					// Example: 150 percent gives 150 / 100 = 1.5 as the volume factor. A
 					// non-numeric value makes decimal.Parse throw, and nothing here catches it.
 					decimal volumeFactor = volumePercent / hundred;

@@ -49,11 +49,11 @@ namespace Licensing
                     image.Dispose();
                     int news1 = 1280;
                     int news2 = 960;
-                    decimal d1 = (decimal)news1;
-                    decimal d2 = (decimal)news2;
+                    decimal d1 = news1;
+                    decimal d2 = news2;
                     decimal d4 = d1 / d2;
-                    decimal d5 = (decimal)width;
-                    decimal d6 = (decimal)height;
+                    decimal d5 = width;
+                    decimal d6 = height;
                     decimal d7 = d5 / d6;
                     decimal d8 = new decimal(4);
                     decimal d9 = new decimal(3);
