@@ -47,10 +47,10 @@ namespace Licensing
                     int width = image.Width;
                     int height = image.Height;
                     image.Dispose();
-                    int news1 = 1280;
-                    int news2 = 960;
-                    decimal d1 = news1;
-                    decimal d2 = news2;
+                    int canvasWidth = 1280;
+                    int canvasHeight = 960;
+                    decimal d1 = canvasWidth;
+                    decimal d2 = canvasHeight;
                     decimal d4 = d1 / d2;
                     decimal d5 = width;
                     decimal d6 = height;
@@ -74,13 +74,13 @@ namespace Licensing
                     // The numbers in "[0:v]", "[1:v]" and "[2:v]" are input positions within this
                     // one command, not picture indexes in imageFiles. The first picture of each
                     // group is therefore always input 0, whatever i is.
-                    argument = argument + "nullsrc=size=" + news1.ToString() + "x" + news2.ToString() + "[null" + i.ToString() + "]; [" + 0 + ":v]zoompan=z='2'-pzoom:x='if(gte(pzoom,1),x,max(x-" + s3 + ",0))':y='if(gte(pzoom,1),y,max(y-1,0))':d=1:s=" + news1.ToString() + "x" + news2.ToString() + ", pad=" + news1.ToString() + ":" + news2.ToString() + ":0:0,setsar=1[pic" + i.ToString() + "]; [null" + i.ToString() + "][pic" + i.ToString() + "]overlay[base" + i.ToString() + "]; ";
+                    argument = argument + "nullsrc=size=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + "[null" + i.ToString() + "]; [" + 0 + ":v]zoompan=z='2'-pzoom:x='if(gte(pzoom,1),x,max(x-" + s3 + ",0))':y='if(gte(pzoom,1),y,max(y-1,0))':d=1:s=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + ", pad=" + canvasWidth.ToString() + ":" + canvasHeight.ToString() + ":0:0,setsar=1[pic" + i.ToString() + "]; [null" + i.ToString() + "][pic" + i.ToString() + "]overlay[base" + i.ToString() + "]; ";
 
                     if ((i + 1) <= (imageFiles.Count - 1))
                     {
                         // The second picture is scaled to 1280x960 before zoompan, so its frames
                         // match the base size.
-                        argument = argument + " [" + 1 + ":v]scale=" + news1.ToString() + ":" + news2.ToString() + ",zoompan=z='2'-pzoom:x='if(lte(pzoom,1),x,max(x+" + s3 + ",0))':d=1:s=" + news1.ToString() + "x" + news2.ToString() + ",setsar=1[zoom" + i.ToString() + "]; ";
+                        argument = argument + " [" + 1 + ":v]scale=" + canvasWidth.ToString() + ":" + canvasHeight.ToString() + ",zoompan=z='2'-pzoom:x='if(lte(pzoom,1),x,max(x+" + s3 + ",0))':d=1:s=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + ",setsar=1[zoom" + i.ToString() + "]; ";
                     }
                     else if ((i + 1) == imageFiles.Count)
                     {
@@ -90,7 +90,7 @@ namespace Licensing
 
                     if ((i + 2) <= (imageFiles.Count - 1))
                     {
-                        argument = argument + " [" + 2 + ":v]zoompan=z='2'-pzoom:x='if(gte(pzoom,1),x,max(x-" + s3 + ",0))':d=1:s=" + news1.ToString() + "x" + news2.ToString() + ", pad=" + news1.ToString() + ":" + news2.ToString() + ":0:0,format=rgba[top" + i.ToString() +
+                        argument = argument + " [" + 2 + ":v]zoompan=z='2'-pzoom:x='if(gte(pzoom,1),x,max(x-" + s3 + ",0))':d=1:s=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + ", pad=" + canvasWidth.ToString() + ":" + canvasHeight.ToString() + ":0:0,format=rgba[top" + i.ToString() +
                                               "]; [base" + i.ToString() + "]copy[BM" + i.ToString() +
                                               "]; [BM" + i.ToString() + "][top" + i.ToString() + "]overlay=x=0:y=0[BM" + i.ToString() +
                                               "]; [BM" + i.ToString() + "]format=yuv420p[BM" + i.ToString() +
@@ -211,21 +211,21 @@ namespace Licensing
                             int width = image.Width;
                             int height = image.Height;
                             image.Dispose();
-                            int news1 = 1280;
-                            int news2 = 960;
+                            int canvasWidth = 1280;
+                            int canvasHeight = 960;
 
                             argument = argument + " -filter_complex " + '"';
                             if (i <= (imageFiles.Count - 1))
                             {
                                 // The empty 1280x960 base lasts as long as the looped inputs (s8),
                                 // so the overlays have a canvas for the whole clip.
-                                argument = argument + "nullsrc=size=" + news1.ToString() + "x" + news2.ToString() + ":d=" + s8 + "[base]; ";
+                                argument = argument + "nullsrc=size=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + ":d=" + s8 + "[base]; ";
                                 // Picture i-1 starts fading out at StayDuration seconds, which
                                 // leaves 3 seconds of fade within the 8.00 s input when
                                 // StayDuration is 5. The zoompan x and y keep the crop centred: at
                                 // zoom 2, x = 640-320 = 320 and y = 480-240 = 240.
-                                argument = argument + "[0]fade=t=out:st=" + s9 + ",zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':s=" + news1.ToString() + "x" + news2.ToString() + "[0z]; ";
-                                argument = argument + "[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=" + news1.ToString() + "x" + news2.ToString() + "[1z]; ";
+                                argument = argument + "[0]fade=t=out:st=" + s9 + ",zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':s=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + "[0z]; ";
+                                argument = argument + "[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + "[1z]; ";
                                 // Overlay order matters: the fading picture i-1 goes onto the base
                                 // first, and picture i is drawn over it. [BM0] is the label mapped
                                 // to the clip file.
@@ -233,8 +233,8 @@ namespace Licensing
                             }
                             else
                             {
-                                argument = argument + "nullsrc=size=" + news1.ToString() + "x" + news2.ToString() + ":d=" + s8 + "[base]; ";
-                                argument = argument + "[0]fade=t=out:st=" + s9 + ",zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':s=" + news1.ToString() + "x" + news2.ToString() + "[0z]; ";
+                                argument = argument + "nullsrc=size=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + ":d=" + s8 + "[base]; ";
+                                argument = argument + "[0]fade=t=out:st=" + s9 + ",zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':s=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + "[0z]; ";
                                 // With no second picture the clip is only the fading, zooming
                                 // picture i-1 over the base.
                                 argument = argument + "[base][0z]overlay=x=0:y=0[BM0]";
@@ -280,8 +280,8 @@ namespace Licensing
                                 int width = image.Width;
                                 int height = image.Height;
                                 image.Dispose();
-                                int news1 = 1280;
-                                int news2 = 960;
+                                int canvasWidth = 1280;
+                                int canvasHeight = 960;
 
                                 argument = argument + " -filter_complex " + '"';
                                 if (i <= (imageFiles.Count - 1))
@@ -340,8 +340,8 @@ namespace Licensing
                                     int width = image.Width;
                                     int height = image.Height;
                                     image.Dispose();
-                                    int news1 = 1280;
-                                    int news2 = 960;
+                                    int canvasWidth = 1280;
+                                    int canvasHeight = 960;
 
                                     argument = argument + " -filter_complex " + '"';
                                     if (i <= (imageFiles.Count - 1))
@@ -392,8 +392,8 @@ namespace Licensing
                                         int width = image.Width;
                                         int height = image.Height;
                                         image.Dispose();
-                                        int news1 = 1280;
-                                        int news2 = 960;
+                                        int canvasWidth = 1280;
+                                        int canvasHeight = 960;
 
                                         argument = argument + " -filter_complex " + '"';
                                         if (i <= (imageFiles.Count - 1))
@@ -444,8 +444,8 @@ namespace Licensing
                                             int width = image.Width;
                                             int height = image.Height;
                                             image.Dispose();
-                                            int news1 = 1280;
-                                            int news2 = 960;
+                                            int canvasWidth = 1280;
+                                            int canvasHeight = 960;
 
                                             argument = argument + " -filter_complex " + '"';
                                             if (i <= (imageFiles.Count - 1))
@@ -496,8 +496,8 @@ namespace Licensing
                                                 int width = image.Width;
                                                 int height = image.Height;
                                                 image.Dispose();
-                                                int news1 = 1280;
-                                                int news2 = 960;
+                                                int canvasWidth = 1280;
+                                                int canvasHeight = 960;
 
                                                 argument = argument + " -filter_complex " + '"';
                                                 if (i <= (imageFiles.Count - 1))
@@ -548,8 +548,8 @@ namespace Licensing
                                                     int width = image.Width;
                                                     int height = image.Height;
                                                     image.Dispose();
-                                                    int news1 = 1280;
-                                                    int news2 = 960;
+                                                    int canvasWidth = 1280;
+                                                    int canvasHeight = 960;
 
                                                     argument = argument + " -filter_complex " + '"';
                                                     if (i <= (imageFiles.Count - 1))
@@ -600,8 +600,8 @@ namespace Licensing
                                                         int width = image.Width;
                                                         int height = image.Height;
                                                         image.Dispose();
-                                                        int news1 = 1280;
-                                                        int news2 = 960;
+                                                        int canvasWidth = 1280;
+                                                        int canvasHeight = 960;
 
                                                         argument = argument + " -filter_complex " + '"';
                                                         if (i <= (imageFiles.Count - 1))
@@ -652,8 +652,8 @@ namespace Licensing
                                                             int width = image.Width;
                                                             int height = image.Height;
                                                             image.Dispose();
-                                                            int news1 = 1280;
-                                                            int news2 = 960;
+                                                            int canvasWidth = 1280;
+                                                            int canvasHeight = 960;
 
                                                             argument = argument + " -filter_complex " + '"';
                                                             if (i <= (imageFiles.Count - 1))
@@ -741,8 +741,8 @@ namespace Licensing
                                                                 int width = image.Width;
                                                                 int height = image.Height;
                                                                 image.Dispose();
-                                                                int news1 = 1280;
-                                                                int news2 = 960;
+                                                                int canvasWidth = 1280;
+                                                                int canvasHeight = 960;
 
                                                                 argument = argument + " -filter_complex " + '"';
                                                                 // Every pass draws from the one generator made before
@@ -801,8 +801,8 @@ namespace Licensing
                                                                     int width = image.Width;
                                                                     int height = image.Height;
                                                                     image.Dispose();
-                                                                    int news1 = 1280;
-                                                                    int news2 = 960;
+                                                                    int canvasWidth = 1280;
+                                                                    int canvasHeight = 960;
 
                                                                     argument = argument + " -filter_complex " + '"';
                                                                     if (i <= (imageFiles.Count - 1))
@@ -867,8 +867,8 @@ namespace Licensing
                                                                         int width = image.Width;
                                                                         int height = image.Height;
                                                                         image.Dispose();
-                                                                        int news1 = 1280;
-                                                                        int news2 = 960;
+                                                                        int canvasWidth = 1280;
+                                                                        int canvasHeight = 960;
 
                                                                         Random random = new Random();
                                                                         if (i <= (imageFiles.Count - 1))
