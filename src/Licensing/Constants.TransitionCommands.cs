@@ -30,16 +30,16 @@ namespace Licensing
                 for (int i = 0; i < imageFiles.Count; i = i + 3)
                 {
                     argument = "";
-                    int num2 = i + 1;
-                    int num3 = i + 2;
+                    int secondIndex = i + 1;
+                    int thirdIndex = i + 2;
                     // Pictures are passed in the order of imageFiles, each looped so that the clip
                     // lasts its duration; the indexes for the second and third input are checked
                     // against Count first.
                     argument = argument + "-loop 1 -i " + '"' + imageFiles[i] + '"' + " ";
                     if ((i + 1) <= (imageFiles.Count - 1))
-                        argument = argument + "-loop 1 -i " + '"' + imageFiles[num2] + '"' + " ";
+                        argument = argument + "-loop 1 -i " + '"' + imageFiles[secondIndex] + '"' + " ";
                     if ((i + 2) <= (imageFiles.Count - 1))
-                        argument = argument + "-loop 1 -i " + '"' + imageFiles[num3] + '"' + " ";
+                        argument = argument + "-loop 1 -i " + '"' + imageFiles[thirdIndex] + '"' + " ";
 
                     //Read size info
                     Image image = Image.FromFile(imageFiles[0]);
@@ -49,38 +49,38 @@ namespace Licensing
                     image.Dispose();
                     int canvasWidth = 1280;
                     int canvasHeight = 960;
-                    decimal d1 = canvasWidth;
-                    decimal d2 = canvasHeight;
-                    decimal d4 = d1 / d2;
-                    decimal d5 = width;
-                    decimal d6 = height;
-                    decimal d7 = d5 / d6;
-                    decimal d8 = new decimal(4);
-                    decimal d9 = new decimal(3);
+                    decimal targetWidth = canvasWidth;
+                    decimal targetHeight = canvasHeight;
+                    decimal targetAspect = targetWidth / targetHeight;
+                    decimal pictureWidth = width;
+                    decimal pictureHeight = height;
+                    decimal pictureAspect = pictureWidth / pictureHeight;
+                    decimal aspectWidth = new decimal(4);
+                    decimal aspectHeight = new decimal(3);
                     // Ratio of the 1280x960 target to the picture's own aspect. For a 1920x1080
                     // picture: (1280/960) / (1920/1080) = 1.3333 / 1.7778 = 0.75.
-                    decimal d10 = (d1 / d2) / (d5 / d6);
-                    string s3 = d10.ToString().Replace(",", ".");
+                    decimal aspectScale = (targetWidth / targetHeight) / (pictureWidth / pictureHeight);
+                    string xStep = aspectScale.ToString().Replace(",", ".");
                     // Height scaled by the 4:3 target ratio; a 1080-pixel-high picture gives 1080
                     // * 1.3333 = 1440.
-                    decimal d555 = d6 * d4;
-                    int zrz = (int)d555;
-                    // From here on, the zoompan x expressions use s3 = "-1", so "x-" + s3 reads
+                    decimal scaledHeight = pictureHeight * targetAspect;
+                    int scaledPixelHeight = (int)scaledHeight;
+                    // From here on, the zoompan x expressions use xStep = "-1", so "x-" + xStep reads
                     // x--1, a step of one pixel per frame.
-                    s3 = "-1";
+                    xStep = "-1";
 
                     argument = argument + " -filter_complex " + '"';
-                    int zr = 0;
+                    int clipCount = 0;
                     // The numbers in "[0:v]", "[1:v]" and "[2:v]" are input positions within this
                     // one command, not picture indexes in imageFiles. The first picture of each
                     // group is therefore always input 0, whatever i is.
-                    argument = argument + "nullsrc=size=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + "[null" + i.ToString() + "]; [" + 0 + ":v]zoompan=z='2'-pzoom:x='if(gte(pzoom,1),x,max(x-" + s3 + ",0))':y='if(gte(pzoom,1),y,max(y-1,0))':d=1:s=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + ", pad=" + canvasWidth.ToString() + ":" + canvasHeight.ToString() + ":0:0,setsar=1[pic" + i.ToString() + "]; [null" + i.ToString() + "][pic" + i.ToString() + "]overlay[base" + i.ToString() + "]; ";
+                    argument = argument + "nullsrc=size=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + "[null" + i.ToString() + "]; [" + 0 + ":v]zoompan=z='2'-pzoom:x='if(gte(pzoom,1),x,max(x-" + xStep + ",0))':y='if(gte(pzoom,1),y,max(y-1,0))':d=1:s=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + ", pad=" + canvasWidth.ToString() + ":" + canvasHeight.ToString() + ":0:0,setsar=1[pic" + i.ToString() + "]; [null" + i.ToString() + "][pic" + i.ToString() + "]overlay[base" + i.ToString() + "]; ";
 
                     if ((i + 1) <= (imageFiles.Count - 1))
                     {
                         // The second picture is scaled to 1280x960 before zoompan, so its frames
                         // match the base size.
-                        argument = argument + " [" + 1 + ":v]scale=" + canvasWidth.ToString() + ":" + canvasHeight.ToString() + ",zoompan=z='2'-pzoom:x='if(lte(pzoom,1),x,max(x+" + s3 + ",0))':d=1:s=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + ",setsar=1[zoom" + i.ToString() + "]; ";
+                        argument = argument + " [" + 1 + ":v]scale=" + canvasWidth.ToString() + ":" + canvasHeight.ToString() + ",zoompan=z='2'-pzoom:x='if(lte(pzoom,1),x,max(x+" + xStep + ",0))':d=1:s=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + ",setsar=1[zoom" + i.ToString() + "]; ";
                     }
                     else if ((i + 1) == imageFiles.Count)
                     {
@@ -90,7 +90,7 @@ namespace Licensing
 
                     if ((i + 2) <= (imageFiles.Count - 1))
                     {
-                        argument = argument + " [" + 2 + ":v]zoompan=z='2'-pzoom:x='if(gte(pzoom,1),x,max(x-" + s3 + ",0))':d=1:s=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + ", pad=" + canvasWidth.ToString() + ":" + canvasHeight.ToString() + ":0:0,format=rgba[top" + i.ToString() +
+                        argument = argument + " [" + 2 + ":v]zoompan=z='2'-pzoom:x='if(gte(pzoom,1),x,max(x-" + xStep + ",0))':d=1:s=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + ", pad=" + canvasWidth.ToString() + ":" + canvasHeight.ToString() + ":0:0,format=rgba[top" + i.ToString() +
                                               "]; [base" + i.ToString() + "]copy[BM" + i.ToString() +
                                               "]; [BM" + i.ToString() + "][top" + i.ToString() + "]overlay=x=0:y=0[BM" + i.ToString() +
                                               "]; [BM" + i.ToString() + "]format=yuv420p[BM" + i.ToString() +
@@ -110,7 +110,7 @@ namespace Licensing
                         argument = argument + "  [base" + i.ToString() + "][zoom" + i.ToString() + "]overlay=x=0:y=0[BM]";
                     }
 
-                    zr++;
+                    clipCount++;
 
                     // Each clip gets a fresh GUID-named file in the temporary folder, so passes
                     // never overwrite each other. Style 1 takes the extension from outputPath.
