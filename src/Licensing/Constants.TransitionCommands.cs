@@ -134,21 +134,21 @@ namespace Licensing
                 // Style 2 builds a single command that writes directly to outputPath.
                 if (ConvertImagesToVideo4dots.Properties.Settings.Default.ImageTransition == 2)
                 {
-                    // Inputs loop 6 seconds longer than the trimmed length (s5), so the trim never
+                    // Inputs loop 6 seconds longer than the trimmed length (trimText), so the trim never
                     // runs short of frames. With StayDuration 5: 14.00 s of input trimmed to 8.00
                     // s.
-                    decimal d11 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
+                    decimal loopLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
                     // decimal.ToString follows the current culture, so a comma-decimal locale
                     // prints "14,00". The encoder only accepts a dot, hence the Replace. With
-                    // StayDuration 5 this gives s4 = "14.00" and s5 = "8.00"; with 2.5 it gives
+                    // StayDuration 5 this gives loopText = "14.00" and trimText = "8.00"; with 2.5 it gives
                     // "11.50" and "5.50".
-                    string s4 = d11.ToString("0.00").Replace(",", ".");
-                    decimal d12 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
-                    string s5 = d12.ToString("0.00").Replace(",", ".");
+                    string loopText = loopLength.ToString("0.00").Replace(",", ".");
+                    decimal trimLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
+                    string trimText = trimLength.ToString("0.00").Replace(",", ".");
                     argument = "";
                     for (int i = 0; i < imageFiles.Count; i++)
                     {
-                        argument = argument + " -loop 1 -t " + s4 + " -i " + '"' + imageFiles[i] + '"' + " ";
+                        argument = argument + " -loop 1 -t " + loopText + " -i " + '"' + imageFiles[i] + '"' + " ";
                     }
                     argument = argument + " -filter_complex " + '"';
                     for (int i = 0; i < imageFiles.Count; i++)
@@ -156,20 +156,20 @@ namespace Licensing
                         // Each picture is trimmed to StayDuration+3 seconds and restarted at
                         // timestamp 0, so concat places the pictures back to back. Four pictures
                         // at StayDuration 5 give 32 s of background.
-                        argument = argument + " [" + i.ToString() + ":v]trim=duration=" + s5 + ",setpts=PTS-STARTPTS[f" + i.ToString() + "]; ";
+                        argument = argument + " [" + i.ToString() + ":v]trim=duration=" + trimText + ",setpts=PTS-STARTPTS[f" + i.ToString() + "]; ";
                     }
 
-                    string s6 = "";
+                    string concatInputs = "";
                     for (int i = 0; i < imageFiles.Count; i++)
                     {
-                        s6 = s6 + "[f" + i.ToString() + "]";
+                        concatInputs = concatInputs + "[f" + i.ToString() + "]";
                     }
 
                     // The pictures are joined into one background stream [bg], and input 0 is laid
                     // on top, centred by (W-w)/2 and (H-h)/2. The stream is then retimed to 150
                     // fps, framestep=step=1 keeps every frame, and the timestamps are rebuilt from
                     // the frame counter N as N/150 seconds, in units of the time base TB.
-                    argument = argument + s6 + "concat=n=" + imageFiles.Count.ToString() + "[bg];" + " [bg][0:v]overlay=((W-w)/2):((H-h)/2),settb=1/1500000,framerate=fps=150,framestep=step=1,setpts=N/150/TB[v]";
+                    argument = argument + concatInputs + "concat=n=" + imageFiles.Count.ToString() + "[bg];" + " [bg][0:v]overlay=((W-w)/2):((H-h)/2),settb=1/1500000,framerate=fps=150,framestep=step=1,setpts=N/150/TB[v]";
                     argument = argument + '"' + " -map [v] -ss 00:00:00.000 -t " + duration + " " + '"' + outputPath + '"' + " ";
                     list1.Add(argument);
                 }
