@@ -19,7 +19,7 @@ namespace Licensing
         {
             // Commands must be executed in list order: every clip file has to exist before the
             // join command reads it.
-            List<string> list1 = new List<string>();
+            List<string> commands = new List<string>();
             string argument = "";
             // Styles are tested one after another in nested else branches. Values 0, 1, 2, 3, 4,
             // 7-14 and 21 are handled; any other value adds no clip command.
@@ -126,7 +126,7 @@ namespace Licensing
                     // frame.
                     argument = argument + '"' + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
-                    list1.Add(argument);
+                    commands.Add(argument);
                 }
             }
             else
@@ -171,7 +171,7 @@ namespace Licensing
                     // the frame counter N as N/150 seconds, in units of the time base TB.
                     argument = argument + concatInputs + "concat=n=" + imageFiles.Count.ToString() + "[bg];" + " [bg][0:v]overlay=((W-w)/2):((H-h)/2),settb=1/1500000,framerate=fps=150,framestep=step=1,setpts=N/150/TB[v]";
                     argument = argument + '"' + " -map [v] -ss 00:00:00.000 -t " + duration + " " + '"' + outputPath + '"' + " ";
-                    list1.Add(argument);
+                    commands.Add(argument);
                 }
                 else
                 {
@@ -246,7 +246,7 @@ namespace Licensing
                             Names.Add(filepath00);
                             argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
-                            list1.Add(argument);
+                            commands.Add(argument);
                         }
                     }
                     else
@@ -308,7 +308,7 @@ namespace Licensing
                                 Names.Add(filepath00);
                                 argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
-                                list1.Add(argument);
+                                commands.Add(argument);
                             }
                         }
                         else
@@ -360,7 +360,7 @@ namespace Licensing
                                     Names.Add(filepath00);
                                     argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
-                                    list1.Add(argument);
+                                    commands.Add(argument);
                                 }
                             }
                             else
@@ -412,7 +412,7 @@ namespace Licensing
                                         Names.Add(filepath00);
                                         argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
-                                        list1.Add(argument);
+                                        commands.Add(argument);
                                     }
                                 }
                                 else
@@ -464,7 +464,7 @@ namespace Licensing
                                             Names.Add(filepath00);
                                             argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
-                                            list1.Add(argument);
+                                            commands.Add(argument);
                                         }
                                     }
                                     else
@@ -516,7 +516,7 @@ namespace Licensing
                                                 Names.Add(filepath00);
                                                 argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
-                                                list1.Add(argument);
+                                                commands.Add(argument);
                                             }
                                         }
                                         else
@@ -568,7 +568,7 @@ namespace Licensing
                                                     Names.Add(filepath00);
                                                     argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
-                                                    list1.Add(argument);
+                                                    commands.Add(argument);
                                                 }
                                             }
                                             else
@@ -620,7 +620,7 @@ namespace Licensing
                                                         Names.Add(filepath00);
                                                         argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
-                                                        list1.Add(argument);
+                                                        commands.Add(argument);
                                                     }
                                                 }
                                                 else
@@ -672,46 +672,46 @@ namespace Licensing
                                                             Names.Add(filepath00);
                                                             argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
-                                                            list1.Add(argument);
+                                                            commands.Add(argument);
                                                         }
                                                     }
                                                     else
                                                     {
                                                         if (ConvertImagesToVideo4dots.Properties.Settings.Default.ImageTransition == 3)
                                                         {
-                                                            List<string> list2 = new List<string>();
+                                                            List<string> filters = new List<string>();
                                                             // Style 3 holds the eight overlay layouts of styles
                                                             // 7, 8, 9, 10, 11, 12, 13 and 14, in that order, and
                                                             // picks one per clip.
-                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                            filters.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
                                                                       " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
                                                                       "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),0,W/2)':W/2, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]");
-                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                            filters.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
                                                                       " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
                                                                       "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),W/2,0)':W/2, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]");
-                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                            filters.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
                                                                       " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
                                                                       "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),0,2*H)':y='if(eq(mod(t,2),0),0,2*H)', pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]");
-                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                            filters.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
                                                                       " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
                                                                       "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),2*H,0)':y='if(eq(mod(t,2),0),2*H,0)', pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]");
-                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                            filters.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
                                                                       " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
                                                                       "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),W/2,H/3)':y='if(eq(mod(t,2),0),H/3,W/2)', pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]");
-                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                            filters.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
                                                                       " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
                                                                       "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),H/3,W/2)':y='if(eq(mod(t,2),0),W/2,H/3)', pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]");
-                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                            filters.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
                                                                       " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
                                                                       "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),2*H,2*H)':y='if(eq(mod(t,2),0),0,0)', pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]");
-                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                            filters.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
                                                                       " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
                                                                       "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),-2*H,-2*H)':y='if(eq(mod(t,2),0),0,0)', pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]");
@@ -752,8 +752,8 @@ namespace Licensing
                                                                 if (i <= (imageFiles.Count - 1))
                                                                 {
                                                                     // Random.Next excludes its upper bound, so the index
-                                                                    // is always 0 to list2.Count-1 (0 to 7 here).
-                                                                    argument = argument + list2[random.Next(0, list2.Count)];
+                                                                    // is always 0 to filters.Count-1 (0 to 7 here).
+                                                                    argument = argument + filters[random.Next(0, filters.Count)];
                                                                 }
                                                                 else
                                                                 {
@@ -764,18 +764,18 @@ namespace Licensing
                                                                 Names.Add(filepath00);
                                                                 argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
-                                                                list1.Add(argument);
+                                                                commands.Add(argument);
                                                             }
                                                         }
                                                         else
                                                         {
                                                             if (ConvertImagesToVideo4dots.Properties.Settings.Default.ImageTransition == 4)
                                                             {
-                                                                List<string> list2 = new List<string>();
+                                                                List<string> filters = new List<string>();
                                                                 // Style 4 has one filter: picture i-1, shrunk to fit
                                                                 // when larger, centred on the 1280x960 canvas, labelled
                                                                 // [BM].
-                                                                list2.Add("[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]");
+                                                                filters.Add("[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]");
                                                                 for (int i = 1; i <= imageFiles.Count; i++)
                                                                 {
                                                                     argument = "";
@@ -807,11 +807,11 @@ namespace Licensing
                                                                     argument = argument + " -filter_complex " + '"';
                                                                     if (i <= (imageFiles.Count - 1))
                                                                     {
-                                                                        argument = argument + list2[0];
+                                                                        argument = argument + filters[0];
                                                                     }
                                                                     else
                                                                     {
-                                                                        argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " -filter_complex " + '"' + list2[0];
+                                                                        argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " -filter_complex " + '"' + filters[0];
                                                                     }
 
                                                                     string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
@@ -820,7 +820,7 @@ namespace Licensing
                                                                     // only label its filter produces.
                                                                     argument = argument + '"' + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
-                                                                    list1.Add(argument);
+                                                                    commands.Add(argument);
                                                                 }
                                                             }
                                                             else
@@ -897,7 +897,7 @@ namespace Licensing
                                                                             argument = argument + '"' + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
                                                                         }
 
-                                                                        list1.Add(argument);
+                                                                        commands.Add(argument);
                                                                     }
                                                                 }
                                                             }
@@ -939,10 +939,10 @@ namespace Licensing
                 argument = argument + '"' + " -map [outv] -ss 00:00:00.000 " + '"' + outputPath + '"' + " ";
                 // The join is added after every clip command, so running the list in order creates
                 // all clip files before they are read.
-                list1.Add(argument);
+                commands.Add(argument);
             }
             // With an empty imageFiles the per-clip loops add nothing.
-            return list1;
+            return commands;
         }
     }
 }
