@@ -19,7 +19,7 @@ namespace Licensing
         {
             // Commands must be executed in list order: every clip file has to exist before the
             // join command reads it.
-            List<string> list1 = new List<string>();
+            List<string> commands = new List<string>();
             string argument = "";
             // Styles are tested one after another in nested else branches. Values 0, 1, 2, 3, 4,
             // 7-14 and 21 are handled; any other value adds no clip command.
@@ -30,16 +30,16 @@ namespace Licensing
                 for (int i = 0; i < imageFiles.Count; i = i + 3)
                 {
                     argument = "";
-                    int num2 = i + 1;
-                    int num3 = i + 2;
+                    int secondIndex = i + 1;
+                    int thirdIndex = i + 2;
                     // Pictures are passed in the order of imageFiles, each looped so that the clip
                     // lasts its duration; the indexes for the second and third input are checked
                     // against Count first.
                     argument = argument + "-loop 1 -i " + '"' + imageFiles[i] + '"' + " ";
                     if ((i + 1) <= (imageFiles.Count - 1))
-                        argument = argument + "-loop 1 -i " + '"' + imageFiles[num2] + '"' + " ";
+                        argument = argument + "-loop 1 -i " + '"' + imageFiles[secondIndex] + '"' + " ";
                     if ((i + 2) <= (imageFiles.Count - 1))
-                        argument = argument + "-loop 1 -i " + '"' + imageFiles[num3] + '"' + " ";
+                        argument = argument + "-loop 1 -i " + '"' + imageFiles[thirdIndex] + '"' + " ";
 
                     //Read size info
                     Image image = Image.FromFile(imageFiles[0]);
@@ -47,40 +47,40 @@ namespace Licensing
                     int width = image.Width;
                     int height = image.Height;
                     image.Dispose();
-                    int news1 = 1280;
-                    int news2 = 960;
-                    decimal d1 = (decimal)news1;
-                    decimal d2 = (decimal)news2;
-                    decimal d4 = d1 / d2;
-                    decimal d5 = (decimal)width;
-                    decimal d6 = (decimal)height;
-                    decimal d7 = d5 / d6;
-                    decimal d8 = new decimal(4);
-                    decimal d9 = new decimal(3);
+                    int canvasWidth = 1280;
+                    int canvasHeight = 960;
+                    decimal targetWidth = canvasWidth;
+                    decimal targetHeight = canvasHeight;
+                    decimal targetAspect = targetWidth / targetHeight;
+                    decimal pictureWidth = width;
+                    decimal pictureHeight = height;
+                    decimal pictureAspect = pictureWidth / pictureHeight;
+                    decimal aspectWidth = new decimal(4);
+                    decimal aspectHeight = new decimal(3);
                     // Ratio of the 1280x960 target to the picture's own aspect. For a 1920x1080
                     // picture: (1280/960) / (1920/1080) = 1.3333 / 1.7778 = 0.75.
-                    decimal d10 = (d1 / d2) / (d5 / d6);
-                    string s3 = d10.ToString().Replace(",", ".");
+                    decimal aspectScale = (targetWidth / targetHeight) / (pictureWidth / pictureHeight);
+                    string xStep = aspectScale.ToString().Replace(",", ".");
                     // Height scaled by the 4:3 target ratio; a 1080-pixel-high picture gives 1080
                     // * 1.3333 = 1440.
-                    decimal d555 = d6 * d4;
-                    int zrz = (int)d555;
-                    // From here on, the zoompan x expressions use s3 = "-1", so "x-" + s3 reads
+                    decimal scaledHeight = pictureHeight * targetAspect;
+                    int scaledPixelHeight = (int)scaledHeight;
+                    // From here on, the zoompan x expressions use xStep = "-1", so "x-" + xStep reads
                     // x--1, a step of one pixel per frame.
-                    s3 = "-1";
+                    xStep = "-1";
 
                     argument = argument + " -filter_complex " + '"';
-                    int zr = 0;
+                    int clipCount = 0;
                     // The numbers in "[0:v]", "[1:v]" and "[2:v]" are input positions within this
                     // one command, not picture indexes in imageFiles. The first picture of each
                     // group is therefore always input 0, whatever i is.
-                    argument = argument + "nullsrc=size=" + news1.ToString() + "x" + news2.ToString() + "[null" + i.ToString() + "]; [" + 0 + ":v]zoompan=z='2'-pzoom:x='if(gte(pzoom,1),x,max(x-" + s3 + ",0))':y='if(gte(pzoom,1),y,max(y-1,0))':d=1:s=" + news1.ToString() + "x" + news2.ToString() + ", pad=" + news1.ToString() + ":" + news2.ToString() + ":0:0,setsar=1[pic" + i.ToString() + "]; [null" + i.ToString() + "][pic" + i.ToString() + "]overlay[base" + i.ToString() + "]; ";
+                    argument = argument + "nullsrc=size=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + "[null" + i.ToString() + "]; [" + 0 + ":v]zoompan=z='2'-pzoom:x='if(gte(pzoom,1),x,max(x-" + xStep + ",0))':y='if(gte(pzoom,1),y,max(y-1,0))':d=1:s=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + ", pad=" + canvasWidth.ToString() + ":" + canvasHeight.ToString() + ":0:0,setsar=1[pic" + i.ToString() + "]; [null" + i.ToString() + "][pic" + i.ToString() + "]overlay[base" + i.ToString() + "]; ";
 
                     if ((i + 1) <= (imageFiles.Count - 1))
                     {
                         // The second picture is scaled to 1280x960 before zoompan, so its frames
                         // match the base size.
-                        argument = argument + " [" + 1 + ":v]scale=" + news1.ToString() + ":" + news2.ToString() + ",zoompan=z='2'-pzoom:x='if(lte(pzoom,1),x,max(x+" + s3 + ",0))':d=1:s=" + news1.ToString() + "x" + news2.ToString() + ",setsar=1[zoom" + i.ToString() + "]; ";
+                        argument = argument + " [" + 1 + ":v]scale=" + canvasWidth.ToString() + ":" + canvasHeight.ToString() + ",zoompan=z='2'-pzoom:x='if(lte(pzoom,1),x,max(x+" + xStep + ",0))':d=1:s=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + ",setsar=1[zoom" + i.ToString() + "]; ";
                     }
                     else if ((i + 1) == imageFiles.Count)
                     {
@@ -90,7 +90,7 @@ namespace Licensing
 
                     if ((i + 2) <= (imageFiles.Count - 1))
                     {
-                        argument = argument + " [" + 2 + ":v]zoompan=z='2'-pzoom:x='if(gte(pzoom,1),x,max(x-" + s3 + ",0))':d=1:s=" + news1.ToString() + "x" + news2.ToString() + ", pad=" + news1.ToString() + ":" + news2.ToString() + ":0:0,format=rgba[top" + i.ToString() +
+                        argument = argument + " [" + 2 + ":v]zoompan=z='2'-pzoom:x='if(gte(pzoom,1),x,max(x-" + xStep + ",0))':d=1:s=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + ", pad=" + canvasWidth.ToString() + ":" + canvasHeight.ToString() + ":0:0,format=rgba[top" + i.ToString() +
                                               "]; [base" + i.ToString() + "]copy[BM" + i.ToString() +
                                               "]; [BM" + i.ToString() + "][top" + i.ToString() + "]overlay=x=0:y=0[BM" + i.ToString() +
                                               "]; [BM" + i.ToString() + "]format=yuv420p[BM" + i.ToString() +
@@ -110,7 +110,7 @@ namespace Licensing
                         argument = argument + "  [base" + i.ToString() + "][zoom" + i.ToString() + "]overlay=x=0:y=0[BM]";
                     }
 
-                    zr++;
+                    clipCount++;
 
                     // Each clip gets a fresh GUID-named file in the temporary folder, so passes
                     // never overwrite each other. Style 1 takes the extension from outputPath.
@@ -126,7 +126,7 @@ namespace Licensing
                     // frame.
                     argument = argument + '"' + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
-                    list1.Add(argument);
+                    commands.Add(argument);
                 }
             }
             else
@@ -134,21 +134,21 @@ namespace Licensing
                 // Style 2 builds a single command that writes directly to outputPath.
                 if (ConvertImagesToVideo4dots.Properties.Settings.Default.ImageTransition == 2)
                 {
-                    // Inputs loop 6 seconds longer than the trimmed length (s5), so the trim never
+                    // Inputs loop 6 seconds longer than the trimmed length (trimText), so the trim never
                     // runs short of frames. With StayDuration 5: 14.00 s of input trimmed to 8.00
                     // s.
-                    decimal d11 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
+                    decimal loopLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
                     // decimal.ToString follows the current culture, so a comma-decimal locale
                     // prints "14,00". The encoder only accepts a dot, hence the Replace. With
-                    // StayDuration 5 this gives s4 = "14.00" and s5 = "8.00"; with 2.5 it gives
+                    // StayDuration 5 this gives loopText = "14.00" and trimText = "8.00"; with 2.5 it gives
                     // "11.50" and "5.50".
-                    string s4 = d11.ToString("0.00").Replace(",", ".");
-                    decimal d12 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
-                    string s5 = d12.ToString("0.00").Replace(",", ".");
+                    string loopText = loopLength.ToString("0.00").Replace(",", ".");
+                    decimal trimLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
+                    string trimText = trimLength.ToString("0.00").Replace(",", ".");
                     argument = "";
                     for (int i = 0; i < imageFiles.Count; i++)
                     {
-                        argument = argument + " -loop 1 -t " + s4 + " -i " + '"' + imageFiles[i] + '"' + " ";
+                        argument = argument + " -loop 1 -t " + loopText + " -i " + '"' + imageFiles[i] + '"' + " ";
                     }
                     argument = argument + " -filter_complex " + '"';
                     for (int i = 0; i < imageFiles.Count; i++)
@@ -156,22 +156,22 @@ namespace Licensing
                         // Each picture is trimmed to StayDuration+3 seconds and restarted at
                         // timestamp 0, so concat places the pictures back to back. Four pictures
                         // at StayDuration 5 give 32 s of background.
-                        argument = argument + " [" + i.ToString() + ":v]trim=duration=" + s5 + ",setpts=PTS-STARTPTS[f" + i.ToString() + "]; ";
+                        argument = argument + " [" + i.ToString() + ":v]trim=duration=" + trimText + ",setpts=PTS-STARTPTS[f" + i.ToString() + "]; ";
                     }
 
-                    string s6 = "";
+                    string concatInputs = "";
                     for (int i = 0; i < imageFiles.Count; i++)
                     {
-                        s6 = s6 + "[f" + i.ToString() + "]";
+                        concatInputs = concatInputs + "[f" + i.ToString() + "]";
                     }
 
                     // The pictures are joined into one background stream [bg], and input 0 is laid
                     // on top, centred by (W-w)/2 and (H-h)/2. The stream is then retimed to 150
                     // fps, framestep=step=1 keeps every frame, and the timestamps are rebuilt from
                     // the frame counter N as N/150 seconds, in units of the time base TB.
-                    argument = argument + s6 + "concat=n=" + imageFiles.Count.ToString() + "[bg];" + " [bg][0:v]overlay=((W-w)/2):((H-h)/2),settb=1/1500000,framerate=fps=150,framestep=step=1,setpts=N/150/TB[v]";
+                    argument = argument + concatInputs + "concat=n=" + imageFiles.Count.ToString() + "[bg];" + " [bg][0:v]overlay=((W-w)/2):((H-h)/2),settb=1/1500000,framerate=fps=150,framestep=step=1,setpts=N/150/TB[v]";
                     argument = argument + '"' + " -map [v] -ss 00:00:00.000 -t " + duration + " " + '"' + outputPath + '"' + " ";
-                    list1.Add(argument);
+                    commands.Add(argument);
                 }
                 else
                 {
@@ -211,21 +211,21 @@ namespace Licensing
                             int width = image.Width;
                             int height = image.Height;
                             image.Dispose();
-                            int news1 = 1280;
-                            int news2 = 960;
+                            int canvasWidth = 1280;
+                            int canvasHeight = 960;
 
                             argument = argument + " -filter_complex " + '"';
                             if (i <= (imageFiles.Count - 1))
                             {
                                 // The empty 1280x960 base lasts as long as the looped inputs (s8),
                                 // so the overlays have a canvas for the whole clip.
-                                argument = argument + "nullsrc=size=" + news1.ToString() + "x" + news2.ToString() + ":d=" + s8 + "[base]; ";
+                                argument = argument + "nullsrc=size=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + ":d=" + s8 + "[base]; ";
                                 // Picture i-1 starts fading out at StayDuration seconds, which
                                 // leaves 3 seconds of fade within the 8.00 s input when
                                 // StayDuration is 5. The zoompan x and y keep the crop centred: at
                                 // zoom 2, x = 640-320 = 320 and y = 480-240 = 240.
-                                argument = argument + "[0]fade=t=out:st=" + s9 + ",zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':s=" + news1.ToString() + "x" + news2.ToString() + "[0z]; ";
-                                argument = argument + "[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=" + news1.ToString() + "x" + news2.ToString() + "[1z]; ";
+                                argument = argument + "[0]fade=t=out:st=" + s9 + ",zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':s=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + "[0z]; ";
+                                argument = argument + "[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + "[1z]; ";
                                 // Overlay order matters: the fading picture i-1 goes onto the base
                                 // first, and picture i is drawn over it. [BM0] is the label mapped
                                 // to the clip file.
@@ -233,8 +233,8 @@ namespace Licensing
                             }
                             else
                             {
-                                argument = argument + "nullsrc=size=" + news1.ToString() + "x" + news2.ToString() + ":d=" + s8 + "[base]; ";
-                                argument = argument + "[0]fade=t=out:st=" + s9 + ",zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':s=" + news1.ToString() + "x" + news2.ToString() + "[0z]; ";
+                                argument = argument + "nullsrc=size=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + ":d=" + s8 + "[base]; ";
+                                argument = argument + "[0]fade=t=out:st=" + s9 + ",zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':s=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + "[0z]; ";
                                 // With no second picture the clip is only the fading, zooming
                                 // picture i-1 over the base.
                                 argument = argument + "[base][0z]overlay=x=0:y=0[BM0]";
@@ -246,7 +246,7 @@ namespace Licensing
                             Names.Add(filepath00);
                             argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
-                            list1.Add(argument);
+                            commands.Add(argument);
                         }
                     }
                     else
@@ -280,8 +280,8 @@ namespace Licensing
                                 int width = image.Width;
                                 int height = image.Height;
                                 image.Dispose();
-                                int news1 = 1280;
-                                int news2 = 960;
+                                int canvasWidth = 1280;
+                                int canvasHeight = 960;
 
                                 argument = argument + " -filter_complex " + '"';
                                 if (i <= (imageFiles.Count - 1))
@@ -308,7 +308,7 @@ namespace Licensing
                                 Names.Add(filepath00);
                                 argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
-                                list1.Add(argument);
+                                commands.Add(argument);
                             }
                         }
                         else
@@ -340,8 +340,8 @@ namespace Licensing
                                     int width = image.Width;
                                     int height = image.Height;
                                     image.Dispose();
-                                    int news1 = 1280;
-                                    int news2 = 960;
+                                    int canvasWidth = 1280;
+                                    int canvasHeight = 960;
 
                                     argument = argument + " -filter_complex " + '"';
                                     if (i <= (imageFiles.Count - 1))
@@ -360,7 +360,7 @@ namespace Licensing
                                     Names.Add(filepath00);
                                     argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
-                                    list1.Add(argument);
+                                    commands.Add(argument);
                                 }
                             }
                             else
@@ -392,8 +392,8 @@ namespace Licensing
                                         int width = image.Width;
                                         int height = image.Height;
                                         image.Dispose();
-                                        int news1 = 1280;
-                                        int news2 = 960;
+                                        int canvasWidth = 1280;
+                                        int canvasHeight = 960;
 
                                         argument = argument + " -filter_complex " + '"';
                                         if (i <= (imageFiles.Count - 1))
@@ -412,7 +412,7 @@ namespace Licensing
                                         Names.Add(filepath00);
                                         argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
-                                        list1.Add(argument);
+                                        commands.Add(argument);
                                     }
                                 }
                                 else
@@ -444,8 +444,8 @@ namespace Licensing
                                             int width = image.Width;
                                             int height = image.Height;
                                             image.Dispose();
-                                            int news1 = 1280;
-                                            int news2 = 960;
+                                            int canvasWidth = 1280;
+                                            int canvasHeight = 960;
 
                                             argument = argument + " -filter_complex " + '"';
                                             if (i <= (imageFiles.Count - 1))
@@ -464,7 +464,7 @@ namespace Licensing
                                             Names.Add(filepath00);
                                             argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
-                                            list1.Add(argument);
+                                            commands.Add(argument);
                                         }
                                     }
                                     else
@@ -496,8 +496,8 @@ namespace Licensing
                                                 int width = image.Width;
                                                 int height = image.Height;
                                                 image.Dispose();
-                                                int news1 = 1280;
-                                                int news2 = 960;
+                                                int canvasWidth = 1280;
+                                                int canvasHeight = 960;
 
                                                 argument = argument + " -filter_complex " + '"';
                                                 if (i <= (imageFiles.Count - 1))
@@ -516,7 +516,7 @@ namespace Licensing
                                                 Names.Add(filepath00);
                                                 argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
-                                                list1.Add(argument);
+                                                commands.Add(argument);
                                             }
                                         }
                                         else
@@ -548,8 +548,8 @@ namespace Licensing
                                                     int width = image.Width;
                                                     int height = image.Height;
                                                     image.Dispose();
-                                                    int news1 = 1280;
-                                                    int news2 = 960;
+                                                    int canvasWidth = 1280;
+                                                    int canvasHeight = 960;
 
                                                     argument = argument + " -filter_complex " + '"';
                                                     if (i <= (imageFiles.Count - 1))
@@ -568,7 +568,7 @@ namespace Licensing
                                                     Names.Add(filepath00);
                                                     argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
-                                                    list1.Add(argument);
+                                                    commands.Add(argument);
                                                 }
                                             }
                                             else
@@ -600,8 +600,8 @@ namespace Licensing
                                                         int width = image.Width;
                                                         int height = image.Height;
                                                         image.Dispose();
-                                                        int news1 = 1280;
-                                                        int news2 = 960;
+                                                        int canvasWidth = 1280;
+                                                        int canvasHeight = 960;
 
                                                         argument = argument + " -filter_complex " + '"';
                                                         if (i <= (imageFiles.Count - 1))
@@ -620,7 +620,7 @@ namespace Licensing
                                                         Names.Add(filepath00);
                                                         argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
-                                                        list1.Add(argument);
+                                                        commands.Add(argument);
                                                     }
                                                 }
                                                 else
@@ -652,8 +652,8 @@ namespace Licensing
                                                             int width = image.Width;
                                                             int height = image.Height;
                                                             image.Dispose();
-                                                            int news1 = 1280;
-                                                            int news2 = 960;
+                                                            int canvasWidth = 1280;
+                                                            int canvasHeight = 960;
 
                                                             argument = argument + " -filter_complex " + '"';
                                                             if (i <= (imageFiles.Count - 1))
@@ -672,46 +672,46 @@ namespace Licensing
                                                             Names.Add(filepath00);
                                                             argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
-                                                            list1.Add(argument);
+                                                            commands.Add(argument);
                                                         }
                                                     }
                                                     else
                                                     {
                                                         if (ConvertImagesToVideo4dots.Properties.Settings.Default.ImageTransition == 3)
                                                         {
-                                                            List<string> list2 = new List<string>();
+                                                            List<string> filters = new List<string>();
                                                             // Style 3 holds the eight overlay layouts of styles
                                                             // 7, 8, 9, 10, 11, 12, 13 and 14, in that order, and
                                                             // picks one per clip.
-                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                            filters.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
                                                                       " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
                                                                       "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),0,W/2)':W/2, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]");
-                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                            filters.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
                                                                       " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
                                                                       "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),W/2,0)':W/2, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]");
-                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                            filters.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
                                                                       " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
                                                                       "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),0,2*H)':y='if(eq(mod(t,2),0),0,2*H)', pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]");
-                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                            filters.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
                                                                       " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
                                                                       "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),2*H,0)':y='if(eq(mod(t,2),0),2*H,0)', pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]");
-                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                            filters.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
                                                                       " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
                                                                       "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),W/2,H/3)':y='if(eq(mod(t,2),0),H/3,W/2)', pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]");
-                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                            filters.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
                                                                       " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
                                                                       "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),H/3,W/2)':y='if(eq(mod(t,2),0),W/2,H/3)', pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]");
-                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                            filters.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
                                                                       " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
                                                                       "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),2*H,2*H)':y='if(eq(mod(t,2),0),0,0)', pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]");
-                                                            list2.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
+                                                            filters.Add("[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=1280x960[1z]; " +
                                                                       " [1z]split=2[1t][1b]; [1b]vflip[1bb]; [1t][1bb]vstack[BM0]; " +
                                                                       "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]; " +
                                                                       "[BM][BM0]overlay=x='if(eq(mod(t,2),0),-2*H,-2*H)':y='if(eq(mod(t,2),0),0,0)', pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]");
@@ -741,8 +741,8 @@ namespace Licensing
                                                                 int width = image.Width;
                                                                 int height = image.Height;
                                                                 image.Dispose();
-                                                                int news1 = 1280;
-                                                                int news2 = 960;
+                                                                int canvasWidth = 1280;
+                                                                int canvasHeight = 960;
 
                                                                 argument = argument + " -filter_complex " + '"';
                                                                 // Every pass draws from the one generator made before
@@ -752,8 +752,8 @@ namespace Licensing
                                                                 if (i <= (imageFiles.Count - 1))
                                                                 {
                                                                     // Random.Next excludes its upper bound, so the index
-                                                                    // is always 0 to list2.Count-1 (0 to 7 here).
-                                                                    argument = argument + list2[random.Next(0, list2.Count)];
+                                                                    // is always 0 to filters.Count-1 (0 to 7 here).
+                                                                    argument = argument + filters[random.Next(0, filters.Count)];
                                                                 }
                                                                 else
                                                                 {
@@ -764,18 +764,18 @@ namespace Licensing
                                                                 Names.Add(filepath00);
                                                                 argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
-                                                                list1.Add(argument);
+                                                                commands.Add(argument);
                                                             }
                                                         }
                                                         else
                                                         {
                                                             if (ConvertImagesToVideo4dots.Properties.Settings.Default.ImageTransition == 4)
                                                             {
-                                                                List<string> list2 = new List<string>();
+                                                                List<string> filters = new List<string>();
                                                                 // Style 4 has one filter: picture i-1, shrunk to fit
                                                                 // when larger, centred on the 1280x960 canvas, labelled
                                                                 // [BM].
-                                                                list2.Add("[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]");
+                                                                filters.Add("[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM]");
                                                                 for (int i = 1; i <= imageFiles.Count; i++)
                                                                 {
                                                                     argument = "";
@@ -801,17 +801,17 @@ namespace Licensing
                                                                     int width = image.Width;
                                                                     int height = image.Height;
                                                                     image.Dispose();
-                                                                    int news1 = 1280;
-                                                                    int news2 = 960;
+                                                                    int canvasWidth = 1280;
+                                                                    int canvasHeight = 960;
 
                                                                     argument = argument + " -filter_complex " + '"';
                                                                     if (i <= (imageFiles.Count - 1))
                                                                     {
-                                                                        argument = argument + list2[0];
+                                                                        argument = argument + filters[0];
                                                                     }
                                                                     else
                                                                     {
-                                                                        argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " -filter_complex " + '"' + list2[0];
+                                                                        argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " -filter_complex " + '"' + filters[0];
                                                                     }
 
                                                                     string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
@@ -820,7 +820,7 @@ namespace Licensing
                                                                     // only label its filter produces.
                                                                     argument = argument + '"' + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
 
-                                                                    list1.Add(argument);
+                                                                    commands.Add(argument);
                                                                 }
                                                             }
                                                             else
@@ -867,8 +867,8 @@ namespace Licensing
                                                                         int width = image.Width;
                                                                         int height = image.Height;
                                                                         image.Dispose();
-                                                                        int news1 = 1280;
-                                                                        int news2 = 960;
+                                                                        int canvasWidth = 1280;
+                                                                        int canvasHeight = 960;
 
                                                                         Random random = new Random();
                                                                         if (i <= (imageFiles.Count - 1))
@@ -897,7 +897,7 @@ namespace Licensing
                                                                             argument = argument + '"' + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
                                                                         }
 
-                                                                        list1.Add(argument);
+                                                                        commands.Add(argument);
                                                                     }
                                                                 }
                                                             }
@@ -939,10 +939,10 @@ namespace Licensing
                 argument = argument + '"' + " -map [outv] -ss 00:00:00.000 " + '"' + outputPath + '"' + " ";
                 // The join is added after every clip command, so running the list in order creates
                 // all clip files before they are read.
-                list1.Add(argument);
+                commands.Add(argument);
             }
             // With an empty imageFiles the per-clip loops add nothing.
-            return list1;
+            return commands;
         }
     }
 }
