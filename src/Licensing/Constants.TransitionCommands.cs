@@ -114,17 +114,17 @@ namespace Licensing
 
                     // Each clip gets a fresh GUID-named file in the temporary folder, so passes
                     // never overwrite each other. Style 1 takes the extension from outputPath.
-                    string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + Path.GetExtension(outputPath));
+                    string clipFilepath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + Path.GetExtension(outputPath));
 
                     // Registering the path here makes it one of the inputs of the final join
                     // command, in the order the clips are built. This method only chooses the
                     // path; the file is written when the command runs, and nothing here deletes
                     // it.
-                    Names.Add(filepath00);
+                    Names.Add(clipFilepath);
 
                     // -ss 0 with -t duration limits each clip to duration, starting from its first
                     // frame.
-                    argument = argument + '"' + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                    argument = argument + '"' + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
 
                     commands.Add(argument);
                 }
@@ -184,26 +184,26 @@ namespace Licensing
                         {
                             argument = "";
 
-                            // Since i starts at 1, mn1 is i-1 and mn2 is i.
-                            int mn1 = (i == 0) ? 0 : i - 1;
-                            int mn2 = mn1 + 1;
+                            // Since i starts at 1, firstPicture is i-1 and secondPicture is i.
+                            int firstPicture = (i == 0) ? 0 : i - 1;
+                            int secondPicture = firstPicture + 1;
 
-                            decimal d13 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
-                            string s7 = d13.ToString("0.00").Replace(",", ".");
-                            decimal d14 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
-                            string s8 = d14.ToString("0.00").Replace(",", ".");
-                            decimal d15 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration;
-                            string s9 = d15.ToString("0.00").Replace(",", ".");
+                            decimal loopLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
+                            string loopText = loopLength.ToString("0.00").Replace(",", ".");
+                            decimal clipLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
+                            string clipText = clipLength.ToString("0.00").Replace(",", ".");
+                            decimal stayLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration;
+                            string stayText = stayLength.ToString("0.00").Replace(",", ".");
 
                             // Both inputs loop the still picture for StayDuration+3 seconds; with
                             // StayDuration 5 that is 8.00 s.
-                            argument = argument + " -loop 1 -t " + s8 + " -i " + '"' + imageFiles[mn1] + '"' + " ";
+                            argument = argument + " -loop 1 -t " + clipText + " -i " + '"' + imageFiles[firstPicture] + '"' + " ";
                             // The second input is added while i is still an index in imageFiles.
                             // On the last pass the command has a single input and takes the
                             // single-picture filter below.
                             if (i <= (imageFiles.Count - 1))
                             {
-                                argument = argument + " -loop 1 -t " + s8 + " -i " + '"' + imageFiles[mn2] + '"' + " ";
+                                argument = argument + " -loop 1 -t " + clipText + " -i " + '"' + imageFiles[secondPicture] + '"' + " ";
                             }
 
                             //Read size info
@@ -217,14 +217,14 @@ namespace Licensing
                             argument = argument + " -filter_complex " + '"';
                             if (i <= (imageFiles.Count - 1))
                             {
-                                // The empty 1280x960 base lasts as long as the looped inputs (s8),
+                                // The empty 1280x960 base lasts as long as the looped inputs (clipText),
                                 // so the overlays have a canvas for the whole clip.
-                                argument = argument + "nullsrc=size=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + ":d=" + s8 + "[base]; ";
+                                argument = argument + "nullsrc=size=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + ":d=" + clipText + "[base]; ";
                                 // Picture i-1 starts fading out at StayDuration seconds, which
                                 // leaves 3 seconds of fade within the 8.00 s input when
                                 // StayDuration is 5. The zoompan x and y keep the crop centred: at
                                 // zoom 2, x = 640-320 = 320 and y = 480-240 = 240.
-                                argument = argument + "[0]fade=t=out:st=" + s9 + ",zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':s=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + "[0z]; ";
+                                argument = argument + "[0]fade=t=out:st=" + stayText + ",zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':s=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + "[0z]; ";
                                 argument = argument + "[1]zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':d=1:s=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + "[1z]; ";
                                 // Overlay order matters: the fading picture i-1 goes onto the base
                                 // first, and picture i is drawn over it. [BM0] is the label mapped
@@ -233,8 +233,8 @@ namespace Licensing
                             }
                             else
                             {
-                                argument = argument + "nullsrc=size=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + ":d=" + s8 + "[base]; ";
-                                argument = argument + "[0]fade=t=out:st=" + s9 + ",zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':s=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + "[0z]; ";
+                                argument = argument + "nullsrc=size=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + ":d=" + clipText + "[base]; ";
+                                argument = argument + "[0]fade=t=out:st=" + stayText + ",zoompan=z='zoom+0.001' :x='1280/2-(1280/zoom/2)':y='960/2-(960/zoom/2)':s=" + canvasWidth.ToString() + "x" + canvasHeight.ToString() + "[0z]; ";
                                 // With no second picture the clip is only the fading, zooming
                                 // picture i-1 over the base.
                                 argument = argument + "[base][0z]overlay=x=0:y=0[BM0]";
@@ -242,9 +242,9 @@ namespace Licensing
 
                             // The extension parameter is appended directly to the GUID, so it must
                             // include its leading dot, e.g. ".mp4".
-                            string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
-                            Names.Add(filepath00);
-                            argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                            string clipFilepath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
+                            Names.Add(clipFilepath);
+                            argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
 
                             commands.Add(argument);
                         }
@@ -257,22 +257,22 @@ namespace Licensing
                             {
                                 argument = "";
 
-                                int mn1 = (i == 0) ? 0 : i - 1;
-                                int mn2 = mn1 + 1;
+                                int firstPicture = (i == 0) ? 0 : i - 1;
+                                int secondPicture = firstPicture + 1;
 
-                                decimal d13 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
-                                string s7 = d13.ToString("0.00").Replace(",", ".");
-                                decimal d14 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
-                                string s8 = d14.ToString("0.00").Replace(",", ".");
-                                decimal d15 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration;
-                                string s9 = d15.ToString("0.00").Replace(",", ".");
+                                decimal loopLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
+                                string loopText = loopLength.ToString("0.00").Replace(",", ".");
+                                decimal clipLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
+                                string clipText = clipLength.ToString("0.00").Replace(",", ".");
+                                decimal stayLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration;
+                                string stayText = stayLength.ToString("0.00").Replace(",", ".");
 
                                 // This input has no -t, so it loops without end; the clip length
                                 // is bounded only by the output -t duration.
-                                argument = argument + " -loop 1 -i " + '"' + imageFiles[mn1] + '"' + " ";
+                                argument = argument + " -loop 1 -i " + '"' + imageFiles[firstPicture] + '"' + " ";
                                 if (i <= (imageFiles.Count - 1))
                                 {
-                                    argument = argument + " -loop 1 -t " + s8 + " -i " + '"' + imageFiles[mn2] + '"' + " ";
+                                    argument = argument + " -loop 1 -t " + clipText + " -i " + '"' + imageFiles[secondPicture] + '"' + " ";
                                 }
 
                                 //Read size info
@@ -301,12 +301,12 @@ namespace Licensing
                                     // rebuilt from scratch by assignment: only picture i-1, the last
                                     // picture, remains, limited to StayDuration seconds and laid on the
                                     // canvas as the first picture of a pair is.
-                                    argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
+                                    argument = " -loop 1 -t " + stayText + " -i " + '"' + imageFiles[firstPicture] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                 }
 
-                                string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
-                                Names.Add(filepath00);
-                                argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                                string clipFilepath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
+                                Names.Add(clipFilepath);
+                                argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
 
                                 commands.Add(argument);
                             }
@@ -319,20 +319,20 @@ namespace Licensing
                                 {
                                     argument = "";
 
-                                    int mn1 = (i == 0) ? 0 : i - 1;
-                                    int mn2 = mn1 + 1;
+                                    int firstPicture = (i == 0) ? 0 : i - 1;
+                                    int secondPicture = firstPicture + 1;
 
-                                    decimal d13 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
-                                    string s7 = d13.ToString("0.00").Replace(",", ".");
-                                    decimal d14 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
-                                    string s8 = d14.ToString("0.00").Replace(",", ".");
-                                    decimal d15 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration;
-                                    string s9 = d15.ToString("0.00").Replace(",", ".");
+                                    decimal loopLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
+                                    string loopText = loopLength.ToString("0.00").Replace(",", ".");
+                                    decimal clipLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
+                                    string clipText = clipLength.ToString("0.00").Replace(",", ".");
+                                    decimal stayLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration;
+                                    string stayText = stayLength.ToString("0.00").Replace(",", ".");
 
-                                    argument = argument + " -loop 1 -i " + '"' + imageFiles[mn1] + '"' + " ";
+                                    argument = argument + " -loop 1 -i " + '"' + imageFiles[firstPicture] + '"' + " ";
                                     if (i <= (imageFiles.Count - 1))
                                     {
-                                        argument = argument + " -loop 1 -t " + s8 + " -i " + '"' + imageFiles[mn2] + '"' + " ";
+                                        argument = argument + " -loop 1 -t " + clipText + " -i " + '"' + imageFiles[secondPicture] + '"' + " ";
                                     }
 
                                     //Read size info
@@ -353,12 +353,12 @@ namespace Licensing
                                     }
                                     else
                                     {
-                                        argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
+                                        argument = " -loop 1 -t " + stayText + " -i " + '"' + imageFiles[firstPicture] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                     }
 
-                                    string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
-                                    Names.Add(filepath00);
-                                    argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                                    string clipFilepath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
+                                    Names.Add(clipFilepath);
+                                    argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
 
                                     commands.Add(argument);
                                 }
@@ -371,20 +371,20 @@ namespace Licensing
                                     {
                                         argument = "";
 
-                                        int mn1 = (i == 0) ? 0 : i - 1;
-                                        int mn2 = mn1 + 1;
+                                        int firstPicture = (i == 0) ? 0 : i - 1;
+                                        int secondPicture = firstPicture + 1;
 
-                                        decimal d13 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
-                                        string s7 = d13.ToString("0.00").Replace(",", ".");
-                                        decimal d14 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
-                                        string s8 = d14.ToString("0.00").Replace(",", ".");
-                                        decimal d15 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration;
-                                        string s9 = d15.ToString("0.00").Replace(",", ".");
+                                        decimal loopLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
+                                        string loopText = loopLength.ToString("0.00").Replace(",", ".");
+                                        decimal clipLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
+                                        string clipText = clipLength.ToString("0.00").Replace(",", ".");
+                                        decimal stayLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration;
+                                        string stayText = stayLength.ToString("0.00").Replace(",", ".");
 
-                                        argument = argument + " -loop 1 -i " + '"' + imageFiles[mn1] + '"' + " ";
+                                        argument = argument + " -loop 1 -i " + '"' + imageFiles[firstPicture] + '"' + " ";
                                         if (i <= (imageFiles.Count - 1))
                                         {
-                                            argument = argument + " -loop 1 -t " + s8 + " -i " + '"' + imageFiles[mn2] + '"' + " ";
+                                            argument = argument + " -loop 1 -t " + clipText + " -i " + '"' + imageFiles[secondPicture] + '"' + " ";
                                         }
 
                                         //Read size info
@@ -405,12 +405,12 @@ namespace Licensing
                                         }
                                         else
                                         {
-                                            argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
+                                            argument = " -loop 1 -t " + stayText + " -i " + '"' + imageFiles[firstPicture] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                         }
 
-                                        string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
-                                        Names.Add(filepath00);
-                                        argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                                        string clipFilepath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
+                                        Names.Add(clipFilepath);
+                                        argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
 
                                         commands.Add(argument);
                                     }
@@ -423,20 +423,20 @@ namespace Licensing
                                         {
                                             argument = "";
 
-                                            int mn1 = (i == 0) ? 0 : i - 1;
-                                            int mn2 = mn1 + 1;
+                                            int firstPicture = (i == 0) ? 0 : i - 1;
+                                            int secondPicture = firstPicture + 1;
 
-                                            decimal d13 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
-                                            string s7 = d13.ToString("0.00").Replace(",", ".");
-                                            decimal d14 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
-                                            string s8 = d14.ToString("0.00").Replace(",", ".");
-                                            decimal d15 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration;
-                                            string s9 = d15.ToString("0.00").Replace(",", ".");
+                                            decimal loopLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
+                                            string loopText = loopLength.ToString("0.00").Replace(",", ".");
+                                            decimal clipLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
+                                            string clipText = clipLength.ToString("0.00").Replace(",", ".");
+                                            decimal stayLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration;
+                                            string stayText = stayLength.ToString("0.00").Replace(",", ".");
 
-                                            argument = argument + " -loop 1 -i " + '"' + imageFiles[mn1] + '"' + " ";
+                                            argument = argument + " -loop 1 -i " + '"' + imageFiles[firstPicture] + '"' + " ";
                                             if (i <= (imageFiles.Count - 1))
                                             {
-                                                argument = argument + " -loop 1 -t " + s8 + " -i " + '"' + imageFiles[mn2] + '"' + " ";
+                                                argument = argument + " -loop 1 -t " + clipText + " -i " + '"' + imageFiles[secondPicture] + '"' + " ";
                                             }
 
                                             //Read size info
@@ -457,12 +457,12 @@ namespace Licensing
                                             }
                                             else
                                             {
-                                                argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
+                                                argument = " -loop 1 -t " + stayText + " -i " + '"' + imageFiles[firstPicture] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                             }
 
-                                            string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
-                                            Names.Add(filepath00);
-                                            argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                                            string clipFilepath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
+                                            Names.Add(clipFilepath);
+                                            argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
 
                                             commands.Add(argument);
                                         }
@@ -475,20 +475,20 @@ namespace Licensing
                                             {
                                                 argument = "";
 
-                                                int mn1 = (i == 0) ? 0 : i - 1;
-                                                int mn2 = mn1 + 1;
+                                                int firstPicture = (i == 0) ? 0 : i - 1;
+                                                int secondPicture = firstPicture + 1;
 
-                                                decimal d13 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
-                                                string s7 = d13.ToString("0.00").Replace(",", ".");
-                                                decimal d14 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
-                                                string s8 = d14.ToString("0.00").Replace(",", ".");
-                                                decimal d15 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration;
-                                                string s9 = d15.ToString("0.00").Replace(",", ".");
+                                                decimal loopLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
+                                                string loopText = loopLength.ToString("0.00").Replace(",", ".");
+                                                decimal clipLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
+                                                string clipText = clipLength.ToString("0.00").Replace(",", ".");
+                                                decimal stayLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration;
+                                                string stayText = stayLength.ToString("0.00").Replace(",", ".");
 
-                                                argument = argument + " -loop 1 -i " + '"' + imageFiles[mn1] + '"' + " ";
+                                                argument = argument + " -loop 1 -i " + '"' + imageFiles[firstPicture] + '"' + " ";
                                                 if (i <= (imageFiles.Count - 1))
                                                 {
-                                                    argument = argument + " -loop 1 -t " + s8 + " -i " + '"' + imageFiles[mn2] + '"' + " ";
+                                                    argument = argument + " -loop 1 -t " + clipText + " -i " + '"' + imageFiles[secondPicture] + '"' + " ";
                                                 }
 
                                                 //Read size info
@@ -509,12 +509,12 @@ namespace Licensing
                                                 }
                                                 else
                                                 {
-                                                    argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
+                                                    argument = " -loop 1 -t " + stayText + " -i " + '"' + imageFiles[firstPicture] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                                 }
 
-                                                string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
-                                                Names.Add(filepath00);
-                                                argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                                                string clipFilepath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
+                                                Names.Add(clipFilepath);
+                                                argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
 
                                                 commands.Add(argument);
                                             }
@@ -527,20 +527,20 @@ namespace Licensing
                                                 {
                                                     argument = "";
 
-                                                    int mn1 = (i == 0) ? 0 : i - 1;
-                                                    int mn2 = mn1 + 1;
+                                                    int firstPicture = (i == 0) ? 0 : i - 1;
+                                                    int secondPicture = firstPicture + 1;
 
-                                                    decimal d13 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
-                                                    string s7 = d13.ToString("0.00").Replace(",", ".");
-                                                    decimal d14 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
-                                                    string s8 = d14.ToString("0.00").Replace(",", ".");
-                                                    decimal d15 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration;
-                                                    string s9 = d15.ToString("0.00").Replace(",", ".");
+                                                    decimal loopLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
+                                                    string loopText = loopLength.ToString("0.00").Replace(",", ".");
+                                                    decimal clipLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
+                                                    string clipText = clipLength.ToString("0.00").Replace(",", ".");
+                                                    decimal stayLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration;
+                                                    string stayText = stayLength.ToString("0.00").Replace(",", ".");
 
-                                                    argument = argument + " -loop 1 -i " + '"' + imageFiles[mn1] + '"' + " ";
+                                                    argument = argument + " -loop 1 -i " + '"' + imageFiles[firstPicture] + '"' + " ";
                                                     if (i <= (imageFiles.Count - 1))
                                                     {
-                                                        argument = argument + " -loop 1 -t " + s8 + " -i " + '"' + imageFiles[mn2] + '"' + " ";
+                                                        argument = argument + " -loop 1 -t " + clipText + " -i " + '"' + imageFiles[secondPicture] + '"' + " ";
                                                     }
 
                                                     //Read size info
@@ -561,12 +561,12 @@ namespace Licensing
                                                     }
                                                     else
                                                     {
-                                                        argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
+                                                        argument = " -loop 1 -t " + stayText + " -i " + '"' + imageFiles[firstPicture] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                                     }
 
-                                                    string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
-                                                    Names.Add(filepath00);
-                                                    argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                                                    string clipFilepath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
+                                                    Names.Add(clipFilepath);
+                                                    argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
 
                                                     commands.Add(argument);
                                                 }
@@ -579,20 +579,20 @@ namespace Licensing
                                                     {
                                                         argument = "";
 
-                                                        int mn1 = (i == 0) ? 0 : i - 1;
-                                                        int mn2 = mn1 + 1;
+                                                        int firstPicture = (i == 0) ? 0 : i - 1;
+                                                        int secondPicture = firstPicture + 1;
 
-                                                        decimal d13 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
-                                                        string s7 = d13.ToString("0.00").Replace(",", ".");
-                                                        decimal d14 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
-                                                        string s8 = d14.ToString("0.00").Replace(",", ".");
-                                                        decimal d15 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration;
-                                                        string s9 = d15.ToString("0.00").Replace(",", ".");
+                                                        decimal loopLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
+                                                        string loopText = loopLength.ToString("0.00").Replace(",", ".");
+                                                        decimal clipLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
+                                                        string clipText = clipLength.ToString("0.00").Replace(",", ".");
+                                                        decimal stayLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration;
+                                                        string stayText = stayLength.ToString("0.00").Replace(",", ".");
 
-                                                        argument = argument + " -loop 1 -i " + '"' + imageFiles[mn1] + '"' + " ";
+                                                        argument = argument + " -loop 1 -i " + '"' + imageFiles[firstPicture] + '"' + " ";
                                                         if (i <= (imageFiles.Count - 1))
                                                         {
-                                                            argument = argument + " -loop 1 -t " + s8 + " -i " + '"' + imageFiles[mn2] + '"' + " ";
+                                                            argument = argument + " -loop 1 -t " + clipText + " -i " + '"' + imageFiles[secondPicture] + '"' + " ";
                                                         }
 
                                                         //Read size info
@@ -613,12 +613,12 @@ namespace Licensing
                                                         }
                                                         else
                                                         {
-                                                            argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
+                                                            argument = " -loop 1 -t " + stayText + " -i " + '"' + imageFiles[firstPicture] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                                         }
 
-                                                        string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
-                                                        Names.Add(filepath00);
-                                                        argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                                                        string clipFilepath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
+                                                        Names.Add(clipFilepath);
+                                                        argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
 
                                                         commands.Add(argument);
                                                     }
@@ -631,20 +631,20 @@ namespace Licensing
                                                         {
                                                             argument = "";
 
-                                                            int mn1 = (i == 0) ? 0 : i - 1;
-                                                            int mn2 = mn1 + 1;
+                                                            int firstPicture = (i == 0) ? 0 : i - 1;
+                                                            int secondPicture = firstPicture + 1;
 
-                                                            decimal d13 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
-                                                            string s7 = d13.ToString("0.00").Replace(",", ".");
-                                                            decimal d14 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
-                                                            string s8 = d14.ToString("0.00").Replace(",", ".");
-                                                            decimal d15 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration;
-                                                            string s9 = d15.ToString("0.00").Replace(",", ".");
+                                                            decimal loopLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
+                                                            string loopText = loopLength.ToString("0.00").Replace(",", ".");
+                                                            decimal clipLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
+                                                            string clipText = clipLength.ToString("0.00").Replace(",", ".");
+                                                            decimal stayLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration;
+                                                            string stayText = stayLength.ToString("0.00").Replace(",", ".");
 
-                                                            argument = argument + " -loop 1 -i " + '"' + imageFiles[mn1] + '"' + " ";
+                                                            argument = argument + " -loop 1 -i " + '"' + imageFiles[firstPicture] + '"' + " ";
                                                             if (i <= (imageFiles.Count - 1))
                                                             {
-                                                                argument = argument + " -loop 1 -t " + s8 + " -i " + '"' + imageFiles[mn2] + '"' + " ";
+                                                                argument = argument + " -loop 1 -t " + clipText + " -i " + '"' + imageFiles[secondPicture] + '"' + " ";
                                                             }
 
                                                             //Read size info
@@ -665,12 +665,12 @@ namespace Licensing
                                                             }
                                                             else
                                                             {
-                                                                argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
+                                                                argument = " -loop 1 -t " + stayText + " -i " + '"' + imageFiles[firstPicture] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                                             }
 
-                                                            string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
-                                                            Names.Add(filepath00);
-                                                            argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                                                            string clipFilepath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
+                                                            Names.Add(clipFilepath);
+                                                            argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
 
                                                             commands.Add(argument);
                                                         }
@@ -720,20 +720,20 @@ namespace Licensing
                                                             {
                                                                 argument = "";
 
-                                                                int mn1 = (i == 0) ? 0 : i - 1;
-                                                                int mn2 = mn1 + 1;
+                                                                int firstPicture = (i == 0) ? 0 : i - 1;
+                                                                int secondPicture = firstPicture + 1;
 
-                                                                decimal d13 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
-                                                                string s7 = d13.ToString("0.00").Replace(",", ".");
-                                                                decimal d14 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
-                                                                string s8 = d14.ToString("0.00").Replace(",", ".");
-                                                                decimal d15 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration;
-                                                                string s9 = d15.ToString("0.00").Replace(",", ".");
+                                                                decimal loopLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
+                                                                string loopText = loopLength.ToString("0.00").Replace(",", ".");
+                                                                decimal clipLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
+                                                                string clipText = clipLength.ToString("0.00").Replace(",", ".");
+                                                                decimal stayLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration;
+                                                                string stayText = stayLength.ToString("0.00").Replace(",", ".");
 
-                                                                argument = argument + " -loop 1 -i " + '"' + imageFiles[mn1] + '"' + " ";
+                                                                argument = argument + " -loop 1 -i " + '"' + imageFiles[firstPicture] + '"' + " ";
                                                                 if (i <= (imageFiles.Count - 1))
                                                                 {
-                                                                    argument = argument + " -loop 1 -t " + s8 + " -i " + '"' + imageFiles[mn2] + '"' + " ";
+                                                                    argument = argument + " -loop 1 -t " + clipText + " -i " + '"' + imageFiles[secondPicture] + '"' + " ";
                                                                 }
 
                                                                 //Read size info
@@ -757,12 +757,12 @@ namespace Licensing
                                                                 }
                                                                 else
                                                                 {
-                                                                    argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
+                                                                    argument = " -loop 1 -t " + stayText + " -i " + '"' + imageFiles[firstPicture] + '"' + " -filter_complex " + '"' + "[0]scale='min(iw,1280)':'min(ih,960)':force_original_aspect_ratio=decrease,setsar=1, pad=1280:960:(ow-iw)/2-1:(oh-ih)/2-1[BM0]";
                                                                 }
 
-                                                                string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
-                                                                Names.Add(filepath00);
-                                                                argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                                                                string clipFilepath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
+                                                                Names.Add(clipFilepath);
+                                                                argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
 
                                                                 commands.Add(argument);
                                                             }
@@ -780,20 +780,20 @@ namespace Licensing
                                                                 {
                                                                     argument = "";
 
-                                                                    int mn1 = (i == 0) ? 0 : i - 1;
-                                                                    int mn2 = mn1 + 1;
+                                                                    int firstPicture = (i == 0) ? 0 : i - 1;
+                                                                    int secondPicture = firstPicture + 1;
 
-                                                                    decimal d13 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
-                                                                    string s7 = d13.ToString("0.00").Replace(",", ".");
-                                                                    decimal d14 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
-                                                                    string s8 = d14.ToString("0.00").Replace(",", ".");
-                                                                    decimal d15 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration;
-                                                                    string s9 = d15.ToString("0.00").Replace(",", ".");
+                                                                    decimal loopLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
+                                                                    string loopText = loopLength.ToString("0.00").Replace(",", ".");
+                                                                    decimal clipLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
+                                                                    string clipText = clipLength.ToString("0.00").Replace(",", ".");
+                                                                    decimal stayLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration;
+                                                                    string stayText = stayLength.ToString("0.00").Replace(",", ".");
 
-                                                                    argument = argument + " -loop 1 -i " + '"' + imageFiles[mn1] + '"' + " ";
+                                                                    argument = argument + " -loop 1 -i " + '"' + imageFiles[firstPicture] + '"' + " ";
                                                                     if (i <= (imageFiles.Count - 1))
                                                                     {
-                                                                        argument = argument + " -loop 1 -t " + s8 + " -i " + '"' + imageFiles[mn2] + '"' + " ";
+                                                                        argument = argument + " -loop 1 -t " + clipText + " -i " + '"' + imageFiles[secondPicture] + '"' + " ";
                                                                     }
 
                                                                     //Read size info
@@ -811,14 +811,14 @@ namespace Licensing
                                                                     }
                                                                     else
                                                                     {
-                                                                        argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " -filter_complex " + '"' + filters[0];
+                                                                        argument = " -loop 1 -t " + stayText + " -i " + '"' + imageFiles[firstPicture] + '"' + " -filter_complex " + '"' + filters[0];
                                                                     }
 
-                                                                    string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
-                                                                    Names.Add(filepath00);
+                                                                    string clipFilepath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
+                                                                    Names.Add(clipFilepath);
                                                                     // Style 4 maps [BM], not [BM0], because that is the
                                                                     // only label its filter produces.
-                                                                    argument = argument + '"' + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                                                                    argument = argument + '"' + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
 
                                                                     commands.Add(argument);
                                                                 }
@@ -831,35 +831,35 @@ namespace Licensing
                                                                     {
                                                                         argument = "";
 
-                                                                        int mn1 = (i == 0) ? 0 : i - 1;
-                                                                        int mn2 = mn1 + 1;
+                                                                        int firstPicture = (i == 0) ? 0 : i - 1;
+                                                                        int secondPicture = firstPicture + 1;
 
-                                                                        decimal d13 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
-                                                                        string s7 = d13.ToString("0.00").Replace(",", ".");
-                                                                        decimal d14 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
-                                                                        string s8 = d14.ToString("0.00").Replace(",", ".");
-                                                                        decimal d15 = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration;
-                                                                        string s9 = d15.ToString("0.00").Replace(",", ".");
+                                                                        decimal loopLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3 + 6;
+                                                                        string loopText = loopLength.ToString("0.00").Replace(",", ".");
+                                                                        decimal clipLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration + 3;
+                                                                        string clipText = clipLength.ToString("0.00").Replace(",", ".");
+                                                                        decimal stayLength = ConvertImagesToVideo4dots.Properties.Settings.Default.StayDuration;
+                                                                        string stayText = stayLength.ToString("0.00").Replace(",", ".");
 
-                                                                        argument = argument + " -loop 1 -i " + '"' + imageFiles[mn1] + '"' + " ";
+                                                                        argument = argument + " -loop 1 -i " + '"' + imageFiles[firstPicture] + '"' + " ";
                                                                         // The temporary path is created before the branch
                                                                         // because both branches below register it and write
                                                                         // to it.
-                                                                        string filepath00 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
+                                                                        string clipFilepath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
                                                                         if (i <= (imageFiles.Count - 1))
                                                                         {
-                                                                            argument = argument + " -loop 1 -i " + '"' + imageFiles[mn2] + '"' + " ";
+                                                                            argument = argument + " -loop 1 -i " + '"' + imageFiles[secondPicture] + '"' + " ";
                                                                             // Input positions in this command: 0 and 1 loop
                                                                             // without a limit, while 2 and 3 repeat the same
                                                                             // pair limited to StayDuration seconds. The filter
                                                                             // refers only to inputs 0 and 1.
-                                                                            argument = argument + " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " ";
-                                                                            argument = argument + " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn2] + '"' + " ";
+                                                                            argument = argument + " -loop 1 -t " + stayText + " -i " + '"' + imageFiles[firstPicture] + '"' + " ";
+                                                                            argument = argument + " -loop 1 -t " + stayText + " -i " + '"' + imageFiles[secondPicture] + '"' + " ";
                                                                             argument = argument + " -filter_complex " + '"';
                                                                         }
                                                                         else
                                                                         {
-                                                                            argument = " -loop 1 -t " + s9 + " -i " + '"' + imageFiles[mn1] + '"' + " ";
+                                                                            argument = " -loop 1 -t " + stayText + " -i " + '"' + imageFiles[firstPicture] + '"' + " ";
                                                                         }
 
                                                                         //Read size info
@@ -886,15 +886,15 @@ namespace Licensing
                                                                                                   "[BM0] pad=1280+ceil(iw/2)*2:960+ceil(ih/2)*2:floor((ow-iw)/2):floor((oh-ih)/2), crop=w=1280:h=960[BM]";
                                                                             // Both branches register the same path, so every
                                                                             // pass adds exactly one clip to the join.
-                                                                            Names.Add(filepath00);
-                                                                            argument = argument + '"' + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                                                                            Names.Add(clipFilepath);
+                                                                            argument = argument + '"' + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
                                                                         }
                                                                         else
                                                                         {
                                                                             // The last picture alone, laid out as the pair's pictures are.
                                                                             argument = argument + " -filter_complex " + '"' + "[0]format=yuv420p,scale=" + width.ToString() + "x" + height.ToString() + ", pad=1280+ceil(iw/2)*2:960+ceil(ih/2)*2:floor((ow-iw)/2):floor((oh-ih)/2), crop=w=1280:h=960[BM]";
-                                                                            Names.Add(filepath00);
-                                                                            argument = argument + '"' + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + filepath00 + '"' + " ";
+                                                                            Names.Add(clipFilepath);
+                                                                            argument = argument + '"' + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
                                                                         }
 
                                                                         commands.Add(argument);
