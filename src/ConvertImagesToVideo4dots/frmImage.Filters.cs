@@ -81,73 +81,73 @@ namespace ConvertImagesToVideo4dots {
           else if (MenuName == "xToolStripMenuItem11") BitmapFilter.Pixelate(filtered, 15, false);
           else if (MenuName == "yToolStripMenuItem") BitmapFilter.Pixelate(filtered, 15, true);
           //Group3
-          else if (MenuName == (string)"averageToolStripMenuItem") {
+          else if (MenuName == "averageToolStripMenuItem") {
             // ConvolutionFilter returns a new bitmap, and every branch of this shape follows the
             // same pattern with a different kernel type.
             var filter = new Blur3x3Filter();
             filtered = Convolution.ConvolutionFilter<Blur3x3Filter>(filtered, filter);
           }
-          else if (MenuName == (string)"averageToolStripMenuItem1") {
+          else if (MenuName == "averageToolStripMenuItem1") {
             var filter = new Blur5x5Filter();
             filtered = Convolution.ConvolutionFilter<Blur5x5Filter>(filtered, filter);
           }
-          else if (MenuName == (string)"gaussian13x3ToolStripMenuItem") {
+          else if (MenuName == "gaussian13x3ToolStripMenuItem") {
             var filter = new Gaussian3x3BlurFilter();
             filtered = Convolution.ConvolutionFilter<Gaussian3x3BlurFilter>(filtered, filter);
           }
-          else if (MenuName == (string)"gaussian5x5ToolStripMenuItem") {
+          else if (MenuName == "gaussian5x5ToolStripMenuItem") {
             var filter = new Gaussian5x5BlurFilter();
             filtered = Convolution.ConvolutionFilter<Gaussian5x5BlurFilter>(filtered, filter);
           }
-          else if (MenuName == (string)"softenToolStripMenuItem") {
+          else if (MenuName == "softenToolStripMenuItem") {
             var filter = new SoftenFilter();
             filtered = Convolution.ConvolutionFilter<SoftenFilter>(filtered, filter);
           }
-          else if (MenuName == (string)"motionBlurToolStripMenuItem") {
+          else if (MenuName == "motionBlurToolStripMenuItem") {
             var filter = new MotionBlurFilter();
             filtered = Convolution.ConvolutionFilter<MotionBlurFilter>(filtered, filter);
           }
-          else if (MenuName == (string)"diagonalLeftToRightToolStripMenuItem") {
+          else if (MenuName == "diagonalLeftToRightToolStripMenuItem") {
             var filter = new MotionBlurLeftToRightFilter();
             filtered = Convolution.ConvolutionFilter<MotionBlurLeftToRightFilter>(filtered, filter);
           }
-          else if (MenuName == (string)"diagonalRightToLeftToolStripMenuItem") {
+          else if (MenuName == "diagonalRightToLeftToolStripMenuItem") {
             var filter = new MotionBlurRightToLeftFilter();
             filtered = Convolution.ConvolutionFilter<MotionBlurRightToLeftFilter>(filtered, filter);
           }
-          else if (MenuName == (string)"sharpenToolStripMenuItem") {
+          else if (MenuName == "sharpenToolStripMenuItem") {
             var filter = new SharpenFilter();
             filtered = Convolution.ConvolutionFilter<SharpenFilter>(filtered, filter);
           }
-          else if (MenuName == (string)"defaultToolStripMenuItem") {
+          else if (MenuName == "defaultToolStripMenuItem") {
             var filter = new Sharpen3x3Filter();
             filtered = Convolution.ConvolutionFilter<Sharpen3x3Filter>(filtered, filter);
           }
-          else if (MenuName == (string)"factor3ToolStripMenuItem") {
+          else if (MenuName == "factor3ToolStripMenuItem") {
             var filter = new Sharpen3x3FactorFilter();
             filtered = Convolution.ConvolutionFilter<Sharpen3x3FactorFilter>(filtered, filter);
           }
-          else if (MenuName == (string)"sharpen5x5ToolStripMenuItem") {
+          else if (MenuName == "sharpen5x5ToolStripMenuItem") {
             var filter = new Sharpen5x5Filter();
             filtered = Convolution.ConvolutionFilter<Sharpen5x5Filter>(filtered, filter);
           }
-          else if (MenuName == (string)"intenseSharpenToolStripMenuItem") {
+          else if (MenuName == "intenseSharpenToolStripMenuItem") {
             var filter = new IntenseSharpenFilter();
             filtered = Convolution.ConvolutionFilter<IntenseSharpenFilter>(filtered, filter);
           }
-          else if (MenuName == (string)"diagonalLeftToolStripMenuItem") {
+          else if (MenuName == "diagonalLeftToolStripMenuItem") {
             var filter = new EmbossFilter();
             filtered = Convolution.ConvolutionFilter<EmbossFilter>(filtered, filter);
           }
-          else if (MenuName == (string)"default45ToolStripMenuItem") {
+          else if (MenuName == "default45ToolStripMenuItem") {
             var filter = new Emboss45DegreeFilter();
             filtered = Convolution.ConvolutionFilter<Emboss45DegreeFilter>(filtered, filter);
           }
-          else if (MenuName == (string)"diagonalLeftToRight45ToolStripMenuItem") {
+          else if (MenuName == "diagonalLeftToRight45ToolStripMenuItem") {
             var filter = new EmbossTopLeftBottomRightFilter();
             filtered = Convolution.ConvolutionFilter<EmbossTopLeftBottomRightFilter>(filtered, filter);
           }
-          else if (MenuName == (string)"intenseToolStripMenuItem") {
+          else if (MenuName == "intenseToolStripMenuItem") {
             var filter = new IntenseEmbossFilter();
             filtered = Convolution.ConvolutionFilter<IntenseEmbossFilter>(filtered, filter);
           }
@@ -187,20 +187,20 @@ namespace ConvertImagesToVideo4dots {
           else if (MenuName == "directTransversalToolStripMenuItem1") filtered = EdgeDetectionFilters.KirschFilter(filtered, false);
           else if (MenuName == "omnidirectionToolStripMenuItem2") filtered = EdgeDetectionFilters.PrewittFilter(filtered, true);
           else if (MenuName == "directTransversalToolStripMenuItem2") filtered = EdgeDetectionFilters.PrewittFilter(filtered, false);
-          else if (MenuName == (string)"eDF145degreSymmetricalStandardDeviationSpatialFilterKernelToolStripMenuItem") {
+          else if (MenuName == "eDF145degreSymmetricalStandardDeviationSpatialFilterKernelToolStripMenuItem") {
             var filter = new EdgeDetection45DegreeFilter();
             filtered = Convolution.ConvolutionFilter<EdgeDetection45DegreeFilter>(filtered, filter);
           }
-          else if (MenuName == (string)"eDFLeftToRightEmbossToolStripMenuItem") {
+          else if (MenuName == "eDFLeftToRightEmbossToolStripMenuItem") {
             var filter = new EdgeDetectionTopLeftBottomRightFilter();
             filtered = Convolution.ConvolutionFilter<EdgeDetectionTopLeftBottomRightFilter>(filtered, filter);
           }
           //Group4=Image Colour Filtering
           else if (MenuName == "sepiaToolStripMenuItem") filtered = ColorSpace.Sepia(filtered);
-          else if (MenuName == (string)"invertToolStripMenuItem") {
+          else if (MenuName == "invertToolStripMenuItem") {
             filtered = ColorSpace.Negative(filtered);
           }
-          else if (MenuName == (string)"monochromeToolStripMenuItem") {
+          else if (MenuName == "monochromeToolStripMenuItem") {
             filtered = ColorSpace.Grayscale(filtered);
           }
           //Group5=8 Bit Mask Based Filtering
@@ -244,7 +244,7 @@ namespace ConvertImagesToVideo4dots {
         }
 
         //INDIVIDUAL OPTIONS
-        if (MenuName == (string)"biTonalBitmapToolStripMenuItem")
+        if (MenuName == "biTonalBitmapToolStripMenuItem")
         {
           // Dialog effects reach this point without the loop. Each returns before the reload at
           // the end, so this method does not load the dialog's result (IWorkForm does on OK). Only
@@ -255,19 +255,19 @@ namespace ConvertImagesToVideo4dots {
           }
           return;
         }
-        else if (MenuName == (string)"booleanJITEdgeDetectionToolStripMenuItem")
+        else if (MenuName == "booleanJITEdgeDetectionToolStripMenuItem")
         {
           frmBooleanEdgeDetection frm9 = new frmBooleanEdgeDetection();
           frm9.ShowDialog();
           return;
         }
-        else if (MenuName == (string)"cartoonEffectToolStripMenuItem1")
+        else if (MenuName == "cartoonEffectToolStripMenuItem1")
         {
           frmImageCartoonEffect frm10 = new frmImageCartoonEffect();
           frm10.ShowDialog();
           return;
         }
-        else if (MenuName == (string)"differenceOfGaussianToolStripMenuItem")
+        else if (MenuName == "differenceOfGaussianToolStripMenuItem")
         {
           frmDifferenceOfGaussians frm11 = new frmDifferenceOfGaussians();
 
@@ -295,7 +295,7 @@ namespace ConvertImagesToVideo4dots {
           }
           return;
         }
-        else if (MenuName == (string)"gradientBasedEdgeDetectionToolStripMenuItem")
+        else if (MenuName == "gradientBasedEdgeDetectionToolStripMenuItem")
         {
           frmGradientBasedEdgeDetection frm13 = new frmGradientBasedEdgeDetection();
           if (frm13.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -303,7 +303,7 @@ namespace ConvertImagesToVideo4dots {
           }
           return;
         }
-        else if (MenuName == (string)"morphologicalEdgeDetectionToolStripMenuItem")
+        else if (MenuName == "morphologicalEdgeDetectionToolStripMenuItem")
         {
           ConvertImagesToVideo4dots.pelrozo.com.frmMorphologicalEdgeDetection frm14 = new ConvertImagesToVideo4dots.pelrozo.com.frmMorphologicalEdgeDetection();
           if (frm14.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -311,7 +311,7 @@ namespace ConvertImagesToVideo4dots {
           }
           return;
         }
-        else if (MenuName == (string)"sharpenEdgeDetectionToolStripMenuItem")
+        else if (MenuName == "sharpenEdgeDetectionToolStripMenuItem")
         {
           ConvertImagesToVideo4dots.pelrozo.com.frmSharpenEdgeDetection frm15 = new ConvertImagesToVideo4dots.pelrozo.com.frmSharpenEdgeDetection();
           if (frm15.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -319,7 +319,7 @@ namespace ConvertImagesToVideo4dots {
           }
           return;
         }
-        else if (MenuName == (string)"oilPaintingCartoonFilterToolStripMenuItem")
+        else if (MenuName == "oilPaintingCartoonFilterToolStripMenuItem")
         {
           frmOilPaintingCartoonFilter frm16 = new frmOilPaintingCartoonFilter();
           if (frm16.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -327,7 +327,7 @@ namespace ConvertImagesToVideo4dots {
           }
           return;
         }
-        else if (MenuName == (string)"weightedDifferenceOfGaussianEdgeDetectionToolStripMenuItem")
+        else if (MenuName == "weightedDifferenceOfGaussianEdgeDetectionToolStripMenuItem")
         {
           ConvertImagesToVideo4dots.pelrozo.com.frmWeightedDifferenceOfGaussians frm17 = new ConvertImagesToVideo4dots.pelrozo.com.frmWeightedDifferenceOfGaussians();
           if (frm17.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -335,7 +335,7 @@ namespace ConvertImagesToVideo4dots {
           }
           return;
         }
-        else if (MenuName == (string)"solariseToolStripMenuItem")
+        else if (MenuName == "solariseToolStripMenuItem")
         {
           frmSolarize frm18 = new frmSolarize();
           if (frm18.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -343,7 +343,7 @@ namespace ConvertImagesToVideo4dots {
           }
           return;
         }
-        else if (MenuName == (string)"abstractColourFilterToolStripMenuItem")
+        else if (MenuName == "abstractColourFilterToolStripMenuItem")
         {
           frmImageAbstractColourFilter frm3 = new frmImageAbstractColourFilter();
           if (frm3.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -351,7 +351,7 @@ namespace ConvertImagesToVideo4dots {
           }
           return;
         }
-        else if (MenuName == (string)"averageColourFilterToolStripMenuItem")
+        else if (MenuName == "averageColourFilterToolStripMenuItem")
         {
           frmImageColourAverage frm3 = new frmImageColourAverage();
           if (frm3.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -359,13 +359,13 @@ namespace ConvertImagesToVideo4dots {
           }
           return;
         }
-        else if (MenuName == (string)"aSCIIArtToolStripMenuItem")
+        else if (MenuName == "aSCIIArtToolStripMenuItem")
         {
           frmImageASCIIArt frm3 = new frmImageASCIIArt();
           frm3.ShowDialog();
           return;
         }
-        else if (MenuName == (string)"erorsionDilationMorphologyToolStripMenuItem")
+        else if (MenuName == "erorsionDilationMorphologyToolStripMenuItem")
         {
           frmImageErosionDilation frm3 = new frmImageErosionDilation();
 
@@ -400,7 +400,7 @@ namespace ConvertImagesToVideo4dots {
           }
           return;
         }
-        else if (MenuName == (string)"stainedGlassToolStripMenuItem")
+        else if (MenuName == "stainedGlassToolStripMenuItem")
         {
           ConvertImagesToVideo4dots.pelrozo.com.frmStainedGlassImageFilter frm15 = new ConvertImagesToVideo4dots.pelrozo.com.frmStainedGlassImageFilter();
           if (frm15.ShowDialog() == System.Windows.Forms.DialogResult.OK)
