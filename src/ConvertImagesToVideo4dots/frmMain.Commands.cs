@@ -468,7 +468,7 @@ namespace ConvertImagesToVideo4dots
                 target.Dispose();
                 b.Dispose();
                 images.Add(outTempBitmap);
-                c.Tags.Add(outTempBitmap);
+                c.TempFiles.Add(outTempBitmap);
             }
 
             List<string> args = c.BuildVideoCommands(firstFile, outFile, images, frmOutputFormat.GetExtension(), 
@@ -512,15 +512,15 @@ namespace ConvertImagesToVideo4dots
                 this.FirstOutputDocument = outFile;
             }
 
-            // The files listed in Tags are deleted after encoding. A failed delete is ignored so
+            // The files listed in TempFiles are deleted after encoding. A failed delete is ignored so
             // that it does not end the run.
-            for (int j = 0; j < c.Tags.Count; j++)
+            for (int j = 0; j < c.TempFiles.Count; j++)
             {
                 try
                 {
-                    if (File.Exists(c.Tags[j]))
+                    if (File.Exists(c.TempFiles[j]))
                     {
-                        File.Delete(c.Tags[j]);
+                        File.Delete(c.TempFiles[j]);
                     }
                 }
                 catch { }

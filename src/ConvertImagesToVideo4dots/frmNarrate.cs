@@ -185,7 +185,7 @@ namespace ConvertImagesToVideo4dots
 
             lblSumSeconds.Text = commands.Total.ToString("0.#").Replace(",", ".");
             dTotalSeconds = commands.Total;
-            slideTimes = commands.Amounts;
+            slideTimes = commands.SlideStartTimes;
 
             decimal wholeSeconds = decimal.Truncate(dTotalSeconds);
             decimal Miliseconds_remained = (dTotalSeconds - wholeSeconds) * 1000;

@@ -120,7 +120,7 @@ namespace Licensing
                     // command, in the order the clips are built. This method only chooses the
                     // path; the file is written when the command runs, and nothing here deletes
                     // it.
-                    Names.Add(clipFilepath);
+                    SegmentFiles.Add(clipFilepath);
 
                     // -ss 0 with -t duration limits each clip to duration, starting from its first
                     // frame.
@@ -243,7 +243,7 @@ namespace Licensing
                             // The extension parameter is appended directly to the GUID, so it must
                             // include its leading dot, e.g. ".mp4".
                             string clipFilepath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
-                            Names.Add(clipFilepath);
+                            SegmentFiles.Add(clipFilepath);
                             argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
 
                             commands.Add(argument);
@@ -305,7 +305,7 @@ namespace Licensing
                                 }
 
                                 string clipFilepath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
-                                Names.Add(clipFilepath);
+                                SegmentFiles.Add(clipFilepath);
                                 argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
 
                                 commands.Add(argument);
@@ -357,7 +357,7 @@ namespace Licensing
                                     }
 
                                     string clipFilepath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
-                                    Names.Add(clipFilepath);
+                                    SegmentFiles.Add(clipFilepath);
                                     argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
 
                                     commands.Add(argument);
@@ -409,7 +409,7 @@ namespace Licensing
                                         }
 
                                         string clipFilepath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
-                                        Names.Add(clipFilepath);
+                                        SegmentFiles.Add(clipFilepath);
                                         argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
 
                                         commands.Add(argument);
@@ -461,7 +461,7 @@ namespace Licensing
                                             }
 
                                             string clipFilepath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
-                                            Names.Add(clipFilepath);
+                                            SegmentFiles.Add(clipFilepath);
                                             argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
 
                                             commands.Add(argument);
@@ -513,7 +513,7 @@ namespace Licensing
                                                 }
 
                                                 string clipFilepath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
-                                                Names.Add(clipFilepath);
+                                                SegmentFiles.Add(clipFilepath);
                                                 argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
 
                                                 commands.Add(argument);
@@ -565,7 +565,7 @@ namespace Licensing
                                                     }
 
                                                     string clipFilepath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
-                                                    Names.Add(clipFilepath);
+                                                    SegmentFiles.Add(clipFilepath);
                                                     argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
 
                                                     commands.Add(argument);
@@ -617,7 +617,7 @@ namespace Licensing
                                                         }
 
                                                         string clipFilepath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
-                                                        Names.Add(clipFilepath);
+                                                        SegmentFiles.Add(clipFilepath);
                                                         argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
 
                                                         commands.Add(argument);
@@ -669,7 +669,7 @@ namespace Licensing
                                                             }
 
                                                             string clipFilepath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
-                                                            Names.Add(clipFilepath);
+                                                            SegmentFiles.Add(clipFilepath);
                                                             argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
 
                                                             commands.Add(argument);
@@ -761,7 +761,7 @@ namespace Licensing
                                                                 }
 
                                                                 string clipFilepath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
-                                                                Names.Add(clipFilepath);
+                                                                SegmentFiles.Add(clipFilepath);
                                                                 argument = argument + '"' + " -map [BM0] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
 
                                                                 commands.Add(argument);
@@ -815,7 +815,7 @@ namespace Licensing
                                                                     }
 
                                                                     string clipFilepath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString() + extension);
-                                                                    Names.Add(clipFilepath);
+                                                                    SegmentFiles.Add(clipFilepath);
                                                                     // Style 4 maps [BM], not [BM0], because that is the
                                                                     // only label its filter produces.
                                                                     argument = argument + '"' + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
@@ -886,14 +886,14 @@ namespace Licensing
                                                                                                   "[BM0] pad=1280+ceil(iw/2)*2:960+ceil(ih/2)*2:floor((ow-iw)/2):floor((oh-ih)/2), crop=w=1280:h=960[BM]";
                                                                             // Both branches register the same path, so every
                                                                             // pass adds exactly one clip to the join.
-                                                                            Names.Add(clipFilepath);
+                                                                            SegmentFiles.Add(clipFilepath);
                                                                             argument = argument + '"' + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
                                                                         }
                                                                         else
                                                                         {
                                                                             // The last picture alone, laid out as the pair's pictures are.
                                                                             argument = argument + " -filter_complex " + '"' + "[0]format=yuv420p,scale=" + width.ToString() + "x" + height.ToString() + ", pad=1280+ceil(iw/2)*2:960+ceil(ih/2)*2:floor((ow-iw)/2):floor((oh-ih)/2), crop=w=1280:h=960[BM]";
-                                                                            Names.Add(clipFilepath);
+                                                                            SegmentFiles.Add(clipFilepath);
                                                                             argument = argument + '"' + " -map [BM] -ss 00:00:00.000 -t " + duration + " " + '"' + clipFilepath + '"' + " ";
                                                                         }
 
@@ -915,26 +915,26 @@ namespace Licensing
             }
 
             // The join command is built only when at least one clip path is registered. Style 2
-            // renders straight into outputPath and adds nothing to Names.
-            if (Names.Count > 0)
+            // renders straight into outputPath and adds nothing to SegmentFiles.
+            if (SegmentFiles.Count > 0)
             {
                 argument = "";
-                for (int i = 0; i < Names.Count; i++)
+                for (int i = 0; i < SegmentFiles.Count; i++)
                 {
-                    // Names order is both the input order and the playback order, so input i of
+                    // SegmentFiles order is both the input order and the playback order, so input i of
                     // the join is the i-th clip rendered.
-                    argument = argument + " -i " + '"' + Names[i] + '"' + " ";
+                    argument = argument + " -i " + '"' + SegmentFiles[i] + '"' + " ";
                 }
 
                 argument = argument + " -filter_complex " + '"';
-                for (int i = 0; i < Names.Count; i++)
+                for (int i = 0; i < SegmentFiles.Count; i++)
                 {
                     argument = argument + "[" + i.ToString() + ":v]";
                 }
 
                 // Video only (v=1, a=0); no audio stream is joined. The concat filter expects
                 // matching frame sizes and square pixels, which the 1280x960 filters above provide.
-                argument = argument + " concat=n=" + Names.Count.ToString() + ":v=1:a=0[outv]";
+                argument = argument + " concat=n=" + SegmentFiles.Count.ToString() + ":v=1:a=0[outv]";
                 // The joined result is not cut: it runs as long as all the clips together.
                 argument = argument + '"' + " -map [outv] -ss 00:00:00.000 " + '"' + outputPath + '"' + " ";
                 // The join is added after every clip command, so running the list in order creates

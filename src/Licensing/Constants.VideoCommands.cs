@@ -18,7 +18,7 @@ namespace Licensing
         /// Builds the encoder command lines for the whole slideshow, in the order they must run:
         /// each command reads files written by earlier ones. The last command always writes
         /// outputFilepath. imageFiles must hold at least one path, or images[0] below throws. Side
-        /// effects: Amounts is replaced, Names and Tags are appended to, and Total is set. The
+        /// effects: SlideStartTimes is replaced, SegmentFiles and TempFiles are appended to, and Total is set. The
         /// caller's imageFiles list is cleared and reused, so after the loop it holds only the last
         /// pair handled. Settings.Default.ImageTransition and StayDuration are changed during the
         /// loop and put back after each pair.
@@ -41,9 +41,9 @@ namespace Licensing
             // on every iteration. Without the copy the loop would lose the full list after the
             // first pair.
             var images = new List<string>();
-            // Amounts is rebuilt on every call. Entry k is the running time at which slide k
+            // SlideStartTimes is rebuilt on every call. Entry k is the running time at which slide k
             // starts, and the audio offsets further down read it by slide index.
-            Amounts = new List<decimal>();
+            SlideStartTimes = new List<decimal>();
             // Running total of the slideshow time produced so far. Each branch adds the length of
             // the segment it emits.
             var totalDuration = new decimal();
@@ -74,15 +74,15 @@ namespace Licensing
             // one textual form.
             var stayText = Settings.Default.StayDuration.ToString(StringTable.Get(54512)).Replace(StringTable.Get(48172), StringTable.Get(54351));
             command = StringTable.Get(69127) + stayText + StringTable.Get(69152) + images[0] + StringTable.Get(69163);
-            // Names lists the segments that are joined into the slideshow. Its order is the
+            // SegmentFiles lists the segments that are joined into the slideshow. Its order is the
             // playback order.
             var firstSegment = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-            Names.Add(firstSegment);
+            SegmentFiles.Add(firstSegment);
             command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + firstSegment + StringTable.Get(46288);
-            // Amounts starts as [0, stay]. Slide 0 starts at 0 and the first transition starts
+            // SlideStartTimes starts as [0, stay]. Slide 0 starts at 0 and the first transition starts
             // when the first still ends. With stay 3 this is [0, 3].
-            Amounts.Add(new decimal());
-            Amounts.Add(stayDuration);
+            SlideStartTimes.Add(new decimal());
+            SlideStartTimes.Add(stayDuration);
             // This reads the setting after the slide -1 override has been applied, so the first
             // still's own length counts toward the total.
             totalDuration = totalDuration + Settings.Default.StayDuration;
@@ -194,11 +194,11 @@ namespace Licensing
                     // This branch and transition 2 name their segment with the output file's
                     // extension. All other branches use tempExtension.
                     var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + Path.GetExtension(outputFilepath));
-                    Names.Add(segmentPath);
+                    SegmentFiles.Add(segmentPath);
                     command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + segmentPath + StringTable.Get(46288);
                     commands.Add(command);
                     // Together with the loop's own increment this advances pair by three. Only one
-                    // Amounts entry is appended for this iteration.
+                    // SlideStartTimes entry is appended for this iteration.
                     pair = pair + 2;
                     // This total does not use StayDuration, so a stay override on this pair does
                     // not shift the later audio offsets.
@@ -221,7 +221,7 @@ namespace Licensing
                         command = command + StringTable.Get(70943) + halfEffectText + StringTable.Get(70988);
                         command = command + StringTable.Get(71039);
                         var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + Path.GetExtension(outputFilepath));
-                        Names.Add(segmentPath);
+                        SegmentFiles.Add(segmentPath);
                         command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(71154) + segmentPath + StringTable.Get(46288);
                         commands.Add(command);
                         totalDuration = totalDuration + effectDuration + stayDuration;
@@ -247,7 +247,7 @@ namespace Licensing
                             command = command + StringTable.Get(71317) + effectText + StringTable.Get(71286) + width.ToString() + StringTable.Get(50469) + height.ToString() + StringTable.Get(70988);
                             command = command + StringTable.Get(71412);
                             var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                            Names.Add(segmentPath);
+                            SegmentFiles.Add(segmentPath);
                             command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + segmentPath + StringTable.Get(46288);
                             commands.Add(command);
                             totalDuration = totalDuration + effectDuration + stayDuration;
@@ -270,7 +270,7 @@ namespace Licensing
                                 command = command + StringTable.Get(69213);
                                 command = command + StringTable.Get(71574) + effectText + StringTable.Get(71645) + effectText + StringTable.Get(71674);
                                 var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                                Names.Add(segmentPath);
+                                SegmentFiles.Add(segmentPath);
                                 command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + segmentPath + StringTable.Get(46288);
                                 commands.Add(command);
                                 totalDuration = totalDuration + effectDuration + stayDuration;
@@ -289,7 +289,7 @@ namespace Licensing
                                     command = command + StringTable.Get(69213);
                                     command = command + StringTable.Get(71737) + effectText + StringTable.Get(71808) + effectText + StringTable.Get(71831);
                                     var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                                    Names.Add(segmentPath);
+                                    SegmentFiles.Add(segmentPath);
                                     command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + segmentPath + StringTable.Get(46288);
                                     commands.Add(command);
                                     totalDuration = totalDuration + effectDuration + stayDuration;
@@ -308,7 +308,7 @@ namespace Licensing
                                         command = command + StringTable.Get(69213);
                                         command = command + StringTable.Get(71888) + effectText + StringTable.Get(71959) + effectText + StringTable.Get(71988);
                                         var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                                        Names.Add(segmentPath);
+                                        SegmentFiles.Add(segmentPath);
                                         command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + segmentPath + StringTable.Get(46288);
                                         commands.Add(command);
                                         totalDuration = totalDuration + effectDuration + stayDuration;
@@ -327,7 +327,7 @@ namespace Licensing
                                             command = command + StringTable.Get(69213);
                                             command = command + StringTable.Get(72051) + effectText + StringTable.Get(72130) + effectText + StringTable.Get(72153);
                                             var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                                            Names.Add(segmentPath);
+                                            SegmentFiles.Add(segmentPath);
                                             command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + segmentPath + StringTable.Get(46288);
                                             commands.Add(command);
                                             totalDuration = totalDuration + effectDuration + stayDuration;
@@ -346,7 +346,7 @@ namespace Licensing
                                                 command = command + StringTable.Get(69213);
                                                 command = command + StringTable.Get(71888) + effectText + StringTable.Get(71959) + effectText + StringTable.Get(72202) + effectText + StringTable.Get(71645) + effectText + StringTable.Get(72253);
                                                 var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                                                Names.Add(segmentPath);
+                                                SegmentFiles.Add(segmentPath);
                                                 command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + segmentPath + StringTable.Get(46288);
                                                 commands.Add(command);
                                                 totalDuration = totalDuration + effectDuration + stayDuration;
@@ -365,7 +365,7 @@ namespace Licensing
                                                     command = command + StringTable.Get(69213);
                                                     command = command + StringTable.Get(71888) + effectText + StringTable.Get(71959) + effectText + StringTable.Get(72308) + effectText + StringTable.Get(71808) + effectText + StringTable.Get(72153);
                                                     var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                                                    Names.Add(segmentPath);
+                                                    SegmentFiles.Add(segmentPath);
                                                     command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + segmentPath + StringTable.Get(46288);
                                                     commands.Add(command);
                                                     totalDuration = totalDuration + effectDuration + stayDuration;
@@ -384,7 +384,7 @@ namespace Licensing
                                                         command = command + StringTable.Get(69213);
                                                         command = command + StringTable.Get(71574) + effectText + StringTable.Get(71645) + effectText + StringTable.Get(72359) + effectText + StringTable.Get(72130) + effectText + StringTable.Get(72153);
                                                         var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                                                        Names.Add(segmentPath);
+                                                        SegmentFiles.Add(segmentPath);
                                                         command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + segmentPath + StringTable.Get(46288);
                                                         commands.Add(command);
                                                         totalDuration = totalDuration + effectDuration + stayDuration;
@@ -403,7 +403,7 @@ namespace Licensing
                                                             command = command + StringTable.Get(69213);
                                                             command = command + StringTable.Get(71737) + effectText + StringTable.Get(71808) + effectText + StringTable.Get(72410) + effectText + StringTable.Get(72130) + effectText + StringTable.Get(72153);
                                                             var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                                                            Names.Add(segmentPath);
+                                                            SegmentFiles.Add(segmentPath);
                                                             command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + segmentPath + StringTable.Get(46288);
                                                             commands.Add(command);
                                                             totalDuration = totalDuration + effectDuration + stayDuration;
@@ -439,7 +439,7 @@ namespace Licensing
                                                                 // variants can be chosen and none outside the list.
                                                                 command = command + variants[variantRandom.Next(0, variants.Count)];
                                                                 var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                                                                Names.Add(segmentPath);
+                                                                SegmentFiles.Add(segmentPath);
                                                                 command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + segmentPath + StringTable.Get(46288);
                                                                 commands.Add(command);
                                                                 totalDuration = totalDuration + effectDuration + stayDuration;
@@ -462,7 +462,7 @@ namespace Licensing
                                                                     command = command + StringTable.Get(69213);
                                                                     command = command + variants[0];
                                                                     var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                                                                    Names.Add(segmentPath);
+                                                                    SegmentFiles.Add(segmentPath);
                                                                     command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + segmentPath + StringTable.Get(46288);
                                                                     commands.Add(command);
                                                                     totalDuration = totalDuration + effectDuration + stayDuration;
@@ -481,9 +481,9 @@ namespace Licensing
                                                                         var first = 0;
                                                                         var second = 1;
                                                                         var stillText = Settings.Default.StayDuration.ToString(StringTable.Get(54512)).Replace(StringTable.Get(48172), StringTable.Get(54351));
-                                                                        // Only segmentPath goes into Names and is joined
+                                                                        // Only segmentPath goes into SegmentFiles and is joined
                                                                         // into the slideshow. The six intermediate files go
-                                                                        // to Tags alone.
+                                                                        // to TempFiles alone.
                                                                         var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
                                                                         var firstClip = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
                                                                         var secondClip = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
@@ -499,12 +499,12 @@ namespace Licensing
                                                                         commands.Add(secondClipCommand);
                                                                         commands.Add(firstStillCommand);
                                                                         commands.Add(secondStillCommand);
-                                                                        Tags.Add(firstClip);
-                                                                        Tags.Add(secondClip);
-                                                                        Tags.Add(firstStill);
-                                                                        Tags.Add(secondStill);
-                                                                        Tags.Add(blendPath);
-                                                                        Tags.Add(fadePath);
+                                                                        TempFiles.Add(firstClip);
+                                                                        TempFiles.Add(secondClip);
+                                                                        TempFiles.Add(firstStill);
+                                                                        TempFiles.Add(secondStill);
+                                                                        TempFiles.Add(blendPath);
+                                                                        TempFiles.Add(fadePath);
                                                                         var image = Image.FromFile(imageFiles[0]);
                                                                         var width = image.Width;
                                                                         var height = image.Height;
@@ -521,7 +521,7 @@ namespace Licensing
                                                                         var joinCommand = StringTable.Get(69152) + firstStill + StringTable.Get(72950) + secondStill + StringTable.Get(72950) + fadePath + StringTable.Get(69195);
                                                                         joinCommand = joinCommand + StringTable.Get(75190);
                                                                         joinCommand = joinCommand + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + segmentPath + StringTable.Get(46288);
-                                                                        Names.Add(segmentPath);
+                                                                        SegmentFiles.Add(segmentPath);
                                                                         commands.Add(joinCommand);
                                                                         // Adds a fixed 3 plus two stays, because both stills
                                                                         // are full stay length. With stay 3 this adds 9, not
@@ -536,7 +536,7 @@ namespace Licensing
                                                                         // and the third is the next image for the stay
                                                                         // duration. The final command joins the three in
                                                                         // that order with a filter built from effectText.
-                                                                        // Only the joined result enters Names.
+                                                                        // Only the joined result enters SegmentFiles.
                                                                         if (Settings.Default.ImageTransition == 15)
                                                                         {
                                                                             var first = 0;
@@ -547,23 +547,23 @@ namespace Licensing
                                                                             image.Dispose();
                                                                             command = StringTable.Get(75289) + imageFiles[first] + StringTable.Get(75312) + width.ToString() + StringTable.Get(54348) + height.ToString() + StringTable.Get(75532);
                                                                             var firstPart = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                                                                            Tags.Add(firstPart);
+                                                                            TempFiles.Add(firstPart);
                                                                             command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + firstPart + StringTable.Get(46288);
                                                                             commands.Add(command);
                                                                             var secondPart = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                                                                            Tags.Add(secondPart);
+                                                                            TempFiles.Add(secondPart);
                                                                             command = StringTable.Get(69127) + effectText + StringTable.Get(69152) + imageFiles[second] + StringTable.Get(75565) + width.ToString() + StringTable.Get(54348) + height.ToString() + StringTable.Get(69195);
                                                                             command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + secondPart + StringTable.Get(46288);
                                                                             commands.Add(command);
                                                                             var thirdPart = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                                                                            Tags.Add(thirdPart);
+                                                                            TempFiles.Add(thirdPart);
                                                                             command = StringTable.Get(69127) + stayText + StringTable.Get(69152) + imageFiles[second] + StringTable.Get(75565) + width.ToString() + StringTable.Get(54348) + height.ToString() + StringTable.Get(69195);
                                                                             command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + thirdPart + StringTable.Get(46288);
                                                                             commands.Add(command);
                                                                             command = StringTable.Get(69152) + firstPart + StringTable.Get(72950) + secondPart + StringTable.Get(72950) + thirdPart + StringTable.Get(69195);
                                                                             command = command + StringTable.Get(75592) + effectText + StringTable.Get(75665) + effectText + StringTable.Get(75726);
                                                                             var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                                                                            Names.Add(segmentPath);
+                                                                            SegmentFiles.Add(segmentPath);
                                                                             command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + segmentPath + StringTable.Get(46288);
                                                                             commands.Add(command);
                                                                             totalDuration = totalDuration + effectDuration + stayDuration;
@@ -588,23 +588,23 @@ namespace Licensing
                                                                                 var frames = ((int)frameCount).ToString();
                                                                                 command = StringTable.Get(75289) + imageFiles[first] + StringTable.Get(75960) + frames + StringTable.Get(76134) + frames + StringTable.Get(76161) + frames + StringTable.Get(76170) + width.ToString() + StringTable.Get(50469) + height.ToString() + StringTable.Get(76261);
                                                                                 var firstPart = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                                                                                Tags.Add(firstPart);
+                                                                                TempFiles.Add(firstPart);
                                                                                 command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + firstPart + StringTable.Get(46288);
                                                                                 commands.Add(command);
                                                                                 var secondPart = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                                                                                Tags.Add(secondPart);
+                                                                                TempFiles.Add(secondPart);
                                                                                 command = StringTable.Get(69127) + effectText + StringTable.Get(69152) + imageFiles[second] + StringTable.Get(75565) + width.ToString() + StringTable.Get(54348) + height.ToString() + StringTable.Get(69195);
                                                                                 command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + secondPart + StringTable.Get(46288);
                                                                                 commands.Add(command);
                                                                                 var thirdPart = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                                                                                Tags.Add(thirdPart);
+                                                                                TempFiles.Add(thirdPart);
                                                                                 command = StringTable.Get(69127) + stayText + StringTable.Get(69152) + imageFiles[second] + StringTable.Get(75565) + width.ToString() + StringTable.Get(54348) + height.ToString() + StringTable.Get(69195);
                                                                                 command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + thirdPart + StringTable.Get(46288);
                                                                                 commands.Add(command);
                                                                                 command = StringTable.Get(69152) + firstPart + StringTable.Get(72950) + secondPart + StringTable.Get(72950) + thirdPart + StringTable.Get(69195);
                                                                                 command = command + StringTable.Get(75592) + effectText + StringTable.Get(75665) + effectText + StringTable.Get(75726);
                                                                                 var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                                                                                Names.Add(segmentPath);
+                                                                                SegmentFiles.Add(segmentPath);
                                                                                 command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + segmentPath + StringTable.Get(46288);
                                                                                 commands.Add(command);
                                                                                 totalDuration = totalDuration + effectDuration + stayDuration;
@@ -626,23 +626,23 @@ namespace Licensing
                                                                                     var frames = ((int)frameCount).ToString();
                                                                                     command = StringTable.Get(75289) + imageFiles[first] + StringTable.Get(75960) + frames + StringTable.Get(76134) + frames + StringTable.Get(76161) + frames + StringTable.Get(76170) + width.ToString() + StringTable.Get(50469) + height.ToString() + StringTable.Get(76261);
                                                                                     var firstPart = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                                                                                    Tags.Add(firstPart);
+                                                                                    TempFiles.Add(firstPart);
                                                                                     command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + firstPart + StringTable.Get(46288);
                                                                                     commands.Add(command);
                                                                                     var secondPart = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                                                                                    Tags.Add(secondPart);
+                                                                                    TempFiles.Add(secondPart);
                                                                                     command = StringTable.Get(75289) + imageFiles[second] + StringTable.Get(76304) + frames + StringTable.Get(76161) + frames + StringTable.Get(76170) + width.ToString() + StringTable.Get(50469) + height.ToString() + StringTable.Get(76498);
                                                                                     command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + secondPart + StringTable.Get(46288);
                                                                                     commands.Add(command);
                                                                                     var thirdPart = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                                                                                    Tags.Add(thirdPart);
+                                                                                    TempFiles.Add(thirdPart);
                                                                                     command = StringTable.Get(69127) + stayText + StringTable.Get(69152) + imageFiles[second] + StringTable.Get(75565) + width.ToString() + StringTable.Get(54348) + height.ToString() + StringTable.Get(69195);
                                                                                     command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + thirdPart + StringTable.Get(46288);
                                                                                     commands.Add(command);
                                                                                     command = StringTable.Get(69152) + firstPart + StringTable.Get(72950) + secondPart + StringTable.Get(72950) + thirdPart + StringTable.Get(69195);
                                                                                     command = command + StringTable.Get(75592) + effectText + StringTable.Get(75665) + effectText + StringTable.Get(75726);
                                                                                     var segmentPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                                                                                    Names.Add(segmentPath);
+                                                                                    SegmentFiles.Add(segmentPath);
                                                                                     command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + segmentPath + StringTable.Get(46288);
                                                                                     commands.Add(command);
                                                                                     totalDuration = totalDuration + effectDuration + stayDuration;
@@ -668,7 +668,7 @@ namespace Licensing
                 // With stay 3 and effect 1 the list grows [0, 3] → [0, 3, 7] → [0, 3, 7, 11]. A
                 // transition value that matches no branch adds no command and no time, but this
                 // entry is still appended.
-                Amounts.Add(totalDuration);
+                SlideStartTimes.Add(totalDuration);
                 // Restore here as well, so the overridden values are not left in Settings.Default
                 // once the loop ends.
                 Settings.Default.ImageTransition = savedTransition;
@@ -685,32 +685,32 @@ namespace Licensing
                 var lastStayText = Settings.Default.StayDuration.ToString(StringTable.Get(54512)).Replace(StringTable.Get(48172), StringTable.Get(54351));
                 command = StringTable.Get(69127) + lastStayText + StringTable.Get(69152) + images[images.Count - 1] + StringTable.Get(69163);
                 var lastSegment = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                Names.Add(lastSegment);
+                SegmentFiles.Add(lastSegment);
                 command = command + StringTable.Get(47999) + videoArgs + StringTable.Get(69190) + lastSegment + StringTable.Get(46288);
                 commands.Add(command);
             }
 
-            if (Names.Count > 0)
+            if (SegmentFiles.Count > 0)
             {
                 command = "";
-                // One input per segment, in Names order, which is the playback order. Every joined
-                // segment is also recorded in Tags.
-                for (int index = 0; index < Names.Count; index++)
+                // One input per segment, in SegmentFiles order, which is the playback order. Every joined
+                // segment is also recorded in TempFiles.
+                for (int index = 0; index < SegmentFiles.Count; index++)
                 {
-                    command = command + StringTable.Get(69152) + Names[index] + StringTable.Get(69195);
-                    Tags.Add(Names[index]);
+                    command = command + StringTable.Get(69152) + SegmentFiles[index] + StringTable.Get(69195);
+                    TempFiles.Add(SegmentFiles[index]);
                 }
 
                 command = command + StringTable.Get(69213);
                 // The stream references and the count written next are both derived from
-                // Names.Count. They stay in step with the inputs added above only if all three
+                // SegmentFiles.Count. They stay in step with the inputs added above only if all three
                 // loops use the same list.
-                for (int index = 0; index < Names.Count; index++)
+                for (int index = 0; index < SegmentFiles.Count; index++)
                 {
                     command = command + StringTable.Get(69851) + index.ToString() + StringTable.Get(76543);
                 }
 
-                command = command + StringTable.Get(76554) + Names.Count.ToString() + StringTable.Get(76573);
+                command = command + StringTable.Get(76554) + SegmentFiles.Count.ToString() + StringTable.Get(76573);
                 // Video filter arguments win when non-empty. Otherwise the audio filter arguments
                 // are used, with null treated as empty. If both are empty nothing is appended.
                 command = command + (videoFormat.FilterArgs != string.Empty ? StringTable.Get(48172) + videoFormat.FilterArgs : (audioFormat.FilterArgs ?? "") != string.Empty ? StringTable.Get(48172) + audioFormat.FilterArgs : "");
@@ -718,10 +718,10 @@ namespace Licensing
                 // The join command is still open here. Its output is decided below: this temp file
                 // when slide audio or background music follows, otherwise outputFilepath directly.
                 var joinedVideo = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
-                Tags.Add(joinedVideo);
+                TempFiles.Add(joinedVideo);
                 var addedAudio = false;
-                // The control index is used as the slide index into Amounts. For a control with
-                // audio, Amounts[slide] throws if the index is not below Amounts.Count, and the
+                // The control index is used as the slide index into SlideStartTimes. For a control with
+                // audio, SlideStartTimes[slide] throws if the index is not below SlideStartTimes.Count, and the
                 // offset is only right when the controls are in image order.
                 for (var slide = 0; slide < frmMain.Instance.fplVideoImages.Controls.Count; slide++)
                 {
@@ -739,14 +739,14 @@ namespace Licensing
                         addedAudio = true;
                         var withAudio = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + tempExtension);
                         // Offset = start of the slide + its own delay, formatted with the
-                        // invariant culture. With Amounts [0, 3, 7], slide 2 and a delay of 0.5,
+                        // invariant culture. With SlideStartTimes [0, 3, 7], slide 2 and a delay of 0.5,
                         // the offset is 7.5.
-                        var audioOffset = Convert.ToString(Amounts[slide] + videoImage.AudioDelay, CultureInfo.InvariantCulture).Replace(StringTable.Get(48172), StringTable.Get(54351));
+                        var audioOffset = Convert.ToString(SlideStartTimes[slide] + videoImage.AudioDelay, CultureInfo.InvariantCulture).Replace(StringTable.Get(48172), StringTable.Get(54351));
                         var audioCommand = StringTable.Get(69152) + joinedVideo + StringTable.Get(76635) + audioOffset + StringTable.Get(69152) + videoImage.AudioFilepath + StringTable.Get(76662) + videoArgs + StringTable.Get(76703);
                         audioCommand = audioCommand + (Settings.Default.ExtendVideoAudio ? StringTable.Get(76744) : "");
                         audioCommand = audioCommand + StringTable.Get(69190) + withAudio + StringTable.Get(46288);
                         commands.Add(audioCommand);
-                        Tags.Add(withAudio);
+                        TempFiles.Add(withAudio);
                         // Each audio step reads the previous step's output. The layers therefore
                         // build up, and joinedVideo ends up naming the file that holds all slide
                         // audio.

@@ -4,14 +4,14 @@ namespace Licensing {
 
     internal partial class Constants {
         
-        public List<string> Names = new List<string>();
+        public List<string> SegmentFiles = new List<string>();
         
-        public List<string> Tags = new List<string>();
+        public List<string> TempFiles = new List<string>();
         
-        public List<decimal> Amounts = new List<decimal>();
+        public List<decimal> SlideStartTimes = new List<decimal>();
         
         /// <summary>
-        /// Starts at zero; stored on its own, not summed from Amounts.
+        /// Starts at zero; stored on its own, not summed from SlideStartTimes.
         /// </summary>
         public decimal Total = 0m;
     }  
